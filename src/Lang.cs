@@ -34,7 +34,7 @@ public static class Lang {
 		{
 			return fr[key];
 		}
-		else if (currentLang == "en")
+		else if (currentLang == "de")
 		{
 			return de[key];
 		}

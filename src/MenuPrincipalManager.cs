@@ -148,6 +148,7 @@ public class MenuPrincipalManager : MonoBehaviour
 		//Save SINGLETON;
 		_saveScript = GameObject.Find("InformationContainer").GetComponent<SaveManager>();
 		_maxLevelUnlocked = _saveScript._maxLevelUnlocked;
+		ActivatePlayableLevels();
 		
 		//Star gameobject for the popup screens windows
 		_starMenu1 = GameObject.Find("ObjetivesOfLevel/Star1");
@@ -419,8 +420,9 @@ public class MenuPrincipalManager : MonoBehaviour
 			}
 			
 			// Both lookups use _lastLevelPlayedID, which is set a few lines above from the same
-			// button, so that assignment must come first.
-			_bestLevelTime.text = "" + SaveManager.singleton._personalTimeOftheLevel[_informationContainerGameObject.GetComponent<PersonalisationInformation>()._lastLevelPlayedID];
+			// button, so that assignment must come first. The time sits at ID - 1, where EndGameUI
+			// writes it.
+			_bestLevelTime.text = "" + SaveManager.singleton._personalTimeOftheLevel[_informationContainerGameObject.GetComponent<PersonalisationInformation>()._lastLevelPlayedID - 1];
 		}
 		else
 		{

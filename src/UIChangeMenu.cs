@@ -35,6 +35,21 @@ public class UIChangeMenu : MonoBehaviour
 			_buttonHomeGB.transform.localPosition 			= new Vector3(405, -270, 0);
 		}
 	}
+
+	/// <summary>
+	/// Opens the tab that the map or the lottery asked for; Start, so every carousel has found its
+	/// panel in Awake before three of them are hidden.
+	/// </summary>
+	void Start()
+	{
+		switch (GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>()._typeOfInventory)
+		{
+			case "Hats": ChooseHats(); break;
+			case "Skates": ChooseSkates(); break;
+			case "Tricks": ChooseTricks(); break;
+			default: ChooseChars(); break;
+		}
+	}
 	
 	/// <summary>
 	/// Each Choose method records the inventory type before the tracking call and leaves exactly

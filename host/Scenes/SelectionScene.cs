@@ -1,0 +1,124 @@
+using UnityEngine;
+
+/// <summary>
+/// The inventory ("Selection"): UIChangeMenu with its tab buttons and Home, and one panel per tab
+/// holding its carousel script. Each panel is a UIScrollView with the containers its carousel fills
+/// (models, names, padlocks, selection markers), laid out by UIGrid one slot (450) apart. The tab
+/// buttons' clicks go to UIChangeMenu (object "SelectionMenu"): ChooseChars, ChooseHats, ChooseSkates,
+/// ChooseTricks; Home's to its MenusFunction.GoToLevelSelection.
+/// </summary>
+public static class SelectionScene
+{
+	public static void Build()
+	{
+		Container.Build();
+
+		GameObject root = B.Obj("UI Root");
+
+		// An orthographic camera one unit a pixel, looking at the UI from the front.
+		GameObject cam = B.Obj("Main Camera", root);
+		cam.tag = "MainCamera";
+		Camera camera = B.Add<Camera>(cam);
+		camera.orthographic = true;
+		camera.orthographicSize = 360f;
+		cam.transform.localPosition = new Vector3(0f, 0f, -1000f);
+
+		// First, so its Awake (Lang.Init) runs before the carousels' Awake.
+		GameObject menu = B.Obj("SelectionMenu", root);
+		B.Add<UIChangeMenu>(menu);
+		B.Add<CustomTracking>(menu);
+
+		// The collider names the carousels' taps ignore: the tab buttons and Home.
+		GameObject buttons = B.Obj("PannelButtons", root);
+		buttons.transform.localPosition = new Vector3(-400f, -300f, 0f);
+		Button("Character", buttons, "button_character");
+		Button("Hats", buttons, "button_hat");
+		Button("Skates", buttons, "button_skate");
+		Button("Tricks", buttons, "button_figure");
+		GameObject home = Button("Home", root, "button_home");
+		home.transform.localPosition = new Vector3(500f, -300f, 0f);
+		B.Add<MenusFunction>(home);
+
+		Panel<InstantiateCarousselChars>("PanelChars", root, "CharactersContainer");
+		Panel<InstantiateCarousselHats>("PanelHats", root, "HatsContainer");
+		Panel<InstantiateCarousselSkates>("PanelSkates", root, "SkatesContainer");
+		GameObject tricks = Panel<InstantiateCarousselTricks>("PanelTricks", root, "TricksContainer");
+		Grid("TricksContainerSkates", tricks);
+	}
+
+	/// <summary>
+	/// A tab's panel: its carousel script (with the sound source and tracking it uses), the scroll
+	/// area it widens, the containers and the prefabs it instantiates. The panel is moved so the first
+	/// slots are on screen once the carousel places its containers.
+	/// </summary>
+	static GameObject Panel<T>(string name, GameObject root, string container) where T : MonoBehaviour
+	{
+		GameObject panel = B.Obj(name, root);
+		panel.transform.localPosition = new Vector3(-1000f, 200f, 0f);
+		B.Add<UIScrollView>(panel);
+		B.Add<CustomTracking>(panel);
+		B.Sprite("ScrollContainer", panel, "scroll_background").width = 100;
+		Grid(container, panel);
+
+		T carousel = B.Add<T>(panel);
+		Set(carousel, "_source", B.Add<AudioSource>(panel));
+		Set(carousel, "_namesUIContainer", Grid("NamesContainer", panel));
+		Set(carousel, "_selectionUIContainer", Grid("SelectionContainer", panel));
+		Set(carousel, "_cadenasContainer", Grid("CadenasContainer", panel));
+		Set(carousel, "_decalageParticleSystem", new Vector3(0f, 0f, -50f));
+		Set(carousel, "_sonSelection", Clip("selection"));
+		Set(carousel, "_sonSelectionLock", Clip("selection_locked"));
+		Set(carousel, "_greyMaterial", new Material { name = "Grey", color = Color.gray });
+
+		// The name shown above a model.
+		GameObject label = B.Prefab("Label_Names");
+		B.Add<UILabel>(label);
+		Set(carousel, "_UILabelPrefab", label);
+
+		// The marker under the chosen model: hidden until the carousel shows it.
+		GameObject marker = B.Prefab("Sprite");
+		B.Add<UISprite>(marker).alpha = 0f;
+		Set(carousel, "_UISpritePrefab", marker);
+
+		// The padlock over a locked model: hidden and not clickable until the carousel locks it.
+		GameObject padlock = B.Prefab("Cadenas");
+		padlock.AddComponent<UISprite>().spriteName = "cadenas";
+		padlock.GetComponent<UISprite>().alpha = 0f;
+		B.Add<UIButton>(padlock);
+		BoxCollider box = B.Add<BoxCollider>(padlock);
+		box.size = new Vector3(200f, 200f, 10f);
+		box.enabled = false;
+		Set(carousel, "_cadenasPrefab", padlock);
+
+		// The sparks on a new pick.
+		GameObject sparks = B.Prefab("PlayerSelected");
+		Set(carousel, "_playerSelected", B.Add<ParticleSystem>(sparks));
+		return panel;
+	}
+
+	static AudioClip Clip(string name)
+	{
+		return AudioClip.Create(name, 4410, 1, 44100, false);
+	}
+
+	static GameObject Grid(string name, GameObject parent)
+	{
+		GameObject go = B.Obj(name, parent);
+		B.Add<UIGrid>(go).cellWidth = 450f;
+		return go;
+	}
+
+	static GameObject Button(string name, GameObject parent, string sprite)
+	{
+		UISprite s = B.Sprite(name, parent, sprite);
+		B.Add<BoxCollider>(s.gameObject);
+		B.Add<UIButton>(s.gameObject);
+		return s.gameObject;
+	}
+
+	// The four carousels share their field names but no base class: fill them by name, as the inspector does.
+	static void Set(MonoBehaviour script, string field, object value)
+	{
+		script.GetType().GetField(field).SetValue(script, value);
+	}
+}

@@ -1,0 +1,44 @@
+// Stand-in for NGUI: EventDelegate, a callback kept in a list (a tweener's onFinished): either a method of a
+// script called by name, or a delegate.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+public class EventDelegate
+{
+    MonoBehaviour mTarget;
+    string mMethodName;
+    Action mCall;
+
+    /// <summary>Calls target's parameterless method of that name (public or not), as NGUI's inspector wiring does.</summary>
+    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
+
+    public EventDelegate(Action call) { mCall = call; }
+
+    EventDelegate() { }   // lets Instantiate copy it, pointing the target at the copy's script
+
+    /// <summary>Runs the callback; a destroyed target is skipped. Returns whether something was called.</summary>
+    public bool Execute()
+    {
+        if (mCall != null) { mCall(); return true; }
+        if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+        MethodInfo m = mTarget.GetType().GetMethod(mMethodName,
+            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (m == null) { Debug.LogError("EventDelegate: no method " + mMethodName + " on " + mTarget.GetType().Name); return false; }
+        try { m.Invoke(mTarget, null); }
+        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        return true;
+    }
+
+    /// <summary>Runs every callback of the list (a copy, so callbacks may change the list).</summary>
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate del in list.ToArray())
+            if (del != null) del.Execute();
+    }
+
+    public static void Add(List<EventDelegate> list, EventDelegate del) { if (list != null && del != null) list.Add(del); }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: Animator (state only: the current state is the last one played, cross-faded
+// to or triggered) and AnimatorStateInfo.
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        [System.NonSerialized] string state = "";
+
+        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName, int layer) { state = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
+        public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
+        public void CrossFade(string stateName, float transitionDuration, int layer) { state = stateName; }
+        public void SetTrigger(string name) { state = name; }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        internal AnimatorStateInfo(string state) { this.state = state; }
+        public bool IsName(string name) { return state == name; }
+    }
+}

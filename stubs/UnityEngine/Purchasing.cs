@@ -1,0 +1,132 @@
+// Stand-in for the Unity IAP store API (UnityEngine.Purchasing): an in-memory store that answers every purchase
+// unpaid (PaymentDeclined); only a test setting StoreStandIn.pays itself makes it pay.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Purchasing
+{
+    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+
+    /// <summary>Test control: whether purchases are paid. False by default; reset by EngineHost.ResetWorld.</summary>
+    public static class StoreStandIn
+    {
+        public static bool pays;
+
+        static StoreStandIn() { EngineHost.Resetting += () => pays = false; }
+    }
+
+    public class ProductDefinition
+    {
+        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public string id { get; private set; }
+        public ProductType type { get; private set; }
+    }
+
+    public class Product
+    {
+        internal Product(ProductDefinition definition, bool available) { this.definition = definition; availableToPurchase = available; }
+        public ProductDefinition definition { get; private set; }
+        public bool availableToPurchase { get; private set; }
+        public bool hasReceipt { get; internal set; }
+    }
+
+    public class ProductCollection
+    {
+        internal readonly List<Product> all = new List<Product>();
+        public Product WithID(string id) { return all.FirstOrDefault(p => p.definition.id == id); }
+    }
+
+    public class PurchaseEventArgs
+    {
+        internal PurchaseEventArgs() { }
+        public Product purchasedProduct { get; internal set; }
+    }
+
+    public interface IExtensionProvider { }
+
+    public interface IStoreController
+    {
+        ProductCollection products { get; }
+        void InitiatePurchase(Product product);
+        void InitiatePurchase(string productId);
+    }
+
+    public interface IStoreListener
+    {
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+        void OnInitializeFailed(InitializationFailureReason error);
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+        void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
+    }
+
+    public class StandardPurchasingModule
+    {
+        static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
+        public static StandardPurchasingModule Instance() { return instance; }
+    }
+
+    public class ConfigurationBuilder
+    {
+        internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
+
+        public static ConfigurationBuilder Instance(StandardPurchasingModule module) { return new ConfigurationBuilder(); }
+
+        public ConfigurationBuilder AddProduct(string id, ProductType type)
+        {
+            definitions.Add(new ProductDefinition(id, type));
+            return this;
+        }
+    }
+
+    public static class UnityPurchasing
+    {
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        {
+            var controller = new Store(listener);
+            foreach (ProductDefinition d in builder.definitions) controller.products.all.Add(new Product(d, true));
+            Debug.Log("Store: initialized with " + string.Join(", ", builder.definitions.Select(d => d.id + " (" + d.type + ")")));
+            listener.OnInitialized(controller, new Extensions());
+        }
+
+        sealed class Extensions : IExtensionProvider { }
+
+        sealed class Store : IStoreController
+        {
+            readonly IStoreListener listener;
+            readonly ProductCollection collection = new ProductCollection();
+
+            public Store(IStoreListener listener) { this.listener = listener; }
+
+            public ProductCollection products { get { return collection; } }
+
+            public void InitiatePurchase(string productId)
+            {
+                Product p = collection.WithID(productId);
+                InitiatePurchase(p ?? new Product(new ProductDefinition(productId, ProductType.Consumable), false));
+            }
+
+            public void InitiatePurchase(Product product)
+            {
+                if (product == null || !collection.all.Contains(product))
+                {
+                    Debug.Log("Store: purchase of " + (product == null ? "null" : product.definition.id) + " failed: unknown product");
+                    listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
+                }
+                else if (StoreStandIn.pays)
+                {
+                    Debug.Log("Store: purchase of " + product.definition.id + " paid");
+                    product.hasReceipt = true;
+                    listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
+                }
+                else
+                {
+                    Debug.Log("Store: purchase of " + product.definition.id + " declined (unpaid)");
+                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                }
+            }
+        }
+    }
+}

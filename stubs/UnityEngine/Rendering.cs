@@ -1,0 +1,46 @@
+// Stand-in for the Unity engine: renderers, Material and ParticleSystem (state only, nothing is drawn).
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        public Color color = Color.white;
+
+        public Material() { name = "Default-Material"; }
+        public Material(Material source) { name = source.name; color = source.color; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public int sortingOrder;
+        public Material material = new Material();
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+    public class ParticleSystemRenderer : Renderer { }
+
+    /// <summary>Plays on awake (and loops) by default, as a new Unity particle system does; isPlaying is what
+    /// Play/Stop last made it. Adding one adds its ParticleSystemRenderer, as in Unity.</summary>
+    public class ParticleSystem : Component
+    {
+        public bool playOnAwake = true;
+        public bool enableEmission = true;
+        [System.NonSerialized] bool playing;
+
+        public bool isPlaying { get { return playing; } }
+
+        public void Play() { Play(true); }
+        public void Play(bool withChildren) { playing = true; if (withChildren) Each(p => p.Play(false)); }
+        public void Stop() { Stop(true); }
+        public void Stop(bool withChildren) { playing = false; if (withChildren) Each(p => p.Stop(false)); }
+
+        void Each(System.Action<ParticleSystem> action)
+        {
+            foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) action(p);
+        }
+
+        internal override void Added() { if (GetComponent<ParticleSystemRenderer>() == null) gameObject.AddComponent<ParticleSystemRenderer>(); }
+        internal override void EngineAwake() { if (playOnAwake) playing = true; }
+    }
+}
