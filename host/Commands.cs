@@ -18,7 +18,7 @@ public static class Commands
 	public static void Run(string line)
 	{
 		if (line == null) return;
-		string[] a = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		string[] a = Words(line);
 		if (a.Length == 0 || a[0].StartsWith("#")) return;
 		try
 		{
@@ -33,6 +33,17 @@ public static class Commands
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			Console.WriteLine("error: " + line.Trim() + ": " + e.GetType().Name + ": " + e.Message);
 		}
+	}
+
+	/// <summary>The line's words; a path with spaces is written in double quotes ("UI Root/Tuto").</summary>
+	static string[] Words(string line)
+	{
+		List<string> words = new List<string>();
+		foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+"))
+		{
+			words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Value);
+		}
+		return words.ToArray();
 	}
 
 	static void Execute(string[] a)
@@ -157,7 +168,8 @@ public static class Commands
 		return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>Prints the object's label text and sprite name, and whether it is active.</summary>
+	/// <summary>Prints "PATH: text '...' | sprite '...' [scale=S] active=true|false" (label, sprite
+	/// and scale only when there is one; popups open and close by scale).</summary>
 	static void Show(string path)
 	{
 		GameObject go = Find(path, true);
@@ -166,9 +178,10 @@ public static class Commands
 		if (label != null) parts.Add("text '" + label.text + "'");
 		UISprite sprite = go.GetComponent<UISprite>();
 		if (sprite != null) parts.Add("sprite '" + sprite.spriteName + "'");
-		parts.Add("active=" + (go.activeInHierarchy ? "true" : "false"));
-		Console.WriteLine(path + ": " + string.Join(" | ", parts.GetRange(0, parts.Count - 1))
-			+ (parts.Count > 1 ? " " : "") + parts[parts.Count - 1]);
+		string line = path + ": " + string.Join(" | ", parts) + (parts.Count > 0 ? " " : "");
+		Vector3 scale = go.transform.localScale;
+		if (scale != Vector3.one) line += "scale=" + scale.x.ToString("0.###", CultureInfo.InvariantCulture) + " ";
+		Console.WriteLine(line + "active=" + (go.activeInHierarchy ? "true" : "false"));
 	}
 
 	static GameObject Find(string path, bool includeInactive)

@@ -34,6 +34,8 @@ public static class LevelScene
 		cam.transform.position = new Vector3(0, 2, -10);
 		B.Add<Camera>(cam);
 		B.Add<CameraBehavior>(cam);
+		B.Add<FPSDisplayAndOptions>(cam);
+		B.Add<DebugTouchScreen>(cam);
 
 		// The player: one collider tagged "Character" with its body (on the Ignore Raycast layer, so
 		// its own ground ray passes it), its sounds (clips named as the fields) and the rigs its
@@ -74,8 +76,11 @@ public static class LevelScene
 		rail.tag = "Rail";
 		Collider gap = Box("Gap", 22, 23, 1, 4, true).GetComponent<Collider>();
 		B.Add<TriggerGap>(gap.gameObject);
-		B.Add<CrashTrigger>(Box("Obstacle", 22, 23, 0, 0.6f, true));
-		B.Add<EndLevel>(Box("EndLevel", 32, 33, 0, 5, true));
+		GameObject obstacle = Box("Obstacle", 22, 23, 0, 0.6f, true);
+		B.Add<CrashTrigger>(obstacle);
+		GameObject end = Box("EndLevel", 32, 33, 0, 5, true);
+		B.Add<EndLevel>(end);
+		B.Add<ShowBoxColliderBOunds>(cam)._boxesToDebug.AddRange(new Transform[] { rail.transform, gap.transform, obstacle.transform, end.transform });
 
 		// Objectives: cupcakes, then by level a landing, grind, combo or score goal, then the time;
 		// a goal with its own text takes its slot.
@@ -85,9 +90,9 @@ public static class LevelScene
 		for (int slot = 1; slot <= 3; slot++)
 		{
 			GameObject obj = B.Obj("Obj" + slot, r.objManager.gameObject);
-			int at = Specials.IndexOf(prefix + "obj" + slot + ":");
-			string kind = at < 0 ? "" : Specials.Substring(at + 10).Split(' ')[0];
 			string key = prefix + "obj" + slot;
+			int at = Specials.IndexOf(key + ":");
+			string kind = at < 0 ? "" : Specials.Substring(at + key.Length + 1).Split(' ')[0];
 			if (kind == "G")
 			{
 				ObjGrindSpecial o = B.Add<ObjGrindSpecial>(obj);

@@ -25,8 +25,8 @@ public static class MapScene
 		GameObject map = B.Obj("levelMap");
 		B.Add<BoxCollider>(map).size = new Vector3(40, 10, 1);
 		MoveObjectByTouch move = B.Add<MoveObjectByTouch>(map);
-		move._SmoothTime = 1f;
-		move._inertiaSpeed = 1f;
+		move._SmoothTime = 0.5f;
+		move._inertiaSpeed = 0.5f;
 		B.Add<BoxCollider>(B.Obj("MapBounds")).size = new Vector3(60, 20, 1);
 		for (int id = 1; id <= LevelCount; id++) LevelButton(map, id);
 

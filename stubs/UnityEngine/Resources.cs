@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Resources.Load over placeholder files under EngineHost.ResourcesRoot
-// (<path>.<any extension>): a ".prefab" placeholder (lines "tag=<RootTag>", "child=<ChildName>") loads as a
+// (<path>.<any extension>): a ".prefab" placeholder (lines "tag=<RootTag>", "child=<ChildName>",
+// optionally "scale=<root scale>") loads as a
 // blank model asset: a root with that tag and a child holding an Animator and a MeshRenderer; an audio file
 // an AudioClip; any other file a TextAsset. The same asset object is returned each time for a path.
 using System;
@@ -50,6 +51,7 @@ namespace UnityEngine
                 if (kv.Length < 2) continue;
                 string key = kv[0].Trim(), value = kv[1].Trim();
                 if (key == "tag") root.tag = value;
+                if (key == "scale") root.transform.localScale = Vector3.one * float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
                 if (key != "child") continue;
                 GameObject child = new GameObject(value);
                 child.transform.SetParent(root.transform, false);
