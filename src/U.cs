@@ -29,7 +29,7 @@ public static class U
     {
         float timerT = Mathf.Floor( timer * 100 ) / 100;
         int seconds = Mathf.FloorToInt( timerT );
-        float cents = Mathf.Floor( ( timerT - seconds ) * 100 );
+        float cents = Mathf.Floor( timer * 100 ) % 100;
         int minutes = Mathf.FloorToInt( seconds / 60 );
         seconds -= Mathf.FloorToInt( minutes * 60 );
         string sseconds = seconds < 10 ? "0" + seconds : string.Empty + seconds;

@@ -17,6 +17,7 @@ public static class Container
 		B.Add<GPGManager>(go);
 		MusicSound music = B.Add<MusicSound>(go);
 		music._source = B.Add<AudioSource>(go);
+		music._source.loop = true;
 		B.Add<CustomTracking>(go);
 		B.Add<Purchaser>(go);
 		return go;

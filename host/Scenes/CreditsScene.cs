@@ -9,7 +9,10 @@ public static class CreditsScene
 	public static void Build()
 	{
 		Container.Build();
-		B.Add<Camera>(B.Obj("Main Camera")).tag = "MainCamera";
+		GameObject cam = B.Obj("Main Camera");
+		B.Add<Camera>(cam).tag = "MainCamera";
+		// A drag pans the camera over the credits.
+		B.Add<CameraTouchScript>(cam);
 
 		// NGUI's root shrinks its pixels to world units (2 / screen height), so the credits'
 		// world speed of 2 a second is some 720 pixels a second.

@@ -227,7 +227,8 @@ public static class LevelScene
 		r._winnerAngeloEndGame = Tween<TweenScale>(winner);
 		r._winnerAngeloPosEndGame = Tween<TweenPosition>(winner);
 		GameObject tears = B.Obj("Tears", winner);
-		B.Add<ParticleSystem>(tears);
+		// The tears wait for a game over.
+		B.Add<ParticleSystem>(tears).playOnAwake = false;
 		B.Add<MeshRenderer>(tears);
 		B.Obj("TargetFXWin", end);
 
@@ -249,7 +250,8 @@ public static class LevelScene
 			GameObject star = B.Sprite("Star", B.Obj(i == 3 ? "StarDisabeld" : "StarDisabled", objective), "star").gameObject;
 			Tween<TweenAlpha>(star);
 			Tween<TweenScale>(star).onFinished.Add(new EventDelegate(B.Add<DoParticle>(star), "EndTween"));
-			B.Add<ParticleSystem>(B.Obj("Particles", star));
+			// The burst waits for DoParticle.
+			B.Add<ParticleSystem>(B.Obj("Particles", star)).playOnAwake = false;
 		}
 		foreach (string button in new string[] { "ReplayWin", "Replay", "NextLevel", "Home" }) B.Obj(button, objectives);
 	}

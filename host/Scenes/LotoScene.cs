@@ -46,6 +46,8 @@ public static class LotoScene
 		loto.arrowCont = B.Obj("ArrowCont", root);
 		B.Sprite("Arrow", loto.arrowCont, "arrow");
 		loto.particleRoue = B.Add<ParticleSystem>(B.Obj("ParticleRoue", root));
+		// The sparks turn with the wheel.
+		B.Add<GetRotation>(loto.particleRoue.gameObject).refRotation = loto.roue.transform;
 
 		// The prize popup: invisible until ShowPopupResult fades it in.
 		GameObject popup = B.Obj("PopupResult", root);

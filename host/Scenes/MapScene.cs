@@ -38,9 +38,12 @@ public static class MapScene
 		GameObject cupcakes = B.Obj("Cupackes");
 		B.Label("Label", cupcakes, "0");
 		GameObject winner = B.Obj("WinnerAngelo");
+		// The animated Angelo of the map, made at its place when the map starts.
+		B.Add<InstantiateAnim>(winner)._angelo = Resources.Load<GameObject>("Characters/Angelo").transform;
 		GameObject buttons = B.Obj("MenuButtons");
 		GameObject loto = B.Sprite("Loto", buttons, "button_loto").gameObject;
-		B.Add<ParticleSystem>(B.Obj("lottoPulse", loto));
+		// The pulse plays only once there are cupcakes enough for the lottery (MenuPrincipalManager.Update).
+		B.Add<ParticleSystem>(B.Obj("lottoPulse", loto)).playOnAwake = false;
 
 		// Level popup: name, objectives' stars, best score and time, and the dark closing area.
 		GameObject extra = B.Obj("ExtraScreen");

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the host does, in a reset world with its own save folder, and drives it with the
+/// host's commands.
+/// </summary>
+public static class World
+{
+	static bool registered;
+	public static string SaveDir;
+
+	/// <summary>Resets the world and loads the scene; keepSave starts again on the previous test save.</summary>
+	public static void Start(string scene = "LogoOnApplicationStart", bool keepSave = false)
+	{
+		if (!registered)
+		{
+			Scenes.RegisterAll();
+			registered = true;
+		}
+		EngineHost.ResetWorld();
+		if (!keepSave || SaveDir == null)
+		{
+			SaveDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(SaveDir);
+		}
+		Application.persistentDataPath = SaveDir;
+		// A new launch of the game starts its statics afresh.
+		Lang.currentLang = "en";
+		Achievement._cupcakesCount = Achievement._perfectsCount = Achievement._grindsCount = 0;
+		Achievement._jumpCount = Achievement._lotteryCount = 0;
+		Commands.QuitRequested = false;
+		typeof(DemoSavingSystem).GetField("spawned", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+		Commands.Run("load " + scene);
+	}
+
+	/// <summary>Runs host commands, one a line.</summary>
+	public static void Run(params string[] lines)
+	{
+		foreach (string line in lines) Commands.Run(line);
+	}
+
+	/// <summary>Runs host commands and returns what they printed.</summary>
+	public static string Output(params string[] lines)
+	{
+		TextWriter previous = Console.Out;
+		StringWriter captured = new StringWriter();
+		Console.SetOut(captured);
+		try
+		{
+			Run(lines);
+		}
+		finally
+		{
+			Console.SetOut(previous);
+		}
+		return captured.ToString();
+	}
+
+	public static GameObject Find(string path)
+	{
+		return EngineHost.FindPath(path, true);
+	}
+
+	public static string Text(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	public static string Sprite(string path)
+	{
+		return Find(path).GetComponent<UISprite>().spriteName;
+	}
+}
