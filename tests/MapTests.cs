@@ -1,0 +1,457 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+/// <summary>
+/// Jobs 3, 4, 5, 14, 16 and 18: the level map "LevelSelection" (host/Scenes/MapScene.cs) and what it
+/// opens. The map (a 40-unit collider inside 60-unit bounds, so x stays within -10..10) is seen by an
+/// orthographic camera of size 5: 72 screen pixels make one unit.
+/// </summary>
+public class MapTests
+{
+	/// <summary>Launches the game, changes the save (before the map reads it), loads the map; returns the log.</summary>
+	static string Map(Action<SaveManager> set = null)
+	{
+		World.Start();
+		if (set != null) set(SaveManager.singleton);
+		return World.Output("load LevelSelection", "wait 0.1");
+	}
+
+	static MenuPrincipalManager Menu { get { return World.Find("MenuPrincipal").GetComponent<MenuPrincipalManager>(); } }
+	static GPGManager Gpg { get { return World.Find("InformationContainer").GetComponent<GPGManager>(); } }
+	static PersonalisationInformation Info { get { return World.Find("InformationContainer").GetComponent<PersonalisationInformation>(); } }
+	static bool Drag { get { return World.Find("levelMap").GetComponent<MoveObjectByTouch>().enabled; } }
+	static Vector3 MapPos { get { return World.Find("levelMap").transform.position; } }
+	static float Scale(string path) { return World.Find(path).transform.localScale.x; }
+	static bool Active(string path) { return World.Find(path).activeInHierarchy; }
+	static bool[] Stars() { return new[] { 1, 2, 3 }.Select(i => World.Find("ObjetivesOfLevel/Star" + i).activeSelf).ToArray(); }
+
+	static long[] Scores(string board)
+	{
+		IScore[] found = null;
+		Social.LoadScores(board, s => found = s);
+		return found.Select(s => s.value).ToArray();
+	}
+
+	// ---- Job 3: level map ----
+
+	[Fact]
+	public void Map_LocksTheButtonsPastTheSavedLevel()
+	{
+		Map(s => s._maxLevelUnlocked = 3);
+		Assert.Equal("button_map", World.Sprite("Level03/Level03"));
+		Assert.Equal("3", World.Text("Level03/Label"));
+		foreach (string b in new[] { "Level04", "Level45" })
+		{
+			Assert.Equal("button_map_locked", World.Sprite(b + "/" + b));
+			Assert.Equal("", World.Text(b + "/Label"));
+		}
+	}
+
+	[Fact]
+	public void Map_DragMovesInXThenGlides()
+	{
+		Map();
+		World.Run("touch 640 360 began", "touch 560 380 moved", "touch 480 400 moved", "touch 400 420 moved");
+		Assert.Equal(-3.333f, MapPos.x, 2);
+		World.Run("touch 400 420 ended", "wait 1");
+		float x = MapPos.x;
+		Assert.InRange(x, -9.9f, -4f);
+		World.Run("wait 1");
+		Assert.Equal(x, MapPos.x);
+		Assert.Equal(0f, MapPos.y);
+	}
+
+	[Fact]
+	public void Map_DragIsClampedToMapBounds()
+	{
+		Map();
+		World.Run("touch 1280 360 began", "touch 640 360 moved", "touch 0 360 moved", "touch 0 360 ended", "wait 1");
+		Assert.Equal(-10f, MapPos.x, 3);
+		for (int i = 0; i < 2; i++) World.Run("touch 0 360 began", "touch 1280 360 moved", "touch 1280 360 ended");
+		World.Run("wait 1");
+		Assert.Equal(10f, MapPos.x, 3);
+	}
+
+	// ---- Job 4: level popup ----
+
+	[Fact]
+	public void LevelPopup_ShowsSavedResults_AndCloseClearsThemAfterHalfASecond()
+	{
+		Map(s =>
+		{
+			s._levelObjectifs["M1N1"] = new List<bool> { true, false, true };
+			s._personalHighScoreOftheLevel[1] = 250;
+			s._personalTimeOftheLevel[0] = 42;
+		});
+		World.Run("click MenuPrincipal LevelSelected Level01", "wait 0.3");
+		Assert.Equal("Level 1", World.Text("ExtraScreen/LevelName/Label"));
+		Assert.Equal(new[] { true, false, true }, Stars());
+		Assert.Equal("250", World.Text("ExtraScreen/Score/BestScore/Label"));
+		Assert.Equal("42", World.Text("BestTime/Label"));
+		Assert.Equal("LEADERBOARD_ID_M1N1", Gpg._levelLeaderBoardID);
+		Assert.Equal(1f, Scale("ExtraScreen/Score"));
+		Assert.False(Drag);
+
+		World.Run("click MenuPrincipal ClosePopUpScreen", "wait 0.3");
+		Assert.Equal(new[] { true, false, true }, Stars());
+		Assert.Equal("250", World.Text("BestScore/Label"));
+		World.Run("wait 0.3");
+		Assert.Equal(new[] { false, false, false }, Stars());
+		Assert.Equal("0", World.Text("BestScore/Label"));
+		Assert.Equal("0", World.Text("BestTime/Label"));
+		Assert.Equal(0f, Scale("ExtraScreen/Score"));
+		Assert.True(Drag);
+	}
+
+	[Fact]
+	public void LevelPopup_ShowsTheTimeTheWinWroteForThatLevel()
+	{
+		World.Start("M1N5");
+		World.Run("wait 1.5", "key W", "wait 2.5", "click Main EndLevel");
+		int time = (int)R.get.main.finalTimerLevel;
+		Assert.True(time >= 2, "time " + time);
+		SaveManager.singleton._maxLevelUnlocked = 5;
+		SaveManager.singleton._personalTimeOftheLevel[5] = 99;
+		World.Run("click EndLevelUI GoToLevelSelection", "wait 0.2", "click MenuPrincipal LevelSelected Level05");
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		Assert.Equal(time.ToString(), World.Text("BestTime/Label"));
+	}
+
+	[Fact]
+	public void LevelPopup_LockedButtonStartsThePurchase_UnpaidUnlocksNothing()
+	{
+		Map();
+		string log = World.Output("click MenuPrincipal LevelSelected Level02", "wait 0.5");
+		Assert.Contains("Purchasing complete_game", log);
+		Assert.Contains("declined", log);
+		Assert.Equal("", World.Text("ExtraScreen/LevelName/Label"));
+		Assert.Equal(0f, Scale("ExtraScreen/Score"));
+		Assert.True(Drag);
+		Assert.False(SaveManager.singleton._completeLevelUnlocked);
+		Assert.Equal(1, SaveManager.singleton._maxLevelUnlocked);
+		Assert.Equal("button_map_locked", World.Sprite("Level02/Level02"));
+	}
+
+	// ---- Job 5: play a level ----
+
+	[Fact]
+	public void PlayLevel_LoadsTheLevelScene()
+	{
+		Map();
+		World.Run("click MenuPrincipal LevelSelected Level01");
+		Menu.PlayLevel();
+		Assert.True(Active("LoadingScreen"));
+		World.Run("wait 0.1");
+		Assert.Equal("M1N1", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PlayLevel_From16_AsksThenDownloadsTheBundle()
+	{
+		Map(s => s._maxLevelUnlocked = 20);
+		World.Run("click MenuPrincipal LevelSelected Level16", "click MenuPrincipal PlayLevel", "wait 0.3");
+		Assert.Equal(Lang.Get("PopupDownload"), World.Text("LabelConnectToInternet"));
+		Assert.Equal(1f, Scale("PanelErrorDownloading/Yes"));
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+
+		World.Run("click MenuPrincipal DownloadLevelsBundle");
+		Assert.True(Active("LoadingScreen"));
+		List<string> labels = new List<string>();
+		for (int i = 0; i < 30 && Application.loadedLevelName == "LevelSelection"; i++)
+		{
+			labels.Add(World.Text("LoadingScreen/Label"));
+			World.Run("wait 0.034");
+		}
+		Assert.Contains(labels, l => Regex.IsMatch(l, @"^Downloading: [1-9]\d*%$"));
+		Assert.Equal("M2N1", Application.loadedLevelName);
+		Assert.True(SaveManager.singleton._askedToDownloadM2M3Once);
+	}
+
+	[Fact]
+	public void PlayLevel_AfterAcceptedDownload_LoadsWithoutAsking()
+	{
+		Map(s => { s._maxLevelUnlocked = 20; s._askedToDownloadM2M3Once = true; });
+		World.Run("click MenuPrincipal LevelSelected Level17", "click MenuPrincipal PlayLevel");
+		Assert.Equal(0f, Scale("PanelErrorDownloading/Yes"));
+		Assert.True(Active("LoadingScreen"));
+		World.Run("wait 0.3");
+		Assert.Equal("M2N2", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Download_Unavailable_ShowsTheErrorPopup(bool acceptedBefore)
+	{
+		string url = HostSettings.ContentUrl;
+		HostSettings.ContentUrl = "file:///no/such/content";
+		try
+		{
+			Map(s => { s._maxLevelUnlocked = 20; s._askedToDownloadM2M3Once = acceptedBefore; });
+			World.Run("click MenuPrincipal LevelSelected Level16", "click MenuPrincipal PlayLevel");
+			if (!acceptedBefore) World.Run("click MenuPrincipal DownloadLevelsBundle");
+			World.Run("wait 0.5");
+			Assert.Equal(Lang.Get("PopupDownloadError"), World.Text("LabelConnectToInternet"));
+			Assert.Equal(1f, Scale("PanelErrorDownloading/RetryDownloadingPackage"));
+			Assert.False(Active("LoadingScreen"));
+			Assert.True(Drag);
+			Assert.Equal(acceptedBefore, SaveManager.singleton._askedToDownloadM2M3Once);
+			Assert.Equal("LevelSelection", Application.loadedLevelName);
+		}
+		finally
+		{
+			HostSettings.ContentUrl = url;
+		}
+	}
+
+	// ---- Job 14: map popups ----
+
+	[Fact]
+	public void MapPopups_FreeTicketOffer_OpensTheVideoPopup_AndAFinishedVideoGivesAFreeSpin()
+	{
+		string log = Map(s => { AdStandIn.ready = true; s._lastDay = 0; s._lastHour = -1; });
+		Assert.Contains("You have a free ticket for the lottery!", log);
+		Assert.Equal(DateTime.Now.Day, SaveManager.singleton._lastDay);
+		Assert.Equal(DateTime.Now.Hour, SaveManager.singleton._lastHour);
+		World.Run("wait 2.5");
+		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
+		Assert.Equal(Lang.Get("LabelPopupVideo"), World.Text("PopupLoterie/LabelLoterie"));
+
+		World.Run("click MenuPrincipal ShowVideo", "wait 0.2");
+		Assert.Equal("Loto", Application.loadedLevelName);
+		Assert.Equal(Lang.Get("Free"), World.Text("PriceCont"));
+		Assert.True(World.Find("ButtonLoterie").GetComponent<UIButton>().isEnabled); // with no cupcakes
+	}
+
+	[Theory]
+	[InlineData(false, false, 0, -1)] // no ad ready
+	[InlineData(true, true, 0, -1)]   // full game bought
+	[InlineData(true, false, -1, -1)] // no day stored
+	[InlineData(true, false, 0, 5)]   // an hour stored
+	public void FreeTicketOffer_NeedsAReadyAdNoFullGameAndTheStoredDay(bool ready, bool complete, int day, int hour)
+	{
+		string log = Map(s => { AdStandIn.ready = ready; s._completeLevelUnlocked = complete; s._lastDay = day; s._lastHour = hour; });
+		World.Run("wait 2.5");
+		Assert.DoesNotContain("free ticket", log);
+		Assert.Equal(day, SaveManager.singleton._lastDay);
+		Assert.Equal(hour, SaveManager.singleton._lastHour);
+		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonVideo"), 3);
+	}
+
+	[Theory]
+	[InlineData(5, 0, 0, 0, 7, true, "inter15")]
+	[InlineData(0, 15, 0, 0, 7, true, "inter15")]
+	[InlineData(0, 0, 6, 0, 7, true, "inter30")]
+	[InlineData(0, 0, 0, 30, 7, true, "inter30")]
+	[InlineData(4, 14, 5, 29, 7, true, "")]
+	[InlineData(5, 15, 6, 30, 6, true, "")]
+	[InlineData(5, 15, 6, 30, 7, false, "")]
+	public void Interstitials_ShowWhenCountersBuildUp_AndResetThem(int end, int start, int end30, int start30, int levels, bool played, string shown)
+	{
+		string log = Map(s =>
+		{
+			AdStandIn.ready = true;
+			s._videoEndLevel = end; s._videoStartLevel = start;
+			s._videoEndLevelInter30 = end30; s._videoStartLevelInter30 = start30;
+			s._maxLevelUnlocked = levels;
+			s._doneOneGameAfterStart = played;
+		});
+		SaveManager save = SaveManager.singleton;
+		bool inter15 = shown == "inter15", inter30 = shown == "inter30";
+		Assert.Equal(inter15, log.Contains("showing inter15"));
+		Assert.Equal(inter30, log.Contains("showing inter30"));
+		Assert.Equal(inter15 ? new[] { 0, 0 } : new[] { end, start }, new[] { save._videoEndLevel, save._videoStartLevel });
+		Assert.Equal(inter30 ? new[] { 0, 0 } : new[] { end30, start30 }, new[] { save._videoEndLevelInter30, save._videoStartLevelInter30 });
+	}
+
+	[Theory]
+	[InlineData(ShowResult.Skipped)]
+	[InlineData(ShowResult.Failed)]
+	public void VideoPopup_NoAdLeavesItOpen_UnfinishedAdClosesIt(ShowResult result)
+	{
+		Map();
+		World.Run("click MenuPrincipal ShowPopupVideo", "wait 1.2", "click MenuPrincipal ShowVideo", "wait 0.5");
+		UIButton black = World.Find("PopupLoterie/BlackBackground").GetComponent<UIButton>();
+		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
+		Assert.True(black.enabled);
+
+		AdStandIn.ready = true;
+		AdStandIn.result = result;
+		World.Run("click MenuPrincipal ShowVideo", "wait 0.5");
+		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonVideo"), 3);
+		Assert.Equal(0f, World.Find("PopupLoterie/BackgroundPopup").GetComponent<UISprite>().alpha);
+		Assert.False(black.enabled);
+		Assert.False(Info._freeTicket);
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData(0, false, false)]
+	[InlineData(1, false, true)]
+	[InlineData(1, true, false)]
+	[InlineData(2, false, false)]
+	public void LotteryPopup_OpensByItselfInTheLolaTutorial_NeverForABoughtGame(int tuto, bool complete, bool opens)
+	{
+		Map(s => { s._tutoGetLola = tuto; s._completeLevelUnlocked = complete; });
+		World.Run("wait 2.5");
+		Assert.Equal(opens ? 1f : 0.4f, Scale("PopupLoterie/ButtonLoterie"), 3);
+		UILabel label = World.Find("PopupLoterie/LabelLoterie").GetComponent<UILabel>();
+		Assert.Equal(opens ? 1f : 0f, label.alpha);
+		if (opens) Assert.Equal(Lang.Get("LabelLoterie"), label.text);
+		Assert.Equal(!complete, Active("MenuButtons/Loto"));
+		Assert.Equal(tuto <= 1 ? 0f : 1f, World.Find("MenuButtons/Loto").GetComponent<UISprite>().alpha);
+	}
+
+	[Theory]
+	[InlineData(99, false)]
+	[InlineData(100, true)]
+	public void EnoughCupcakes_NotifyAndPulseTheLottery(int cupcakes, bool enough)
+	{
+		string log = Map(s => s._totalCupcakes = cupcakes);
+		Assert.Equal(cupcakes.ToString(), World.Text("Cupackes/Label"));
+		Assert.Equal(enough, log.Contains("enough cupcakes to play in the lottery"));
+		Assert.Equal(enough, World.Find("lottoPulse").GetComponent<ParticleSystem>().isPlaying);
+	}
+
+	// ---- Job 16: options ----
+
+	[Fact]
+	public void Options_SoundButtonsFlipFlagsIconsAndMenuMusic()
+	{
+		Map();
+		AudioSource music = World.Find("InformationContainer").GetComponent<MusicSound>()._source;
+		Assert.True(music.isPlaying);
+		Assert.Equal("Menu", music.clip.name);
+		World.Run("click MenuPrincipal PopInMenu", "wait 0.3");
+		Assert.Equal(1f, Scale("OptionsScreen/BackgroundExtraScreen"));
+		Assert.False(Drag);
+		Assert.Equal(0f, Scale("NoSoundFX"));
+		Assert.Equal(0f, Scale("NoSoundMusic"));
+
+		World.Run("click Sound EnableFXSounds", "click Sound EnableMusic", "wait 0.3");
+		Assert.False(Info._enableFXSounds);
+		Assert.False(Info._enableMusic);
+		Assert.Equal(1f, Scale("NoSoundFX"));
+		Assert.Equal(1f, Scale("NoSoundMusic"));
+		Assert.False(music.isPlaying);
+
+		World.Run("click Sound EnableFXSounds", "click Sound EnableMusic", "wait 0.3");
+		Assert.True(Info._enableFXSounds);
+		Assert.True(Info._enableMusic);
+		Assert.Equal(0f, Scale("NoSoundFX"));
+		Assert.Equal(0f, Scale("NoSoundMusic"));
+		Assert.True(music.isPlaying);
+
+		World.Run("click MenuPrincipal PopOutMenu", "wait 0.3");
+		Assert.Equal(0f, Scale("OptionsScreen/BackgroundExtraScreen"));
+		Assert.True(Drag);
+	}
+
+	[Fact]
+	public void Options_SoundOff_MapStartsSilentWithBothIcons()
+	{
+		World.Start();
+		Info._enableFXSounds = Info._enableMusic = false;
+		World.Run("load LevelSelection", "wait 0.3");
+		Assert.False(World.Find("InformationContainer").GetComponent<MusicSound>()._source.isPlaying);
+		Assert.Equal(1f, Scale("NoSoundFX"));
+		Assert.Equal(1f, Scale("NoSoundMusic"));
+	}
+
+	[Fact]
+	public void ChangeLang_CyclesEnglishFrench_AndResetSceneReloadsInIt()
+	{
+		Map();
+		MenuPrincipalManager first = Menu;
+		World.Run("click Lang RightLang");
+		Assert.Equal("Français", World.Text("Lang/Label"));
+		Assert.Equal("fr", Lang.currentLang);
+		World.Run("click Lang RightLang");
+		Assert.Equal("English", World.Text("Lang/Label"));
+		World.Run("click Lang ResetScene", "wait 0.1");
+		Assert.Same(first, Menu);
+
+		World.Run("click Lang LeftLang", "click Lang ResetScene", "wait 0.1");
+		Assert.NotSame(first, Menu);
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		Assert.Equal("Français", World.Text("Lang/Label"));
+		World.Run("click MenuPrincipal ShowPopupLoterie");
+		Assert.Equal("Tu as gagné un ticket gratuit pour la loterie ! Tente ta chance tout de suite !", World.Text("PopupLoterie/LabelLoterie"));
+	}
+
+	// ---- Job 18: Google Play Games ----
+
+	[Fact]
+	public void GooglePlay_LoginReportsFirstTimeAndEveryTierReached()
+	{
+		World.Start();
+		Achievement._cupcakesCount = 1200;
+		Achievement._perfectsCount = 60;
+		Achievement._grindsCount = 499;
+		Achievement._lotteryCount = 10;
+		SaveManager.singleton._maxLevelUnlocked = 2;
+		SaveManager.singleton.SaveGame();
+
+		World.Start(keepSave: true);
+		World.Run("wait 0.1");
+		Assert.True(Gpg._loggedIN);
+		string[] expected =
+		{
+			Achievement._achFirstTime, Achievement._achFirstCupcake, Achievement._ach100Cupcakes, Achievement._ach1000Cupcakes,
+			Achievement._ach25Perfects, Achievement._ach50Perfects, Achievement._ach50Grinds,
+			Achievement._achFirstTimeLottery, Achievement._ach10Lottery, Achievement._achLevel1Complete,
+		};
+		Assert.Equal(expected.OrderBy(a => a), Social.reportedAchievements.Keys.OrderBy(a => a));
+		Assert.All(Social.reportedAchievements.Values, v => Assert.Equal(100.0, v));
+	}
+
+	[Fact]
+	public void GooglePlay_ScoresReachTheLevelLeaderboard()
+	{
+		Map(s => s._maxLevelUnlocked = 4);
+		string log = World.Output("click MenuPrincipal LevelSelected Level04",
+			"click InformationContainer UploadAScoreToLeaderBoard 300",
+			"click InformationContainer UploadAScoreToLeaderBoard 200",
+			"click InformationContainer GetMaxScore",
+			"click MenuPrincipal ShowLeaderBoardOfGPG",
+			"click MenuPrincipal ShowAchievementsrBoardOfGPG");
+		Assert.Equal(new long[] { 300, 200 }, Scores("LEADERBOARD_ID_M1N4"));
+		Assert.Equal(300, Gpg._scoreMax);
+		Assert.Contains("showing leaderboard LEADERBOARD_ID_M1N4", log);
+		Assert.Contains("showing achievements", log);
+	}
+
+	[Fact]
+	public void GooglePlay_NotLoggedIn_ShowsThePopupOnTheMap()
+	{
+		Map();
+		Gpg._loggedIN = false;
+		UILabel text = World.Find("LabelConnectToInternet").GetComponent<UILabel>();
+		foreach (string action in new[] { "UploadAScoreToLeaderBoard 300", "ShowLeaderBoardUI", "ShowAchievements", "SignOut", "GetMaxScore" })
+		{
+			text.text = "";
+			string log = World.Output("click InformationContainer " + action, "wait 0.3");
+			Assert.Equal(Lang.Get("PopupGPS"), text.text);
+			Assert.DoesNotContain("Social", log);
+			Assert.DoesNotContain("PlayGamesPlatform", log);
+		}
+		Assert.Equal(1f, Scale("PanelErrorDownloading/Close"));
+		Assert.Equal(0.65f, World.Find("DarkScreen").GetComponent<UISprite>().alpha, 2);
+		Assert.False(Drag);
+		Assert.Empty(Scores(Gpg._levelLeaderBoardID));
+
+		World.Start();
+		World.Run("wait 0.1");
+		Gpg._loggedIN = false;
+		string logo = World.Output("click InformationContainer ShowAchievements", "wait 0.1");
+		Assert.DoesNotContain("error", logo);
+		Assert.DoesNotContain("Social", logo);
+		Assert.Equal("LogoOnApplicationStart", Application.loadedLevelName);
+	}
+}
