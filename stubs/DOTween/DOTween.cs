@@ -1,4 +1,4 @@
-// Stand-in for DOTween: DOTween.To (int, float, Vector3, Color), ToAlpha, Shake; DOVirtual.DelayedCall and
+// Stand-in for DOTween: DOTween.To (int), ToAlpha, Shake; DOVirtual.DelayedCall and
 // DOVirtual.Float; RotateMode.
 using DG.Tweening.Core;
 using DG.Tweening.Plugins;
@@ -15,24 +15,6 @@ namespace DG.Tweening
             int start = 0;
             return TweenManager.Add(duration, null, () => start = getter(),
                 e => setter((int)System.Math.Round(start + (endValue - start) * e)));
-        }
-
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            float start = 0f;
-            return TweenManager.Add(duration, null, () => start = getter(), e => setter(start + (endValue - start) * e));
-        }
-
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            Vector3 start = Vector3.zero;
-            return TweenManager.Add(duration, null, () => start = getter(), e => setter(start + (endValue - start) * e));
-        }
-
-        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            Color start = Color.white;
-            return TweenManager.Add(duration, null, () => start = getter(), e => setter(start + (endValue - start) * e));
         }
 
         /// <summary>Tweens only the alpha of a color; the other channels are read each time.</summary>

@@ -18,8 +18,6 @@ namespace GooglePlayGames
             return instance;
         }
 
-        public ILocalUser localUser { get { return Social.localUser; } }
-
         public void ShowLeaderboardUI(string leaderboardId)
         {
             Debug.Log("PlayGamesPlatform: showing leaderboard " + leaderboardId);

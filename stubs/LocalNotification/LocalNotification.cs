@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class LocalNotification
 {
-    public enum NotificationExecuteMode { Inexact, Exact, ExactAndAllowWhileIdle }
+    public enum NotificationExecuteMode { Inexact }
 
     /// <summary>delay is in seconds.</summary>
     public static void SendNotification(int id, long delay, string title, string message, Color32 bgColor,

@@ -1,5 +1,5 @@
-// Stand-in for NGUI: EventDelegate, a callback kept in a list (a tweener's onFinished): either a method of a
-// script called by name, or a delegate.
+// Stand-in for NGUI: EventDelegate, a callback kept in a list (a tweener's onFinished): a method of a script
+// called by name.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -10,19 +10,15 @@ public class EventDelegate
 {
     MonoBehaviour mTarget;
     string mMethodName;
-    Action mCall;
 
     /// <summary>Calls target's parameterless method of that name (public or not), as NGUI's inspector wiring does.</summary>
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
-    public EventDelegate(Action call) { mCall = call; }
 
     EventDelegate() { }   // lets Instantiate copy it, pointing the target at the copy's script
 
     /// <summary>Runs the callback; a destroyed target is skipped. Returns whether something was called.</summary>
     public bool Execute()
     {
-        if (mCall != null) { mCall(); return true; }
         if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
         MethodInfo m = mTarget.GetType().GetMethod(mMethodName,
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
@@ -39,6 +35,4 @@ public class EventDelegate
         foreach (EventDelegate del in list.ToArray())
             if (del != null) del.Execute();
     }
-
-    public static void Add(List<EventDelegate> list, EventDelegate del) { if (list != null && del != null) list.Add(del); }
 }

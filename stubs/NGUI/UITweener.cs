@@ -13,12 +13,7 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted;
-    float mDelayLeft, mFactor;
-
-    /// <summary>Where the tweener stands, 0 (from) to 1 (to).</summary>
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); Sample(mFactor); } }
-
-    public void AddOnFinished(EventDelegate del) { onFinished.Add(del); }
+    float mDelayLeft, mFactor;   // mFactor: where the tweener stands, 0 (from) to 1 (to)
 
     public void ResetToBeginning()
     {

@@ -7,10 +7,7 @@ namespace UnityEngine
         [System.NonSerialized] string state = "";
 
         public void Play(string stateName) { state = stateName; }
-        public void Play(string stateName, int layer) { state = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { state = stateName; }
         public void SetTrigger(string name) { state = name; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }

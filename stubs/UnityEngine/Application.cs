@@ -13,20 +13,17 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
 
         public static void LoadLevel(string name) { EngineHost.RequestLoad(name, -1, false); }
-        public static void LoadLevel(int index) { EngineHost.RequestLoad(null, index, false); }
         public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.RequestLoad(name, -1, true); }
         public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.RequestLoad(null, index, true); }
 
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
-    /// <summary>A level load under way: done at the end of the frame, or held at progress 0.9 while
+    /// <summary>A level load under way: done at the end of the frame, or held (not done) while
     /// allowSceneActivation is false.</summary>
     public class AsyncOperation : YieldInstruction
     {
         public bool allowSceneActivation { get; set; } = true;
-        public float progress { get; internal set; }
         public bool isDone { get; internal set; }
     }
 

@@ -132,12 +132,12 @@ namespace UnityEngine
             }
             if (pendingLoad == null) return;
             AsyncOperation op = pendingOperation;
-            if (op != null && !op.allowSceneActivation) { op.progress = 0.9f; return; }
+            if (op != null && !op.allowSceneActivation) return;
             string name = pendingLoad.name;
             pendingLoad = null;
             pendingOperation = null;
             LoadScene(name);
-            if (op != null) { op.progress = 1f; op.isDone = true; }
+            if (op != null) op.isDone = true;
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }

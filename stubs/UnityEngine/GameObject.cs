@@ -10,9 +10,7 @@ namespace UnityEngine
         internal bool activeSelfRaw = true, isAsset, keepOnLoad;
         readonly Transform myTransform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] types) : this(name, true) { foreach (Type t in types) AddComponent(t); }
 
         GameObject(string name, bool active)
         {

@@ -79,7 +79,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in EngineHost.coroutines.ToArray()) if (c.owner == this && c.routine == routine) c.Stop();
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
 
         public void StopAllCoroutines()
         {

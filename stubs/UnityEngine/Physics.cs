@@ -48,10 +48,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics
@@ -80,25 +76,10 @@ namespace UnityEngine
                     float d;
                     if (!b.IntersectRay(ray, out d) || d > maxDistance || d >= best) continue;
                     best = d;
-                    Vector3 p = ray.GetPoint(d);
-                    hit = new RaycastHit { collider = col, distance = d, point = p, normal = Normal(b, p) };
+                    hit = new RaycastHit { collider = col };
                 }
             }
             return hit.collider != null;
-        }
-
-        /// <summary>The face of the box nearest to the point.</summary>
-        static Vector3 Normal(Bounds b, Vector3 p)
-        {
-            Vector3 n = Vector3.zero, lo = b.min, hi = b.max;
-            float bestGap = float.PositiveInfinity;
-            for (int i = 0; i < 3; i++)
-            {
-                float gLo = Mathf.Abs(p[i] - lo[i]), gHi = Mathf.Abs(p[i] - hi[i]);
-                if (gLo < bestGap) { bestGap = gLo; n = Vector3.zero; n[i] = -1f; }
-                if (gHi < bestGap) { bestGap = gHi; n = Vector3.zero; n[i] = 1f; }
-            }
-            return n;
         }
     }
 }

@@ -5,10 +5,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum InitializationFailureReason { }   // initializing never fails here
 
     /// <summary>Test control: whether purchases are paid. False by default; reset by EngineHost.ResetWorld.</summary>
     public static class StoreStandIn
@@ -27,10 +27,8 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
-        internal Product(ProductDefinition definition, bool available) { this.definition = definition; availableToPurchase = available; }
+        internal Product(ProductDefinition definition) { this.definition = definition; }
         public ProductDefinition definition { get; private set; }
-        public bool availableToPurchase { get; private set; }
-        public bool hasReceipt { get; internal set; }
     }
 
     public class ProductCollection
@@ -49,8 +47,6 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreController
     {
-        ProductCollection products { get; }
-        void InitiatePurchase(Product product);
         void InitiatePurchase(string productId);
     }
 
@@ -86,7 +82,7 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             var controller = new Store(listener);
-            foreach (ProductDefinition d in builder.definitions) controller.products.all.Add(new Product(d, true));
+            foreach (ProductDefinition d in builder.definitions) controller.products.all.Add(new Product(d));
             Debug.Log("Store: initialized with " + string.Join(", ", builder.definitions.Select(d => d.id + " (" + d.type + ")")));
             listener.OnInitialized(controller, new Extensions());
         }
@@ -105,7 +101,7 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 Product p = collection.WithID(productId);
-                InitiatePurchase(p ?? new Product(new ProductDefinition(productId, ProductType.Consumable), false));
+                InitiatePurchase(p ?? new Product(new ProductDefinition(productId, ProductType.Consumable)));
             }
 
             public void InitiatePurchase(Product product)
@@ -118,7 +114,6 @@ namespace UnityEngine.Purchasing
                 else if (StoreStandIn.pays)
                 {
                     Debug.Log("Store: purchase of " + product.definition.id + " paid");
-                    product.hasReceipt = true;
                     listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
                 }
                 else

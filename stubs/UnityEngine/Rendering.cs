@@ -6,18 +6,15 @@ namespace UnityEngine
         public Color color = Color.white;
 
         public Material() { name = "Default-Material"; }
-        public Material(Material source) { name = source.name; color = source.color; }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
         public Material material = new Material();
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
     public class ParticleSystemRenderer : Renderer { }
 
     /// <summary>Plays on awake (and loops) by default, as a new Unity particle system does; isPlaying is what

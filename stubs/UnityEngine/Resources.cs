@@ -10,18 +10,13 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class TextAsset : Object
-    {
-        public byte[] bytes { get; internal set; }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-    }
+    public class TextAsset : Object { }
 
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null; }
 
         public static Object Load(string path)
         {
@@ -36,7 +31,7 @@ namespace UnityEngine
                 string ext = Path.GetExtension(file).ToLowerInvariant();
                 if (ext == ".prefab") asset = LoadPrefab(name, File.ReadAllLines(file));
                 else if (ext == ".wav" || ext == ".ogg" || ext == ".mp3") asset = LoadClip(name, File.ReadAllBytes(file));
-                else asset = new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
+                else asset = new TextAsset { name = name };
                 return cache[path] = asset;
             }
             return null;

@@ -65,11 +65,6 @@ namespace UnityEngine
             Log("showing achievements (" + string.Join(", ", reportedAchievements.Keys) + ")");
         }
 
-        public static void ShowLeaderboardUI()
-        {
-            Log("showing leaderboards");
-        }
-
         internal static void Log(string what)
         {
             Debug.Log("Social" + (Active != null ? " (" + Active.GetType().Name + ")" : "") + ": " + what);
@@ -102,17 +97,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ISocialPlatform
-    {
-        ILocalUser localUser { get; }
-    }
+    public interface ISocialPlatform { }
 
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
     }
 
     public interface IScore

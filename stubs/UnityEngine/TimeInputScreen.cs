@@ -44,18 +44,10 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
         public static Touch[] touches { get { return hasFinger ? new[] { finger } : new Touch[0]; } }
-        public static int touchCount { get { return hasFinger ? 1 : 0; } }
-        public static Touch GetTouch(int index)
-        {
-            if (index >= touchCount) throw new System.ArgumentException("Index out of bounds.");
-            return finger;
-        }
 
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && pressed; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 
         internal static void Queue(float x, float y, TouchPhase phase, bool touch, bool down)
         {
@@ -77,7 +69,7 @@ namespace UnityEngine
             if (e.touch)
             {
                 Vector2 delta = hasFinger ? pos - finger.position : Vector2.zero;
-                finger = new Touch { fingerId = 0, position = pos, deltaPosition = delta, phase = e.phase, tapCount = 1 };
+                finger = new Touch { position = pos, deltaPosition = delta, phase = e.phase };
                 hasFinger = true;
             }
             if (down && !held) { held = true; pressed = true; }

@@ -1,12 +1,9 @@
 // Stand-in for the Unity engine: WWW (a real download: file:// read from disk, http(s):// through HttpClient;
-// a file "arrives" over four frames so progress can be seen) and AssetBundle (placeholder: a text file naming
-// the scenes it carries, one a line; loading it lets Application.LoadLevel load the scenes EngineHost
-// registered with that bundle's name).
+// a file "arrives" over four frames so progress can be seen) and AssetBundle (placeholder: loading it lets
+// Application.LoadLevel load the scenes EngineHost registered with that bundle's name).
 using System;
 using System.IO;
-using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -25,8 +22,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get { return isDone ? failure : null; } }
-        public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
         public float progress
         {
@@ -103,26 +98,13 @@ namespace UnityEngine
                     return null;
                 }
                 EngineHost.loadedBundles.Add(name);
-                string[] lines = Encoding.UTF8.GetString(data).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
-                return bundle = new AssetBundle(name, lines);
+                return bundle = new AssetBundle(name);
             }
         }
     }
 
     public class AssetBundle : Object
     {
-        readonly string[] scenes;
-
-        internal AssetBundle(string name, string[] scenes) { this.name = name; this.scenes = scenes; }
-
-        public bool isStreamedSceneAssetBundle { get { return scenes.Length > 0; } }
-        public string[] GetAllScenePaths() { return (string[])scenes.Clone(); }
-
-        /// <summary>After this, the bundle's scenes can't be loaded until it is loaded again.</summary>
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            EngineHost.loadedBundles.Remove(name);
-            destroyed = true;
-        }
+        internal AssetBundle(string name) { this.name = name; }
     }
 }
