@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +29,6 @@ public static class Commands
 		}
 		catch (Exception e)
 		{
-			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			Console.WriteLine("error: " + line.Trim() + ": " + e.GetType().Name + ": " + e.Message);
 		}
 	}
@@ -77,8 +75,8 @@ public static class Commands
 				Frame();
 				break;
 			case "click":
-				Need(a, 3);
-				Click(a[1], a[2], a.Length > 3 ? a[3] : null);
+				Need(a, 2);
+				Click(a[1]);
 				break;
 			case "show":
 				Need(a, 2);
@@ -97,15 +95,16 @@ public static class Commands
 				UnityEngine.Random.InitState(I(a[1]));
 				break;
 			case "quit":
-			case "exit":
 				QuitRequested = true;
+				EngineHost.Quit();
 				break;
 			default:
 				throw new CommandError("unknown command '" + a[0] + "' (wait, touch, mouse, tap, key, click, show, load, screen, seed, quit)");
 		}
 	}
 
-	/// <summary>Mouse down and up at the screen point where the camera shows the object.</summary>
+	/// <summary>Mouse down and up at the screen point where the camera shows the object; refused when that
+	/// point is off the screen.</summary>
 	static void Tap(string path)
 	{
 		GameObject go = Find(path, false);
@@ -116,72 +115,73 @@ public static class Commands
 		Camera cam = Camera.main;
 		if (cam == null) throw new CommandError("tap " + path + ": no main camera in the scene");
 		Vector3 p = cam.WorldToScreenPoint(world);
+		if (p.z <= 0f || p.x < 0f || p.x > Screen.width || p.y < 0f || p.y > Screen.height)
+			throw new CommandError("tap " + path + ": off the screen at " + Round(p.x) + "," + Round(p.y));
 		EngineHost.Mouse(p.x, p.y, true);
 		Frame();
 		EngineHost.Mouse(p.x, p.y, false);
 		Frame();
 	}
 
-	/// <summary>What an NGUI button's onClick does: METHOD on each script of PATH that has it.</summary>
-	static void Click(string path, string method, string argPath)
+	/// <summary>Presses the NGUI button at PATH: runs its onClick, as NGUI does for a click on it.</summary>
+	static void Click(string path)
 	{
 		GameObject go = Find(path, false);
-		// NGUI sends no click to a switched-off button.
 		UIButton button = go.GetComponent<UIButton>();
-		if (button != null && !button.isEnabled) throw new CommandError("click " + path + ": the button is disabled");
-		int called = 0;
-		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
-		{
-			MethodInfo m = FindMethod(script.GetType(), method, argPath != null ? 1 : 0);
-			if (m == null) continue;
-			object[] args = argPath == null ? null : new object[] { Argument(argPath, m.GetParameters()[0].ParameterType) };
-			m.Invoke(script, args);
-			called++;
-		}
-		if (called == 0) throw new CommandError("click " + path + ": no script there has " + method + (argPath != null ? "(1 argument)" : "()"));
+		if (button == null) throw new CommandError("click " + path + ": no button there");
+		// NGUI sends no click to a switched-off button.
+		if (!button.isEnabled) throw new CommandError("click " + path + ": the button is disabled");
+		EventDelegate.Execute(button.onClick);
 		Frame();
 	}
 
-	static MethodInfo FindMethod(Type type, string name, int parameters)
-	{
-		for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-		{
-			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (m.Name == name && m.GetParameters().Length == parameters) return m;
-			}
-		}
-		return null;
-	}
-
-	/// <summary>An object for a GameObject or component parameter, else the text as a value.</summary>
-	static object Argument(string arg, Type type)
-	{
-		if (type == typeof(GameObject)) return Find(arg, true);
-		if (typeof(Component).IsAssignableFrom(type))
-		{
-			Component c = Find(arg, true).GetComponent(type);
-			if (c == null) throw new CommandError(arg + " has no " + type.Name);
-			return c;
-		}
-		if (type.IsEnum) return Enum.Parse(type, arg, true);
-		return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
-	}
-
-	/// <summary>Prints "PATH: text '...' | sprite '...' [scale=S] active=true|false" (label, sprite
-	/// and scale only when there is one; popups open and close by scale).</summary>
+	/// <summary>Prints a line for each object at PATH: "PATH: text '...' | sprite '...' pos=(x, y, z)" (label
+	/// and sprite when there is one; the world position), then where the object has them: rot=(x, y, z)
+	/// (world Euler angles, when turned), scale=S (when not 1; popups open and close by scale), alpha=A (a
+	/// widget's, under 1), audio('clip' playing|stopped volume=V played=a,b) for each audio source,
+	/// particles=playing|stopped, animator='last trigger', and last active=true|false.</summary>
 	static void Show(string path)
 	{
-		GameObject go = Find(path, true);
+		List<GameObject> found = EngineHost.FindPaths(path, true);
+		if (found.Count == 0) throw new CommandError("no object at '" + path + "'");
+		foreach (GameObject go in found) Console.WriteLine(path + ": " + Describe(go));
+	}
+
+	static string Describe(GameObject go)
+	{
 		List<string> parts = new List<string>();
 		UILabel label = go.GetComponent<UILabel>();
 		if (label != null) parts.Add("text '" + label.text + "'");
 		UISprite sprite = go.GetComponent<UISprite>();
 		if (sprite != null) parts.Add("sprite '" + sprite.spriteName + "'");
-		string line = path + ": " + string.Join(" | ", parts) + (parts.Count > 0 ? " " : "");
-		Vector3 scale = go.transform.localScale;
-		if (scale != Vector3.one) line += "scale=" + scale.x.ToString("0.###", CultureInfo.InvariantCulture) + " ";
-		Console.WriteLine(line + "active=" + (go.activeInHierarchy ? "true" : "false"));
+		Transform t = go.transform;
+		string line = string.Join(" | ", parts) + (parts.Count > 0 ? " " : "") + "pos=" + V(t.position) + " ";
+		if (Quaternion.Angle(Quaternion.identity, t.rotation) > 0.01f) line += "rot=" + V(t.eulerAngles) + " ";
+		if (t.localScale != Vector3.one) line += "scale=" + Round(t.localScale.x) + " ";
+		UIWidget widget = go.GetComponent<UIWidget>();
+		if (widget != null && widget.alpha < 1f) line += "alpha=" + Round(widget.alpha) + " ";
+		foreach (AudioSource source in go.GetComponents<AudioSource>())
+		{
+			List<string> played = source.played.ConvertAll(c => c.name);
+			line += "audio(" + (source.clip != null ? "'" + source.clip.name + "'" : "none") + (source.isPlaying ? " playing" : " stopped")
+				+ " volume=" + Round(source.volume) + " played=" + string.Join(",", played) + ") ";
+		}
+		ParticleSystem particles = go.GetComponent<ParticleSystem>();
+		if (particles != null) line += "particles=" + (particles.isPlaying ? "playing" : "stopped") + " ";
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null && animator.lastTrigger != null) line += "animator='" + animator.lastTrigger + "' ";
+		return line + "active=" + (go.activeInHierarchy ? "true" : "false");
+	}
+
+	static string V(Vector3 v)
+	{
+		return "(" + Round(v.x) + ", " + Round(v.y) + ", " + Round(v.z) + ")";
+	}
+
+	/// <summary>Two decimals at most, no "-0".</summary>
+	static string Round(float f)
+	{
+		return ((float)Math.Round(f, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
 	static GameObject Find(string path, bool includeInactive)

@@ -29,19 +29,13 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		int width = 0, height = 0;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--save" && i + 1 < args.Length) HostSettings.SaveDir = args[++i];
 			else if (args[i] == "--content" && i + 1 < args.Length) HostSettings.ContentUrl = args[++i];
-			else if (args[i] == "--screen" && i + 2 < args.Length)
-			{
-				width = int.Parse(args[++i]);
-				height = int.Parse(args[++i]);
-			}
 			else
 			{
-				Console.Error.WriteLine("usage: host [--save DIR] [--content URL] [--screen W H]");
+				Console.Error.WriteLine("usage: host [--save DIR] [--content URL]");
 				return 2;
 			}
 		}
@@ -49,7 +43,6 @@ public static class Program
 		string saveDir = Path.GetFullPath(HostSettings.SaveDir);
 		Directory.CreateDirectory(saveDir);
 		Application.persistentDataPath = saveDir;
-		if (width > 0 && height > 0) EngineHost.SetScreen(width, height);
 
 		Scenes.RegisterAll();
 		Console.WriteLine("host: scene LogoOnApplicationStart; type commands");
@@ -60,6 +53,8 @@ public static class Program
 		{
 			Commands.Run(line);
 		}
+		// The end of the input closes the app as "quit" does.
+		if (!Commands.QuitRequested) Commands.Run("quit");
 		return 0;
 	}
 }

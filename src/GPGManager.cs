@@ -102,6 +102,7 @@ public class GPGManager : MonoBehaviour
         if(_loggedIN)
         {
         PlayGamesPlatform.Instance.SignOut();
+        _loggedIN = false;
         }
         else
         {
@@ -149,6 +150,8 @@ public class GPGManager : MonoBehaviour
             _backgroundGB = GameObject.Find("PanelErrorDownloading/Background");
             _blackscreenGB = GameObject.Find("PanelErrorDownloading/Background/DarkScreen");
             _notLoggedText.text = Lang.Get("PopupGPS");
+            // Its Close was switched off when the popup last closed.
+            _closeButtonGB.GetComponent<UIButton>().enabled = true;
             //Tween things
             _closeButtonGB.transform.DOScale(1,0.25f).SetEase(Ease.OutBack);
             _backgroundGB.transform.DOScale(1,0.25f).SetEase(Ease.OutBack);

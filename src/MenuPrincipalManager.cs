@@ -601,6 +601,9 @@ public class MenuPrincipalManager : MonoBehaviour
 	
 	public void AskForNewLevelsToBeDownloaded()
 	{
+		// Switched off when the prompt last closed.
+		_yesButtonDL.GetComponent<UIButton>().enabled = true;
+		_closeButtonDL.GetComponent<UIButton>().enabled = true;
 		_yesButtonDL.transform.DOScale (1, 0.15f).SetEase (Ease.OutBack);
 		DOTween.ToAlpha (() => _yesButtonDL.GetComponent<UISprite> ().color, x => _yesButtonDL.GetComponent<UISprite> ().color = x, 1, 0.15f).SetEase (Ease.OutSine);
 		

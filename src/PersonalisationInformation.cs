@@ -41,27 +41,20 @@ public class PersonalisationInformation : MonoBehaviour {
 	[Space(10)][Header("In level ---------------")]
 	public GameObject _tearsGameObject;
 	/// <summary>
-	/// True once the level in play has been dressed; cleared outside levels and by ReplayLevel.
+	/// Cleared by ReplayLevel; nothing reads it, the levels are dressed by _levelDressed.
 	/// </summary>
 	public bool _doneOnceInGame;
 
 	/// <summary>
-	/// The level last dressed. ReplayLevel clears _doneOnceInGame while its level is still loaded,
-	/// so the flag alone would dress that level again before the new one comes: a level is dressed
-	/// when its R is new.
+	/// The level last dressed: a level is dressed once, when its R is new.
 	/// </summary>
 	R _levelDressed;
 
 	void Update()
 	{
-		if (R.get == null)
-		{
-			_doneOnceInGame = false;
-		}
-		else if (R.get != _levelDressed)
+		if (R.get != null && R.get != _levelDressed)
 		{
 			_levelDressed = R.get;
-			_doneOnceInGame = true;
 			DressUp();
 		}
 	}

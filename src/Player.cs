@@ -171,9 +171,12 @@ public class Player : MonoBehaviour {
 		return -100f;
 	}
 
+	/// <summary>
+	/// The three presses do nothing while the game is paused (Time.timeScale 0).
+	/// </summary>
 	public void PushPressDown()
 	{
-		if (R.get.main.onPlay && onGround)
+		if (R.get.main.onPlay && onGround && Time.timeScale > 0f)
 		{
 			speedHorizontal = Mathf.Min(speedHorizontal + pushSpeed, maxSpeed);
 			anim.PushAnim();
@@ -184,7 +187,7 @@ public class Player : MonoBehaviour {
 
 	public void JumpKeyPress()
 	{
-		if (!R.get.main.onPlay)
+		if (!R.get.main.onPlay || Time.timeScale == 0f)
 		{
 			return;
 		}
@@ -206,7 +209,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public void JumpKeyRel()
 	{
-		if (!crouching || !R.get.main.onPlay)
+		if (!crouching || !R.get.main.onPlay || Time.timeScale == 0f)
 		{
 			return;
 		}

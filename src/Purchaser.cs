@@ -48,7 +48,17 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		if (e.purchasedProduct.definition.id == kProductIDCompleteGame)
 		{
 			Debug.Log("Complete game bought");
-			SaveManager.singleton.UnlockAllGameContent();
+			// On the map, its UnlockAllLevels also reloads it, which opens the levels and hides the
+			// lottery and buy entries.
+			MenuPrincipalManager map = FindObjectOfType<MenuPrincipalManager>();
+			if (map != null)
+			{
+				map.UnlockAllLevels();
+			}
+			else
+			{
+				SaveManager.singleton.UnlockAllGameContent();
+			}
 		}
 		else
 		{

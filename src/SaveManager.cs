@@ -254,6 +254,15 @@ public class SaveManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Saves what changed since the last save (the options' language and sound among them) when the
+	/// app closes.
+	/// </summary>
+	void OnApplicationQuit()
+	{
+		SaveGame();
+	}
+
+	/// <summary>
 	/// Unlocks the achievement on Google Play Games; the platform keeps it once unlocked.
 	/// </summary>
 	public void AchievmentNotification(string id)

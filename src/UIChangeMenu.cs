@@ -38,17 +38,16 @@ public class UIChangeMenu : MonoBehaviour
 
 	/// <summary>
 	/// Opens the tab that the map or the lottery asked for; Start, so every carousel has found its
-	/// panel in Awake before three of them are hidden.
+	/// panel in Awake before three of them are hidden. No tracking event here: the map's button
+	/// has sent EcranDeSelection for that tab.
 	/// </summary>
 	void Start()
 	{
-		switch (GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>()._typeOfInventory)
-		{
-			case "Hats": ChooseHats(); break;
-			case "Skates": ChooseSkates(); break;
-			case "Tricks": ChooseTricks(); break;
-			default: ChooseChars(); break;
-		}
+		string tab = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>()._typeOfInventory;
+		_panelChars.SetActive(tab != "Hats" && tab != "Skates" && tab != "Tricks");
+		_panelHats.SetActive(tab == "Hats");
+		_panelSkates.SetActive(tab == "Skates");
+		_panelTricks.SetActive(tab == "Tricks");
 	}
 	
 	/// <summary>

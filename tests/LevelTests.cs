@@ -19,12 +19,15 @@ public class LevelTests
 	{
 		World.Start(level);
 		World.Run("seed " + seed);
-		if (level == "M1N1" || level == "M1N2" || level == "M1N3")
-		{
-			World.Run("wait 1");
-			R.get.menu.CloseTuto();
-		}
+		if (level == "M1N1" || level == "M1N2" || level == "M1N3") World.Run("wait 1", "click Tuto/ButtonPlay");
 		World.Run("wait 1.5");
+	}
+
+	/// <summary>What a press on the button does, without the frame the "click" command runs after it:
+	/// two presses then fall in the same frame.</summary>
+	static void Press(string path)
+	{
+		EventDelegate.Execute(World.Find(path).GetComponent<UIButton>().onClick);
 	}
 
 	/// <summary>Left taps: the first starts the level, each further one pushes.</summary>
@@ -55,21 +58,9 @@ public class LevelTests
 		return source.played.Select(c => c.name).ToList();
 	}
 
-	static bool Active(string path)
-	{
-		return World.Find(path).activeInHierarchy;
-	}
-
 	static string Star(int i)
 	{
 		return "ObjectivesPanel/Objectif" + i + (i == 3 ? "/StarDisabeld/Star" : "/StarDisabled/Star");
-	}
-
-	static IScore[] Scores(string level)
-	{
-		IScore[] found = null;
-		Social.LoadScores("LEADERBOARD_ID_" + level, s => found = s);
-		return found;
 	}
 
 	// ---- Job 6: level start ----
@@ -94,8 +85,8 @@ public class LevelTests
 		Assert.True(R.get.main.onPlay);
 		Assert.InRange(R.get.main.timerLevel, 0.9f, 1.1f);
 		Assert.Equal(U.FormatSeconds(R.get.main.timerLevel), World.Text("HUD/LabelTimer"));
-		Assert.True(Active("UI Root/HUD"));
-		Assert.False(Active("ObjHUD/StartGame"));
+		Assert.True(World.Active("UI Root/HUD"));
+		Assert.False(World.Active("ObjHUD/StartGame"));
 	}
 
 	[Theory]
@@ -127,10 +118,10 @@ public class LevelTests
 		World.Run(Left, LeftUp, "wait 0.5");
 		Assert.False(R.get.main.onPlay);
 
-		R.get.menu.CloseTuto();
-		Assert.False(Active("Tuto/ButtonPlay"));
-		Assert.False(Active("Tuto/FakeButtonPush"));
-		Assert.Equal(!full, Active("Tuto/FakeButtonJump"));
+		World.Run("click Tuto/ButtonPlay");
+		Assert.False(World.Active("Tuto/ButtonPlay"));
+		Assert.False(World.Active("Tuto/FakeButtonPush"));
+		Assert.Equal(!full, World.Active("Tuto/FakeButtonJump"));
 		World.Run("wait 1.5", Left, LeftUp);
 		Assert.True(R.get.main.onPlay);
 	}
@@ -363,9 +354,9 @@ public class LevelTests
 		Assert.Equal("3", World.Text("Cupcakes/Label"));
 		Assert.Equal(((int)R.get.main.finalTimerLevel).ToString(), World.Text("Timer/Label"));
 		Assert.InRange(R.get.main.finalTimerLevel, 3f, 4f);
-		for (int i = 1; i <= 3; i++) Assert.True(Active(Star(i)), "star " + i);
-		Assert.True(Active("ObjectivesPanel/NextLevel"));
-		Assert.Equal(new long[] { 125 }, Scores("M1N4").Select(s => s.value));
+		for (int i = 1; i <= 3; i++) Assert.True(World.Active(Star(i)), "star " + i);
+		Assert.True(World.Active("ObjectivesPanel/NextLevel"));
+		Assert.Equal(new long[] { 125 }, World.Scores("LEADERBOARD_ID_M1N4"));
 		Assert.True(Social.reportedAchievements.ContainsKey(Achievement._ach100Cupcakes));
 
 		World.Start("M1N4", keepSave: true);
@@ -388,9 +379,9 @@ public class LevelTests
 		R.get.main.EndLevel();
 		World.Run("wait 2");
 
-		Assert.Equal(savedBefore, Active("ObjectivesPanel/NextLevel"));
-		Assert.Equal(!savedBefore, Active("ObjectivesPanel/Home"));
-		Assert.Equal(savedBefore, Active(Star(1)));
+		Assert.Equal(savedBefore, World.Active("ObjectivesPanel/NextLevel"));
+		Assert.Equal(!savedBefore, World.Active("ObjectivesPanel/Home"));
+		Assert.Equal(savedBefore, World.Active(Star(1)));
 		Assert.Equal(4, SaveManager.singleton._maxLevelUnlocked);
 		Assert.Equal(savedBefore, SaveManager.singleton._levelObjectifs["M1N4"][0]);
 	}
@@ -405,12 +396,12 @@ public class LevelTests
 		R.get.main.hiddenScore = 100;
 		World.Run("wait 0.1");
 		R.get.main.EndLevel();
-		Assert.Equal(new bool[] { false, false, true }, new bool[] { Active(Star(1)), Active(Star(2)), Active(Star(3)) });
+		Assert.Equal(new bool[] { false, false, true }, new bool[] { World.Active(Star(1)), World.Active(Star(2)), World.Active(Star(3)) });
 		World.Run("wait 0.9");
-		Assert.True(Active(Star(1)));
-		Assert.False(Active(Star(2)));
+		Assert.True(World.Active(Star(1)));
+		Assert.False(World.Active(Star(2)));
 		World.Run("wait 0.5");
-		Assert.True(Active(Star(2)));
+		Assert.True(World.Active(Star(2)));
 	}
 
 	[Theory]
@@ -443,64 +434,72 @@ public class LevelTests
 		Assert.Equal("0", World.Text("ScorePanel/Label"));
 		Assert.Equal("0", World.Text("Cupcakes/Label"));
 		Assert.Equal(((int)R.get.main.timerLevel).ToString(), World.Text("Timer/Label"));
-		Assert.False(Active("ObjectivesPanel/NextLevel"));
-		Assert.True(Active("ObjectivesPanel/Replay"));
-		Assert.True(Active("ObjectivesPanel/Home"));
-		Assert.Equal(new bool[] { false, true, false }, new bool[] { Active(Star(1)), Active(Star(2)), Active(Star(3)) });
+		Assert.False(World.Active("ObjectivesPanel/NextLevel"));
+		Assert.True(World.Active("ObjectivesPanel/Replay"));
+		Assert.True(World.Active("ObjectivesPanel/Home"));
+		Assert.Equal(new bool[] { false, true, false }, new bool[] { World.Active(Star(1)), World.Active(Star(2)), World.Active(Star(3)) });
 		Assert.True(tears.GetComponent<ParticleSystem>().isPlaying);
 		Assert.Null(tears.transform.parent);
 		List<string> sounds = Played(R.get._soundManager._source);
 		int crash = sounds.IndexOf("_crash");
 		Assert.True(crash >= 0 && sounds.IndexOf("_gameOver") > crash, string.Join(" ", sounds));
-		Assert.Empty(Scores("M1N4"));
+		Assert.Empty(World.Scores("LEADERBOARD_ID_M1N4"));
 		Assert.Equal(0, SaveManager.singleton._totalCupcakes);
 	}
 
 	// ---- Job 11: pause ----
 
 	[Fact]
-	public void Pause_StopsTimeAndMutes_AgainResumesAtFixedVolumes()
+	public void Pause_StopsTimeAndMutes_IgnoresTheRider_ResumesAtFixedVolumes()
 	{
 		Load("M1N4");
 		Taps(2);
-		World.Run("wait 0.5", "click EndLevelUI PauseLevel");
+		World.Run("wait 0.5", "click HUD/Pause");
 		SoundManagerIngame sound = R.get._soundManager;
 		AudioSource music = World.Find("InformationContainer").GetComponent<MusicSound>()._source;
 		AudioSource[] sources = { sound._source, sound._sourceGrind, sound._sourceGroundRolling, sound._sourceUpdateScore };
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(0f, music.volume);
 		Assert.All(sources, s => Assert.Equal(0f, s.volume));
-		Assert.True(Active("PauseMenuHUD"));
-		Assert.False(Active("UI Root/HUD"));
-		float x = R.get.player.transform.position.x, timer = R.get.main.timerLevel;
-		World.Run("wait 1");
+		Assert.True(World.Active("PauseMenuHUD"));
+		Assert.False(World.Active("UI Root/HUD"));
+		float x = R.get.player.transform.position.x, timer = R.get.main.timerLevel, speed = R.get.player.speedHorizontal;
+		Taps(3);
+		World.Run(Right, "wait 0.3", RightUp, "wait 1");
 		Assert.Equal(x, R.get.player.transform.position.x);
 		Assert.Equal(timer, R.get.main.timerLevel);
+		Assert.Equal(speed, R.get.player.speedHorizontal);
 
-		World.Run("click EndLevelUI PauseLevel", "wait 0.5");
+		World.Run("click PauseMenuHUD/Resume", "wait 0.5");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0.25f, music.volume);
 		Assert.All(sources, s => Assert.Equal(0.75f, s.volume));
-		Assert.False(Active("PauseMenuHUD"));
-		Assert.True(Active("UI Root/HUD"));
+		Assert.False(World.Active("PauseMenuHUD"));
+		Assert.True(World.Active("UI Root/HUD"));
 		Assert.True(R.get.player.transform.position.x > x + 1f);
+		Assert.Equal(0f, R.get.player.transform.position.y);
 		Assert.True(R.get.main.timerLevel > timer + 0.4f);
 	}
 
 	// ---- Job 12: after a level ----
 
 	[Theory]
-	[InlineData("NextLevel", "NextLevel", "LevelSelection", 5)]
-	[InlineData("ReplayLevel", "NextLevel", "M1N4", 4)]
-	[InlineData("GoToLevelSelection", "ReplayLevel", "LevelSelection", 4)]
+	[InlineData("NextLevel", "ReplayWin", "LevelSelection", 5)]
+	[InlineData("ReplayWin", "NextLevel", "M1N4", 4)]
+	[InlineData("Home", "Replay", "LevelSelection", 4)]
 	public void AfterLevel_FirstButtonLoadsOnce(string first, string then, string scene, int levelID)
 	{
 		Load("M1N4");
+		// With objective 1 met, Next Level and its replay; without, Home and the other replay.
+		SaveManager.singleton._levelObjectifs["M1N4"][0] = first != "Home";
 		Taps(1);
 		R old = R.get;
 		R.get.main.EndLevel();
-		typeof(EndGameUI).GetMethod(first).Invoke(R.get._endGameUI, null);
-		typeof(EndGameUI).GetMethod(then).Invoke(R.get._endGameUI, null);
+		World.Run("wait 1");
+		Assert.Equal(first != "Home", World.Active("ObjectivesPanel/NextLevel") && World.Active("ObjectivesPanel/ReplayWin"));
+		Assert.Equal(first == "Home", World.Active("ObjectivesPanel/Home") && World.Active("ObjectivesPanel/Replay"));
+		Press("ObjectivesPanel/" + first);
+		Press("ObjectivesPanel/" + then);
 		World.Run("wait 0.5");
 
 		Assert.Equal(scene, Application.loadedLevelName);
@@ -512,9 +511,10 @@ public class LevelTests
 	public void AfterLevel_ReplayFromID16_ReloadsThroughTheContentBundle()
 	{
 		Load("M2N1");
+		SaveManager.singleton._levelObjectifs["M2N1"][0] = true;
 		Taps(1);
 		R.get.main.EndLevel();
-		World.Run("click EndLevelUI ReplayLevel", "wait 2");
+		World.Run("wait 1", "click ObjectivesPanel/ReplayWin", "wait 2");
 		Assert.Equal("M2N1", Application.loadedLevelName);
 		Assert.False(R.get.main.hasEnded);
 	}

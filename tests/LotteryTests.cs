@@ -5,28 +5,25 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Job 13: the lottery ("Loto") opened from the map. Its buttons call methods of the object
-/// "Loterie"; a spin turns the wheel for 7 s before the prize popup opens. With every kind still
+/// Job 13: the lottery ("Loto") opened from the map's button, or with a free ticket from the map's
+/// lottery popup (the Lola tutorial opens it by itself). A spin turns the wheel for 7 s before the
+/// prize popup opens. With every kind still
 /// locked the draw picks among {character, hat, board, trick, cupcakes, cupcakes}: seed 2 gives
 /// 25 cupcakes, seeds 14, 3, 5 and 13 a character, a hat, a board and a trick.
 /// </summary>
 public class LotteryTests
 {
-	const string Go = "click Loterie ClickButtonGo";
+	const string Go = "click ButtonLoterie";
 
-	/// <summary>The map with that many cupcakes, then the lottery through the map's button.</summary>
-	static void Open(int cupcakes, string button = "GoToLoto", int tuto = 0)
+	/// <summary>The map with that many cupcakes, then the lottery: in the Lola tutorial (tuto 1) through
+	/// the ticket of the popup that opens by itself, else through the map's button.</summary>
+	static void Open(int cupcakes, int tuto = 0)
 	{
-		World.Start("LevelSelection");
+		World.Start();
 		SaveManager.singleton._totalCupcakes = cupcakes;
 		SaveManager.singleton._tutoGetLola = tuto;
-		World.Run("click MenuPrincipal " + button, "wait 0.1");
+		World.Run("load LevelSelection", "wait 1.5", tuto == 1 ? "click PopupLoterie/ButtonLoterie" : "click MenuButtons/Loto", "wait 0.1");
 		Assert.Equal("Loto", Application.loadedLevelName);
-	}
-
-	static AllUnlockableElements Unlocks
-	{
-		get { return SaveManager.singleton.GetComponent<AllUnlockableElements>(); }
 	}
 
 	static float Alpha(string path)
@@ -55,12 +52,12 @@ public class LotteryTests
 	}
 
 	[Theory]
-	[InlineData(99, "GoToLoto", "100", false, 99)]
-	[InlineData(100, "GoToLoto", "100", true, 0)]
-	[InlineData(50, "GoToLotoFree", "Free", true, 50)]
-	public void GoNeedsAHundredCupcakesOrAFreeTicket(int cupcakes, string button, string price, bool enabled, int after)
+	[InlineData(99, 0, "100", false, 99)]
+	[InlineData(100, 0, "100", true, 0)]
+	[InlineData(50, 1, "Free", true, 50)]
+	public void GoNeedsAHundredCupcakesOrAFreeTicket(int cupcakes, int tuto, string price, bool enabled, int after)
 	{
-		Open(cupcakes, button);
+		Open(cupcakes, tuto);
 		Assert.False(SaveManager.singleton.GetComponent<PersonalisationInformation>()._freeTicket);
 		Assert.Equal(price, World.Text("PriceCont"));
 		Assert.Equal(enabled, World.Find("ButtonLoterie").GetComponent<UIButton>().isEnabled);
@@ -78,16 +75,16 @@ public class LotteryTests
 	public void DrawUnlocksALockedItemOfEachKindAndLinksToItsTab(int seed, string kind, string text, string panel)
 	{
 		Open(100);
-		List<string> before = Unlocked(Unlocks, kind).ToList();
+		List<string> before = Unlocked(World.Unlocks, kind).ToList();
 		World.Run("seed " + seed, Go, "wait 8");
 
-		string won = Unlocked(Unlocks, kind).Except(before).Single();
+		string won = Unlocked(World.Unlocks, kind).Except(before).Single();
 		Assert.Contains(won, Unlocked(SaveTests.Saved(), kind));
 		Assert.DoesNotContain(won, Locked(kind));
 		Assert.Equal(Lang.Get(text), World.Text("PopupResult/ResultText"));
 		Assert.Equal(Lang.Get(Name(kind, won)), World.Text("PopupResult/ResultName"));
 
-		World.Run("click Loterie ClickButtonLink", "wait 0.1");
+		World.Run("click PopupResult/ButtonLink", "wait 0.1");
 		Assert.Equal("Selection", Application.loadedLevelName);
 		foreach (string p in new[] { "PanelChars", "PanelHats", "PanelSkates", "PanelTricks" })
 			Assert.Equal(p == panel, World.Find(p).activeSelf);
@@ -105,13 +102,13 @@ public class LotteryTests
 
 	static List<string> Locked(string kind)
 	{
-		AllUnlockableElements u = Unlocks;
+		AllUnlockableElements u = World.Unlocks;
 		return kind == "Characters" ? u._lockedCharacters : kind == "Hats" ? u._lockedHats : kind == "Skates" ? u._lockedSkates : u._lockedTricks;
 	}
 
 	static string Name(string kind, string key)
 	{
-		AllUnlockableElements u = Unlocks;
+		AllUnlockableElements u = World.Unlocks;
 		if (kind == "Tricks") return key;
 		List<AllUnlockableElements.ItemUnlockable> list = kind == "Characters" ? u._listOfCharacters : kind == "Hats" ? u._listOfHats : u._listOfSkates;
 		return list.Single(i => i._itemPathName == key)._itemName;
@@ -121,7 +118,7 @@ public class LotteryTests
 	public void WithNothingLeftToUnlockEverySpinPaysCupcakes()
 	{
 		Open(1000);
-		AllUnlockableElements u = Unlocks;
+		AllUnlockableElements u = World.Unlocks;
 		u._unlockedCharacters = u._listOfCharacters.Select(i => i._itemPathName).ToList();
 		u._unlockedHats = u._listOfHats.Select(i => i._itemPathName).ToList();
 		u._unlockedSkates = u._listOfSkates.Select(i => i._itemPathName).ToList();
@@ -143,7 +140,7 @@ public class LotteryTests
 		Assert.False(World.Find("ButtonHome").activeSelf);
 		World.Run("seed 2", Go, "wait 0.1");
 
-		Assert.Contains("Lola", Unlocks._unlockedCharacters);
+		Assert.Contains("Lola", World.Unlocks._unlockedCharacters);
 		Assert.Equal("Lola", World.Text("PopupResult/ResultName"));
 		Assert.Equal(2, SaveManager.singleton._tutoGetLola);
 		SaveData saved = SaveTests.Saved();
@@ -159,13 +156,13 @@ public class LotteryTests
 	public void VideoOfferAfterCupcakesGivesAFreeSpinOnlyForAFinishedAd(bool ready, ShowResult result, bool free)
 	{
 		Open(100);
-		World.Run("seed 2", Go, "wait 8", "click Loterie ClickButtonContinue", "wait 1.5");
+		World.Run("seed 2", Go, "wait 8", "click PopupResult/ButtonContinue", "wait 1.5");
 		Assert.Equal(Lang.Get("PopupFair"), World.Text("PopupVideo/TextVideo"));
 		Assert.Equal(1f, Alpha("PopupVideo/ButtonVideo"));
 
 		AdStandIn.ready = ready;
 		AdStandIn.result = result;
-		World.Run("click Loterie ClickVideo", "wait 1");
+		World.Run("click PopupVideo/ButtonVideo", "wait 1");
 		Assert.Equal(0f, Alpha("PopupVideo/ButtonVideo"));
 		Assert.Equal(free ? "Free" : "100", World.Text("PriceCont"));
 		Assert.Equal(free, World.Find("ButtonLoterie").GetComponent<UIButton>().isEnabled);

@@ -28,15 +28,7 @@ public class MapTests
 	static bool Drag { get { return World.Find("levelMap").GetComponent<MoveObjectByTouch>().enabled; } }
 	static Vector3 MapPos { get { return World.Find("levelMap").transform.position; } }
 	static float Scale(string path) { return World.Find(path).transform.localScale.x; }
-	static bool Active(string path) { return World.Find(path).activeInHierarchy; }
 	static bool[] Stars() { return new[] { 1, 2, 3 }.Select(i => World.Find("ObjetivesOfLevel/Star" + i).activeSelf).ToArray(); }
-
-	static long[] Scores(string board)
-	{
-		IScore[] found = null;
-		Social.LoadScores(board, s => found = s);
-		return found.Select(s => s.value).ToArray();
-	}
 
 	// ---- Job 3: level map ----
 
@@ -78,6 +70,20 @@ public class MapTests
 		Assert.Equal(10f, MapPos.x, 3);
 	}
 
+	[Fact]
+	public void Click_PressesOnlyAWiredButtonThatIsActiveAndEnabled()
+	{
+		Map(s => s._completeLevelUnlocked = true);
+		SaveManager.singleton._completeLevelUnlocked = false;
+		string log = World.Output("click MenuPrincipal UnlockAllLevels", "click PopupLoterie/BlackBackground", "click MenuButtons/Loto");
+		Assert.Contains("error: click MenuPrincipal: no button there", log);
+		Assert.Contains("error: click PopupLoterie/BlackBackground: the button is disabled", log);
+		Assert.Contains("error: no active object at 'MenuButtons/Loto'", log);
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		Assert.Equal(1, SaveManager.singleton._maxLevelUnlocked);
+		Assert.Equal("button_map_locked", World.Sprite("Level02/Level02"));
+	}
+
 	// ---- Job 4: level popup ----
 
 	[Fact]
@@ -89,7 +95,7 @@ public class MapTests
 			s._personalHighScoreOftheLevel[1] = 250;
 			s._personalTimeOftheLevel[0] = 42;
 		});
-		World.Run("click MenuPrincipal LevelSelected Level01", "wait 0.3");
+		World.Run("click Level01/Level01", "wait 0.3");
 		Assert.Equal("Level 1", World.Text("ExtraScreen/LevelName/Label"));
 		Assert.Equal(new[] { true, false, true }, Stars());
 		Assert.Equal("250", World.Text("ExtraScreen/Score/BestScore/Label"));
@@ -98,7 +104,7 @@ public class MapTests
 		Assert.Equal(1f, Scale("ExtraScreen/Score"));
 		Assert.False(Drag);
 
-		World.Run("click MenuPrincipal ClosePopUpScreen", "wait 0.3");
+		World.Run("click ExtraScreen/Close_ButtonLimits", "wait 0.3");
 		Assert.Equal(new[] { true, false, true }, Stars());
 		Assert.Equal("250", World.Text("BestScore/Label"));
 		World.Run("wait 0.3");
@@ -113,12 +119,13 @@ public class MapTests
 	public void LevelPopup_ShowsTheTimeTheWinWroteForThatLevel()
 	{
 		World.Start("M1N5");
-		World.Run("wait 1.5", "key W", "wait 2.5", "click Main EndLevel");
+		World.Run("wait 1.5", "key W", "wait 2.5");
+		R.get.main.EndLevel();
 		int time = (int)R.get.main.finalTimerLevel;
 		Assert.True(time >= 2, "time " + time);
 		SaveManager.singleton._maxLevelUnlocked = 5;
 		SaveManager.singleton._personalTimeOftheLevel[5] = 99;
-		World.Run("click EndLevelUI GoToLevelSelection", "wait 0.2", "click MenuPrincipal LevelSelected Level05");
+		World.Run("wait 2", "click ObjectivesPanel/Home", "wait 0.2", "click Level05/Level05");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Equal(time.ToString(), World.Text("BestTime/Label"));
 	}
@@ -127,7 +134,7 @@ public class MapTests
 	public void LevelPopup_LockedButtonStartsThePurchase_UnpaidUnlocksNothing()
 	{
 		Map();
-		string log = World.Output("click MenuPrincipal LevelSelected Level02", "wait 0.5");
+		string log = World.Output("click Level02/Level02", "wait 0.5");
 		Assert.Contains("Purchasing complete_game", log);
 		Assert.Contains("declined", log);
 		Assert.Equal("", World.Text("ExtraScreen/LevelName/Label"));
@@ -144,9 +151,8 @@ public class MapTests
 	public void PlayLevel_LoadsTheLevelScene()
 	{
 		Map();
-		World.Run("click MenuPrincipal LevelSelected Level01");
-		Menu.PlayLevel();
-		Assert.True(Active("LoadingScreen"));
+		World.Run("click Level01/Level01", "click Score/Play");
+		Assert.True(World.Active("LoadingScreen"));
 		World.Run("wait 0.1");
 		Assert.Equal("M1N1", Application.loadedLevelName);
 	}
@@ -155,13 +161,15 @@ public class MapTests
 	public void PlayLevel_From16_AsksThenDownloadsTheBundle()
 	{
 		Map(s => s._maxLevelUnlocked = 20);
-		World.Run("click MenuPrincipal LevelSelected Level16", "click MenuPrincipal PlayLevel", "wait 0.3");
+		World.Run("click Level16/Level16", "click Score/Play", "wait 0.3");
 		Assert.Equal(Lang.Get("PopupDownload"), World.Text("LabelConnectToInternet"));
 		Assert.Equal(1f, Scale("PanelErrorDownloading/Yes"));
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 
-		World.Run("click MenuPrincipal DownloadLevelsBundle");
-		Assert.True(Active("LoadingScreen"));
+		World.Run("click PanelErrorDownloading/Yes");
+		Assert.True(World.Active("LoadingScreen"));
+		// Closing, the prompt switches its buttons off.
+		Assert.False(World.Find("PanelErrorDownloading/Yes").GetComponent<UIButton>().isEnabled);
 		List<string> labels = new List<string>();
 		for (int i = 0; i < 30 && Application.loadedLevelName == "LevelSelection"; i++)
 		{
@@ -177,9 +185,9 @@ public class MapTests
 	public void PlayLevel_AfterAcceptedDownload_LoadsWithoutAsking()
 	{
 		Map(s => { s._maxLevelUnlocked = 20; s._askedToDownloadM2M3Once = true; });
-		World.Run("click MenuPrincipal LevelSelected Level17", "click MenuPrincipal PlayLevel");
+		World.Run("click Level17/Level17", "click Score/Play");
 		Assert.Equal(0f, Scale("PanelErrorDownloading/Yes"));
-		Assert.True(Active("LoadingScreen"));
+		Assert.True(World.Active("LoadingScreen"));
 		World.Run("wait 0.3");
 		Assert.Equal("M2N2", Application.loadedLevelName);
 	}
@@ -194,15 +202,22 @@ public class MapTests
 		try
 		{
 			Map(s => { s._maxLevelUnlocked = 20; s._askedToDownloadM2M3Once = acceptedBefore; });
-			World.Run("click MenuPrincipal LevelSelected Level16", "click MenuPrincipal PlayLevel");
-			if (!acceptedBefore) World.Run("click MenuPrincipal DownloadLevelsBundle");
+			World.Run("click Level16/Level16", "click Score/Play");
+			if (!acceptedBefore) World.Run("click PanelErrorDownloading/Yes");
 			World.Run("wait 0.5");
 			Assert.Equal(Lang.Get("PopupDownloadError"), World.Text("LabelConnectToInternet"));
 			Assert.Equal(1f, Scale("PanelErrorDownloading/RetryDownloadingPackage"));
-			Assert.False(Active("LoadingScreen"));
+			Assert.False(World.Active("LoadingScreen"));
 			Assert.True(Drag);
 			Assert.Equal(acceptedBefore, SaveManager.singleton._askedToDownloadM2M3Once);
 			Assert.Equal("LevelSelection", Application.loadedLevelName);
+
+			// Retry closes the error; the prompt comes again, its buttons pressable again.
+			World.Run("click PanelErrorDownloading/RetryDownloadingPackage", "wait 0.3");
+			Assert.Equal(0f, Scale("PanelErrorDownloading/RetryDownloadingPackage"));
+			World.Run("click Level16/Level16", "click Score/Play", "wait 0.3");
+			if (!acceptedBefore) World.Run("click PanelErrorDownloading/Close", "wait 0.3");
+			Assert.Equal(0f, Scale("PanelErrorDownloading/Close"));
 		}
 		finally
 		{
@@ -223,7 +238,7 @@ public class MapTests
 		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
 		Assert.Equal(Lang.Get("LabelPopupVideo"), World.Text("PopupLoterie/LabelLoterie"));
 
-		World.Run("click MenuPrincipal ShowVideo", "wait 0.2");
+		World.Run("click PopupLoterie/ButtonVideo", "wait 0.2");
 		Assert.Equal("Loto", Application.loadedLevelName);
 		Assert.Equal(Lang.Get("Free"), World.Text("PriceCont"));
 		Assert.True(World.Find("ButtonLoterie").GetComponent<UIButton>().isEnabled); // with no cupcakes
@@ -275,15 +290,16 @@ public class MapTests
 	[InlineData(ShowResult.Failed)]
 	public void VideoPopup_NoAdLeavesItOpen_UnfinishedAdClosesIt(ShowResult result)
 	{
-		Map();
-		World.Run("click MenuPrincipal ShowPopupVideo", "wait 1.2", "click MenuPrincipal ShowVideo", "wait 0.5");
+		Map(s => { AdStandIn.ready = true; s._lastDay = 0; s._lastHour = -1; });
+		AdStandIn.ready = false;
+		World.Run("wait 2.5", "click PopupLoterie/ButtonVideo", "wait 0.5");
 		UIButton black = World.Find("PopupLoterie/BlackBackground").GetComponent<UIButton>();
 		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
 		Assert.True(black.enabled);
 
 		AdStandIn.ready = true;
 		AdStandIn.result = result;
-		World.Run("click MenuPrincipal ShowVideo", "wait 0.5");
+		World.Run("click PopupLoterie/ButtonVideo", "wait 0.5");
 		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonVideo"), 3);
 		Assert.Equal(0f, World.Find("PopupLoterie/BackgroundPopup").GetComponent<UISprite>().alpha);
 		Assert.False(black.enabled);
@@ -304,7 +320,7 @@ public class MapTests
 		UILabel label = World.Find("PopupLoterie/LabelLoterie").GetComponent<UILabel>();
 		Assert.Equal(opens ? 1f : 0f, label.alpha);
 		if (opens) Assert.Equal(Lang.Get("LabelLoterie"), label.text);
-		Assert.Equal(!complete, Active("MenuButtons/Loto"));
+		Assert.Equal(!complete, World.Active("MenuButtons/Loto"));
 		Assert.Equal(tuto <= 1 ? 0f : 1f, World.Find("MenuButtons/Loto").GetComponent<UISprite>().alpha);
 	}
 
@@ -328,27 +344,21 @@ public class MapTests
 		AudioSource music = World.Find("InformationContainer").GetComponent<MusicSound>()._source;
 		Assert.True(music.isPlaying);
 		Assert.Equal("Menu", music.clip.name);
-		World.Run("click MenuPrincipal PopInMenu", "wait 0.3");
+		World.Run("click MenuButtons/Menu", "wait 0.3");
 		Assert.Equal(1f, Scale("OptionsScreen/BackgroundExtraScreen"));
 		Assert.False(Drag);
 		Assert.Equal(0f, Scale("NoSoundFX"));
 		Assert.Equal(0f, Scale("NoSoundMusic"));
 
-		World.Run("click Sound EnableFXSounds", "click Sound EnableMusic", "wait 0.3");
-		Assert.False(Info._enableFXSounds);
-		Assert.False(Info._enableMusic);
-		Assert.Equal(1f, Scale("NoSoundFX"));
-		Assert.Equal(1f, Scale("NoSoundMusic"));
-		Assert.False(music.isPlaying);
+		foreach (bool on in new[] { false, true })
+		{
+			World.Run("click Sound/ButtonFX", "click Sound/ButtonMusic", "wait 0.3");
+			Assert.Equal(new[] { on, on, on }, new[] { Info._enableFXSounds, Info._enableMusic, music.isPlaying });
+			Assert.Equal(on ? 0f : 1f, Scale("NoSoundFX"));
+			Assert.Equal(on ? 0f : 1f, Scale("NoSoundMusic"));
+		}
 
-		World.Run("click Sound EnableFXSounds", "click Sound EnableMusic", "wait 0.3");
-		Assert.True(Info._enableFXSounds);
-		Assert.True(Info._enableMusic);
-		Assert.Equal(0f, Scale("NoSoundFX"));
-		Assert.Equal(0f, Scale("NoSoundMusic"));
-		Assert.True(music.isPlaying);
-
-		World.Run("click MenuPrincipal PopOutMenu", "wait 0.3");
+		World.Run("click OptionsScreen/Close_ButtonLimits", "wait 0.3");
 		Assert.Equal(0f, Scale("OptionsScreen/BackgroundExtraScreen"));
 		Assert.True(Drag);
 	}
@@ -365,24 +375,31 @@ public class MapTests
 	}
 
 	[Fact]
-	public void ChangeLang_CyclesEnglishFrench_AndResetSceneReloadsInIt()
+	public void ChangeLang_CyclesEnglishFrench_ValidateReloadsInIt_KeptAtQuit()
 	{
-		Map();
+		Map(s => s._tutoGetLola = 1);
 		MenuPrincipalManager first = Menu;
-		World.Run("click Lang RightLang");
+		World.Run("click MenuButtons/Menu", "click Lang/ArrowRight");
 		Assert.Equal("Français", World.Text("Lang/Label"));
 		Assert.Equal("fr", Lang.currentLang);
-		World.Run("click Lang RightLang");
+		World.Run("click Lang/ArrowRight");
 		Assert.Equal("English", World.Text("Lang/Label"));
-		World.Run("click Lang ResetScene", "wait 0.1");
+		World.Run("click Lang/Validate", "wait 0.1");
 		Assert.Same(first, Menu);
 
-		World.Run("click Lang LeftLang", "click Lang ResetScene", "wait 0.1");
+		World.Run("click Lang/ArrowLeft", "click Lang/Validate", "wait 0.1");
 		Assert.NotSame(first, Menu);
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Equal("Français", World.Text("Lang/Label"));
-		World.Run("click MenuPrincipal ShowPopupLoterie");
+		// The Lola tutorial opens the lottery popup by itself, in the new language.
+		World.Run("wait 2");
 		Assert.Equal("Tu as gagné un ticket gratuit pour la loterie ! Tente ta chance tout de suite !", World.Text("PopupLoterie/LabelLoterie"));
+
+		// French and music off, then the app closes: both come back.
+		World.Run("click MenuButtons/Menu", "click Sound/ButtonMusic", "quit");
+		World.Start(keepSave: true);
+		Assert.Equal("fr", Lang.currentLang);
+		Assert.False(Info._enableMusic);
 	}
 
 	// ---- Job 18: Google Play Games ----
@@ -412,44 +429,64 @@ public class MapTests
 	}
 
 	[Fact]
-	public void GooglePlay_ScoresReachTheLevelLeaderboard()
+	public void GooglePlay_ScoresReachTheLevelLeaderboard_SignOutEndsTheSession()
 	{
 		Map(s => s._maxLevelUnlocked = 4);
-		string log = World.Output("click MenuPrincipal LevelSelected Level04",
-			"click InformationContainer UploadAScoreToLeaderBoard 300",
-			"click InformationContainer UploadAScoreToLeaderBoard 200",
-			"click InformationContainer GetMaxScore",
-			"click MenuPrincipal ShowLeaderBoardOfGPG",
-			"click MenuPrincipal ShowAchievementsrBoardOfGPG");
-		Assert.Equal(new long[] { 300, 200 }, Scores("LEADERBOARD_ID_M1N4"));
+		World.Run("click Level04/Level04");
+		// A won level uploads its score and reads the best one back.
+		Gpg.UploadAScoreToLeaderBoard(300);
+		Gpg.UploadAScoreToLeaderBoard(200);
+		Gpg.GetMaxScore();
+		string log = World.Output("click Score/LeaderBoard", "click MenuButtons/Achievements");
+		Assert.Equal(new long[] { 300, 200 }, World.Scores("LEADERBOARD_ID_M1N4"));
 		Assert.Equal(300, Gpg._scoreMax);
 		Assert.Contains("showing leaderboard LEADERBOARD_ID_M1N4", log);
 		Assert.Contains("showing achievements", log);
+
+		World.Run("click ExtraScreen/Close_ButtonLimits", "click MenuButtons/Menu", "click BackgroundExtraScreen/SignOut");
+		Assert.False(Gpg._loggedIN);
+		log = World.Output("click MenuButtons/Achievements", "wait 0.3");
+		Assert.DoesNotContain("showing achievements", log);
+		Assert.Equal(Lang.Get("PopupGPS"), World.Text("LabelConnectToInternet"));
+		World.Run("click BackgroundExtraScreen/GooglePlay", "wait 0.1");
+		Assert.True(Gpg._loggedIN);
 	}
 
 	[Fact]
-	public void GooglePlay_NotLoggedIn_ShowsThePopupOnTheMap()
+	public void GooglePlay_NotLoggedIn_ShowsThePopupOnTheMap_CloseClosesIt()
 	{
 		Map();
 		Gpg._loggedIN = false;
 		UILabel text = World.Find("LabelConnectToInternet").GetComponent<UILabel>();
-		foreach (string action in new[] { "UploadAScoreToLeaderBoard 300", "ShowLeaderBoardUI", "ShowAchievements", "SignOut", "GetMaxScore" })
+		Action[] actions =
+		{
+			() => Gpg.UploadAScoreToLeaderBoard(300), () => Gpg.GetMaxScore(), () => World.Run("click MenuButtons/Achievements"),
+			() => World.Run("click Level01/Level01", "click Score/LeaderBoard"),
+			() => World.Run("click MenuButtons/Menu", "click BackgroundExtraScreen/SignOut"),
+		};
+		foreach (Action action in actions)
 		{
 			text.text = "";
-			string log = World.Output("click InformationContainer " + action, "wait 0.3");
+			string log = World.Output(action);
+			World.Run("wait 0.3");
 			Assert.Equal(Lang.Get("PopupGPS"), text.text);
 			Assert.DoesNotContain("Social", log);
 			Assert.DoesNotContain("PlayGamesPlatform", log);
+			Assert.Equal(1f, Scale("PanelErrorDownloading/Close"));
+			Assert.Equal(0.65f, World.Find("DarkScreen").GetComponent<UISprite>().alpha, 2);
+			Assert.False(Drag);
+
+			World.Run("click PanelErrorDownloading/Close", "wait 0.3");
+			Assert.Equal(0f, Scale("PanelErrorDownloading/Close"));
+			Assert.Equal(0f, World.Find("DarkScreen").GetComponent<UISprite>().alpha);
+			Assert.True(Drag);
 		}
-		Assert.Equal(1f, Scale("PanelErrorDownloading/Close"));
-		Assert.Equal(0.65f, World.Find("DarkScreen").GetComponent<UISprite>().alpha, 2);
-		Assert.False(Drag);
-		Assert.Empty(Scores(Gpg._levelLeaderBoardID));
+		Assert.Empty(World.Scores(Gpg._levelLeaderBoardID));
 
 		World.Start();
 		World.Run("wait 0.1");
 		Gpg._loggedIN = false;
-		string logo = World.Output("click InformationContainer ShowAchievements", "wait 0.1");
+		string logo = World.Output(() => Gpg.ShowAchievements());
 		Assert.DoesNotContain("error", logo);
 		Assert.DoesNotContain("Social", logo);
 		Assert.Equal("LogoOnApplicationStart", Application.loadedLevelName);

@@ -50,7 +50,7 @@ public class SaveTests
 		};
 		Launch(SaveData.ToBytes(data));
 		GameObject container = SaveManager.singleton.gameObject;
-		World.Run("click \"UI Root/PlayButton\" GoToLevelSelection", "wait 0.1");
+		World.Run("click \"UI Root/PlayButton\"", "wait 0.1");
 
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Single(EngineHost.AllObjects, o => o.name == "InformationContainer");

@@ -29,9 +29,9 @@ public class SmallBehaviourTests
 	public void CreditsRiseThenPopTheLogos_StoreLinkOpens_BackLeadsToMap()
 	{
 		World.Start("LevelSelection");
-		World.Run("wait 0.1", "click MenuPrincipal GoToCredits", "wait 0.1");
+		World.Run("wait 0.1", "click MenuButtons/Menu", "click OptionsScreen/BackgroundExtraScreen/Credits", "wait 0.1");
 		Assert.Equal("Credits", Application.loadedLevelName);
-		string[] logos = { "TelvoniaLogo", "CyreDorLogo", "CakeLogo" };
+		string[] logos = { "Logo1", "Logo2", "Logo3" };
 
 		World.Run("wait 1.4");
 		Assert.InRange(World.Find("UI Root/Credits").transform.localPosition.y, 900f, 1400f);
@@ -40,10 +40,36 @@ public class SmallBehaviourTests
 		Assert.True(World.Find("UI Root/Credits").transform.localPosition.y > 1400f);
 		Assert.All(logos, l => Near(Vector3.one, World.Find(l).transform.localScale));
 
-		string output = World.Output("click CreditsManager GoToPlayStoreForHarePort");
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.hareport.crazyflight", output);
-		World.Run("click CreditsManager GoToMenuLevels", "wait 0.1");
+		string output = World.Output("click StoreLink");
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", output);
+		World.Run("click Back", "wait 0.1");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
+	}
+
+	// ---- The host's show ----
+
+	[Fact]
+	public void Show_PrintsWhatTheScreenShowsAndTheSpeakersPlay()
+	{
+		World.Start("M1N4");
+		World.Run("seed 1", "wait 1.5", "touch 100 360 began", "touch 100 360 ended", "touch 100 360 began", "touch 100 360 ended", "wait 0.5", "click HUD/Pause");
+		string log = World.Output("show \"Main Camera\"", "show Player/Angelo_rig", "show InformationContainer", "show HUD/LabelCombo",
+			"show FlashParticles", "show Tuto");
+		Vector3 cam = World.Find("Main Camera").transform.position;
+		Assert.Contains("Main Camera: pos=(" + string.Join(", ", new[] { cam.x, cam.y, cam.z }.Select(f => f.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))) + ") active=true", log);
+		Assert.True(cam.x > 0f);
+		Assert.Matches(@"Player/Angelo_rig: pos=\([^)]*\) animator='(Push|Land)' active=true", log);
+		string music = World.Find("InformationContainer").GetComponent<MusicSound>()._source.clip.name;
+		Assert.Contains("InformationContainer: pos=(0, 0, 0) audio('" + music + "' playing volume=0 played=" + music, log);
+		Assert.Contains("HUD/LabelCombo: text '' pos=", log);
+		Assert.Contains("alpha=0 active=false", log);
+		Assert.Contains("FlashParticles: pos=(0, 0, 0) particles=", log);
+		Assert.Contains("error: no object at 'Tuto'", log);
+
+		World.Start("LevelSelection");
+		World.Find("InformationContainer").GetComponent<PersonalisationInformation>()._freeTicket = true;
+		World.Run("load Loto", "wait 0.1", "click ButtonLoterie", "wait 2");
+		Assert.Matches(@"Roue: sprite 'roue' pos=\(0, 0, 0\) rot=\(0, 0, [\d.]+\) active=true", World.Output("show Roue"));
 	}
 
 	// ---- Job 20: small behaviours ----
@@ -77,10 +103,10 @@ public class SmallBehaviourTests
 		// NGUI's colour tweener would fight the alpha one: the script removes it.
 		Assert.Null(limits.GetComponent<TweenColor>());
 
-		string[] clicks = { "PopInMenu", "PopOutMenu", "PopInMenu" };
+		string[] clicks = { "MenuButtons/Menu", "OptionsScreen/Close_ButtonLimits", "MenuButtons/Menu" };
 		for (int i = 0; i < 3; i++)
 		{
-			World.Run("click MenuPrincipal " + clicks[i], "wait 0.5");
+			World.Run("click " + clicks[i], "wait 0.5");
 			float shown = i == 1 ? 0f : 1f;
 			// Stopped where it ended, set to play back from there on the next enable.
 			Assert.False(scale.enabled || alpha.enabled);
@@ -167,13 +193,13 @@ public class SmallBehaviourTests
 		World.Start("Selection");
 		// Tilted models show which axis each turns around.
 		Quaternion tilt = Quaternion.Euler(90f, 0f, 0f);
-		World.Run("wait 0.1", "click SelectionMenu ChooseHats");
+		World.Run("wait 0.1", "click PannelButtons/Hats");
 		Transform hat = World.Find("HatsContainer").GetComponentsInChildren<InfiniteRotation>()[0].transform;
 		hat.rotation = tilt;
 		World.Run("wait 1");
 		Near(tilt * Quaternion.Euler(0f, 45f, 0f), hat.rotation);
 
-		World.Run("click SelectionMenu ChooseSkates");
+		World.Run("click PannelButtons/Skates");
 		Transform board = World.Find("SkatesContainer").GetComponentsInChildren<InfiniteRotation2>()[0].transform;
 		board.rotation = tilt;
 		World.Run("wait 1");
@@ -185,7 +211,7 @@ public class SmallBehaviourTests
 	{
 		World.Start("LevelSelection");
 		World.Find("InformationContainer").GetComponent<PersonalisationInformation>()._freeTicket = true;
-		World.Run("seed 3", "load Loto", "wait 0.5", "click Loterie ClickButtonGo", "wait 2");
+		World.Run("seed 3", "load Loto", "wait 0.5", "click ButtonLoterie", "wait 2");
 		Transform wheel = World.Find("Roue").transform, sparks = World.Find("ParticleRoue").transform;
 		Assert.True(Quaternion.Angle(Quaternion.identity, sparks.rotation) > 1f);
 		World.Run("wait 6");
@@ -198,7 +224,7 @@ public class SmallBehaviourTests
 	{
 		World.Start();
 		DemoSavingSystem saver = Savers().Single();
-		World.Run("wait 0.1", "click \"UI Root/PlayButton\" GoToLevelSelection", "wait 0.1");
+		World.Run("wait 0.1", "tap \"UI Root/PlayButton\"", "wait 0.1");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Same(saver, Savers().Single());
 

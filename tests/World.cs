@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 // The engine stand-in is one static world: tests run one at a time.
@@ -48,12 +50,18 @@ public static class World
 	/// <summary>Runs host commands and returns what they printed.</summary>
 	public static string Output(params string[] lines)
 	{
+		return Output(() => Run(lines));
+	}
+
+	/// <summary>Runs the action (a call the game makes from its own code) and returns what it printed.</summary>
+	public static string Output(Action action)
+	{
 		TextWriter previous = Console.Out;
 		StringWriter captured = new StringWriter();
 		Console.SetOut(captured);
 		try
 		{
-			Run(lines);
+			action();
 		}
 		finally
 		{
@@ -75,5 +83,24 @@ public static class World
 	public static string Sprite(string path)
 	{
 		return Find(path).GetComponent<UISprite>().spriteName;
+	}
+
+	public static bool Active(string path)
+	{
+		return Find(path).activeInHierarchy;
+	}
+
+	/// <summary>The catalogue and its unlocks, on the InformationContainer.</summary>
+	public static AllUnlockableElements Unlocks
+	{
+		get { return SaveManager.singleton.GetComponent<AllUnlockableElements>(); }
+	}
+
+	/// <summary>The scores the Google Play Games stand-in keeps for that leaderboard, highest first.</summary>
+	public static long[] Scores(string board)
+	{
+		IScore[] found = null;
+		Social.LoadScores(board, s => found = s);
+		return found.Select(s => s.value).ToArray();
 	}
 }

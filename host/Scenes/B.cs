@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Small helpers the scene builders share: objects, components, labels and sprites, prefabs.
+/// Small helpers the scene builders share: objects, components, labels and sprites, buttons wired as
+/// in the inspector, hidden widgets, silent clips, prefabs.
 /// </summary>
 public static class B
 {
@@ -29,6 +30,46 @@ public static class B
 		UISprite uiSprite = Obj(name, parent).AddComponent<UISprite>();
 		uiSprite.spriteName = sprite;
 		return uiSprite;
+	}
+
+	/// <summary>The "Main Camera", tagged MainCamera, at that place (under parent, if any).</summary>
+	public static Camera MainCamera(GameObject parent, Vector3 position)
+	{
+		GameObject cam = Obj("Main Camera", parent);
+		cam.tag = "MainCamera";
+		cam.transform.localPosition = position;
+		return Add<Camera>(cam);
+	}
+
+	/// <summary>An NGUI button: its sprite, its collider and its UIButton, whose onClick calls method on
+	/// target (with argument, for a handler that takes one).</summary>
+	public static UIButton Button(string name, GameObject parent, string sprite, MonoBehaviour target, string method, Object argument = null)
+	{
+		UISprite uiSprite = Sprite(name, parent, sprite);
+		Add<BoxCollider>(uiSprite.gameObject);
+		return OnClick(Add<UIButton>(uiSprite.gameObject), target, method, argument);
+	}
+
+	/// <summary>Adds a callback to the button's onClick, as the inspector does.</summary>
+	public static UIButton OnClick(UIButton button, MonoBehaviour target, string method, Object argument = null)
+	{
+		button.onClick.Add(argument != null ? new EventDelegate(target, method, argument) : new EventDelegate(target, method));
+		return button;
+	}
+
+	/// <summary>Transparent (and, shrunk, at scale 0) until a script shows it.</summary>
+	public static T Hidden<T>(T component, bool shrunk = false) where T : Component
+	{
+		if (shrunk) component.transform.localScale = Vector3.zero;
+		UIWidget widget = component.GetComponent<UIWidget>();
+		if (widget != null) widget.alpha = 0f;
+		return component;
+	}
+
+	/// <summary>A silent clip, named for the tests.</summary>
+	public static AudioClip Clip(string name)
+	{
+		return AudioClip.Create(name, 4410, 1, 44100, false);
 	}
 
 	/// <summary>A prefab: an object outside the scene that fields instantiate.</summary>

@@ -22,4 +22,11 @@ public static class Container
 		B.Add<Purchaser>(go);
 		return go;
 	}
+
+	/// <summary>The container that lives through the loads: the first one built, while a scene that
+	/// loads later is being built (its own copy removes itself in its Awake).</summary>
+	public static GameObject Live()
+	{
+		return GameObject.Find("InformationContainer");
+	}
 }

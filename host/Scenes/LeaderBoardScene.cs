@@ -9,12 +9,9 @@ public static class LeaderBoardScene
 	public static void Build()
 	{
 		Container.Build();
-		B.Add<Camera>(B.Obj("Main Camera")).tag = "MainCamera";
+		B.MainCamera(null, new Vector3(0, 0, -10));
 
 		GameObject ui = B.Obj("UI Root");
-		GameObject back = B.Sprite("BackButton", ui, "button_back").gameObject;
-		B.Add<UIButton>(back);
-		B.Add<BoxCollider>(back);
-		B.Add<MenusFunction>(back);
+		B.Add<BoxCollider>(B.Button("BackButton", ui, "button_back", B.Add<MenusFunction>(ui), "GoToLevelSelection").gameObject);
 	}
 }

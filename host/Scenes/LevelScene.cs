@@ -29,10 +29,7 @@ public static class LevelScene
 		R r = B.Add<R>(B.Obj("R"));
 		r.main = B.Add<Main>(B.Obj("Main"));
 
-		GameObject cam = B.Obj("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3(0, 2, -10);
-		B.Add<Camera>(cam);
+		GameObject cam = B.MainCamera(null, new Vector3(0, 2, -10)).gameObject;
 		B.Add<CameraBehavior>(cam);
 		B.Add<FPSDisplayAndOptions>(cam);
 		B.Add<DebugTouchScreen>(cam);
@@ -167,7 +164,7 @@ public static class LevelScene
 
 		GameObject objHUD = B.Obj("ObjHUD", ui);
 		B.Sprite("Background", objHUD, "background");
-		B.Sprite("StartGame", objHUD, "button_play");
+		B.Button("StartGame", objHUD, "button_play", menu, "HideObjectivesOnButtonPress");
 		UIObjective[] panels = new UIObjective[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -182,18 +179,23 @@ public static class LevelScene
 		menu.panelObj1 = panels[0];
 		menu.panelObj2 = panels[1];
 		menu.panelObj3 = panels[2];
-		if (number <= 3 && name.StartsWith("M1")) Tuto(ui, number);
+		if (number <= 3 && name.StartsWith("M1")) Tuto(menu, number);
 
-		EndScreen(r);
+		EndGameUI endUI = EndScreen(r);
+		B.OnClick(B.Add<UIButton>(menu._pauseButtonGB), endUI, "PauseLevel");
 		GameObject loading = B.Obj("LoadingScreen");
 		B.Label("LoadingTimeLabel", loading, "");
-		B.Obj("PauseMenuHUD");
+		// Shown while paused: go on, or leave for the same level or the map.
+		GameObject pause = B.Obj("PauseMenuHUD");
+		B.Button("Resume", pause, "button_play", endUI, "PauseLevel");
+		B.Button("Replay", pause, "button_replay", endUI, "ReplayLevel");
+		B.Button("Home", pause, "button_home", endUI, "GoToLevelSelection");
 	}
 
 	/// <summary>The tutorial: its labels hold Lang keys (M1N1 all three parts, M1N2 and M1N3 the first).</summary>
-	static void Tuto(GameObject ui, int number)
+	static void Tuto(MenuManager menu, int number)
 	{
-		GameObject tuto = B.Obj("Tuto", ui);
+		GameObject tuto = B.Obj("Tuto", menu.gameObject);
 		for (int i = 1; i <= 3; i++) B.Sprite("Background" + i, tuto, "tuto_background");
 		for (int i = 1; i <= 4; i++) B.Sprite("Angelo" + i, tuto, "tuto_angelo");
 		string[] names = { "Label1", "Label2", "Label3", "LabelAction1", "LabelAction2", "LabelAction3", "LabelAction4",
@@ -204,12 +206,12 @@ public static class LevelScene
 		for (int i = 0; i < names.Length; i++) B.Label(names[i], tuto, keys[i]);
 		B.Obj("FakeButtonPush", tuto);
 		B.Obj("FakeButtonJump", tuto);
-		B.Sprite("ButtonPlay", tuto, "button_play");
+		B.Button("ButtonPlay", tuto, "button_play", menu, "CloseTuto");
 	}
 
 	/// <summary>"EndLevelUI": EndGameUI and its neighbours, the tweeners Main enables, the stars
 	/// (their TweenScale calls DoParticle.EndTween when done), the tears and the buttons.</summary>
-	static void EndScreen(R r)
+	static EndGameUI EndScreen(R r)
 	{
 		GameObject end = B.Obj("EndLevelUI");
 		EndGameUI endUI = r._endGameUI = B.Add<EndGameUI>(end);
@@ -253,7 +255,11 @@ public static class LevelScene
 			// The burst waits for DoParticle.
 			B.Add<ParticleSystem>(B.Obj("Particles", star)).playOnAwake = false;
 		}
-		foreach (string button in new string[] { "ReplayWin", "Replay", "NextLevel", "Home" }) B.Obj(button, objectives);
+		B.Button("ReplayWin", objectives, "button_replay", endUI, "ReplayLevel");
+		B.Button("Replay", objectives, "button_replay", endUI, "ReplayLevel");
+		B.Button("NextLevel", objectives, "button_next", endUI, "NextLevel");
+		B.Button("Home", objectives, "button_home", endUI, "GoToLevelSelection");
+		return endUI;
 	}
 
 	/// <summary>A tweener that waits, off, for the script that enables it.</summary>

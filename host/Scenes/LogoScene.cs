@@ -9,13 +9,10 @@ public static class LogoScene
 	public static void Build()
 	{
 		Container.Build();
-		B.Add<Camera>(B.Obj("Main Camera")).tag = "MainCamera";
+		B.MainCamera(null, new Vector3(0, 0, -10));
 		B.Add<DemoSavingSystem>(B.Obj("DemoSavingSystem"));
 
 		GameObject ui = B.Obj("UI Root");
-		GameObject play = B.Sprite("PlayButton", ui, "button_play").gameObject;
-		B.Add<UIButton>(play);
-		B.Add<BoxCollider>(play);
-		B.Add<MenusFunction>(play);
+		B.Add<BoxCollider>(B.Button("PlayButton", ui, "button_play", B.Add<MenusFunction>(ui), "GoToLevelSelection").gameObject);
 	}
 }

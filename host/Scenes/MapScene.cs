@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The level map, "LevelSelection": what MenuPrincipalManager, MoveObjectByTouch, ChangeLang and
-/// DisableEnableSound look up or read. Popups start closed (scale 0, alpha 0); their NGUI tweeners
-/// flip direction when they finish (TweenScaleRepeat, TweenTransparenceRepeat), so each enable
-/// plays the other way.
+/// DisableEnableSound look up or read, and the buttons wired to their handlers. Popups start closed
+/// (scale 0, alpha 0); their NGUI tweeners flip direction when they finish (TweenScaleRepeat,
+/// TweenTransparenceRepeat), so each enable plays the other way.
 /// </summary>
 public static class MapScene
 {
@@ -14,12 +14,14 @@ public static class MapScene
 	{
 		Container.Build();
 
-		GameObject cam = B.Obj("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3(0, 0, -10);
-		Camera camera = B.Add<Camera>(cam);
+		Camera camera = B.MainCamera(null, new Vector3(0, 0, -10));
 		camera.orthographic = true;
 		camera.orthographicSize = 5;
+
+		GameObject manager = B.Obj("MenuPrincipal");
+		B.Add<CustomTracking>(manager);
+		B.Add<LoadScenes>(manager)._contentServerURL = HostSettings.ContentUrl;
+		MenuPrincipalManager menu = B.Add<MenuPrincipalManager>(manager);
 
 		// The map the finger drags in x, clamped inside MapBounds: x stays within -10..10.
 		GameObject map = B.Obj("levelMap");
@@ -28,11 +30,7 @@ public static class MapScene
 		move._SmoothTime = 0.5f;
 		move._inertiaSpeed = 0.5f;
 		B.Add<BoxCollider>(B.Obj("MapBounds")).size = new Vector3(60, 20, 1);
-		for (int id = 1; id <= LevelCount; id++) LevelButton(map, id);
-
-		GameObject manager = B.Obj("MenuPrincipal");
-		B.Add<CustomTracking>(manager);
-		B.Add<LoadScenes>(manager)._contentServerURL = HostSettings.ContentUrl;
+		for (int id = 1; id <= LevelCount; id++) LevelButton(map, id, menu);
 
 		// Top bar and bottom buttons (moved by hand on narrow screens).
 		GameObject cupcakes = B.Obj("Cupackes");
@@ -41,11 +39,12 @@ public static class MapScene
 		// The animated Angelo of the map, made at its place when the map starts.
 		B.Add<InstantiateAnim>(winner)._angelo = Resources.Load<GameObject>("Characters/Angelo").transform;
 		GameObject buttons = B.Obj("MenuButtons");
-		GameObject loto = B.Sprite("Loto", buttons, "button_loto").gameObject;
+		GameObject loto = B.Button("Loto", buttons, "button_loto", menu, "GoToLoto").gameObject;
 		// The pulse plays only once there are cupcakes enough for the lottery (MenuPrincipalManager.Update).
 		B.Add<ParticleSystem>(B.Obj("lottoPulse", loto)).playOnAwake = false;
 
-		// Level popup: name, objectives' stars, best score and time, and the dark closing area.
+		// Level popup: name, objectives' stars, best score and time, the level's leaderboard, Play, and
+		// the dark closing area.
 		GameObject extra = B.Obj("ExtraScreen");
 		B.Label("Label", Popup("LevelName", extra), "");
 		GameObject objectives = Popup("ObjetivesOfLevel", extra);
@@ -53,59 +52,77 @@ public static class MapScene
 		GameObject score = Popup("Score", extra);
 		B.Label("Label", B.Obj("BestScore", score), "0");
 		B.Label("Label", B.Obj("BestTime", score), "0");
-		Limits(extra);
+		B.Button("LeaderBoard", score, "button_leaderboard", menu, "ShowLeaderBoardOfGPG");
+		B.Button("Play", score, "button_play", menu, "PlayLevel");
+		Limits(extra, menu, "ClosePopUpScreen");
 
-		// Options popup: language and sound.
+		// Options popup: language, sound, Google Play Games sign-in and sign-out, credits.
 		GameObject options = B.Obj("OptionsScreen");
 		GameObject optionsBack = Popup("BackgroundExtraScreen", options);
-		Limits(options);
+		Limits(options, menu, "PopOutMenu");
 		GameObject lang = B.Obj("Lang", optionsBack);
-		B.Add<ChangeLang>(lang)._lang = B.Label("Label", lang, "English");
+		ChangeLang changeLang = B.Add<ChangeLang>(lang);
+		changeLang._lang = B.Label("Label", lang, "English");
+		B.Button("ArrowLeft", lang, "arrow_left", changeLang, "LeftLang");
+		B.Button("ArrowRight", lang, "arrow_right", changeLang, "RightLang");
+		B.Button("Validate", lang, "button_ok", changeLang, "ResetScene");
 		GameObject sound = B.Obj("Sound", optionsBack);
 		DisableEnableSound soundScript = B.Add<DisableEnableSound>(sound);
+		B.Button("ButtonFX", sound, "sound_fx", soundScript, "EnableFXSounds");
+		B.Button("ButtonMusic", sound, "sound_music", soundScript, "EnableMusic");
 		soundScript._noSound1 = B.Sprite("NoSoundFX", sound, "no_sound");
 		soundScript._noSound2 = B.Sprite("NoSoundMusic", sound, "no_sound");
 		soundScript._bundleVersion = B.Label("Version", sound, "1.0");
+		B.Button("GooglePlay", optionsBack, "button_gpg", menu, "LogINGPG");
+		// Signing out is GPGManager's own, on the InformationContainer that lives through the loads.
+		B.Button("SignOut", optionsBack, "button_sign_out", Container.Live().GetComponent<GPGManager>(), "SignOut");
+		B.Button("Credits", optionsBack, "button_credits", menu, "GoToCredits");
 
-		// Lottery and video offer popup.
+		// Lottery and video offer popup; the dark background closes it.
 		GameObject popupLoterie = B.Obj("PopupLoterie");
 		B.Sprite("BackgroundPopup", popupLoterie, "popup").alpha = 0;
 		B.Label("LabelLoterie", popupLoterie, "").alpha = 0;
-		B.Sprite("ButtonLoterie", popupLoterie, "button_loto");
-		B.Add<UIButton>(B.Sprite("BlackBackground", popupLoterie, "black").gameObject);
-		B.Sprite("ButtonVideo", popupLoterie, "button_video").transform.localScale = Vector3.one * 0.4f;
-		B.Sprite("ButtonClose", popupLoterie, "button_close").transform.localScale = Vector3.one * 0.4f;
+		B.Button("ButtonLoterie", popupLoterie, "button_loto", menu, "GoToLotoFree");
+		B.Button("BlackBackground", popupLoterie, "black", menu, "ClosePopupVideo");
+		B.Button("ButtonVideo", popupLoterie, "button_video", menu, "ShowVideo").transform.localScale = Vector3.one * 0.4f;
+		B.Button("ButtonClose", popupLoterie, "button_close", menu, "ClosePopupVideo").transform.localScale = Vector3.one * 0.4f;
 
-		// Download prompt and download error popup, shown by tweening them to scale 1 and alpha 1.
+		// Download prompt and download error popup, shown by tweening them to scale 1 and alpha 1. Yes
+		// closes the prompt before the download, whose failure opens the error popup that Retry closes.
 		GameObject panelDL = B.Obj("PanelErrorDownloading");
-		Hidden(B.Add<UIButton>(B.Sprite("Close", panelDL, "button_close").gameObject));
-		Hidden(B.Add<UIButton>(B.Sprite("Yes", panelDL, "button_yes").gameObject));
-		Hidden(B.Add<UIButton>(B.Sprite("RetryDownloadingPackage", panelDL, "button_retry").gameObject));
-		UISprite backgroundDL = Hidden(B.Sprite("Background", panelDL, "popup"));
-		Hidden(B.Label("LabelConnectToInternet", backgroundDL.gameObject, ""));
+		B.Hidden(B.Button("Close", panelDL, "button_close", menu, "AskForNewLevelsToBeDownloadedClose"), true);
+		UIButton yes = B.Hidden(B.Button("Yes", panelDL, "button_yes", menu, "AskForNewLevelsToBeDownloadedClose"), true);
+		B.OnClick(yes, menu, "DownloadLevelsBundle");
+		B.Hidden(B.Button("RetryDownloadingPackage", panelDL, "button_retry", menu, "DownloadNewContentClose"), true);
+		UISprite backgroundDL = B.Hidden(B.Sprite("Background", panelDL, "popup"), true);
+		B.Hidden(B.Label("LabelConnectToInternet", backgroundDL.gameObject, ""), true);
 		B.Sprite("DarkScreen", backgroundDL.gameObject, "black").alpha = 0;
 		GameObject downloadScreen = B.Obj("DownloadScreen");
-		UISprite downloading = Hidden(B.Sprite("DownloadingPopUp", downloadScreen, "popup"));
+		UISprite downloading = B.Hidden(B.Sprite("DownloadingPopUp", downloadScreen, "popup"), true);
 		B.Label("Text", downloading.gameObject, "");
-		Hidden(B.Add<UIButton>(B.Sprite("Go", downloadScreen, "button_go").gameObject));
+		B.Hidden(B.Button("Go", downloadScreen, "button_go", menu, "CloseDownloading"), true);
 
 		GameObject loading = B.Obj("LoadingScreen");
 		B.Label("Label", loading, "Loading...");
 		B.Label("LoadingTimeLabel", loading, "");
 
-		MenuPrincipalManager menu = B.Add<MenuPrincipalManager>(manager);
 		menu._cupcakesLabelGB = cupcakes;
 		menu._winnerAngeloGB = winner;
 		menu._lotoGB = loto;
-		menu._menuGB = B.Sprite("Menu", buttons, "button_menu").gameObject;
-		menu._achievmentGB = B.Sprite("Achievements", buttons, "button_achievements").gameObject;
-		menu._unlockGB = menu._buttonBuy = B.Sprite("Buy", buttons, "button_buy").gameObject;
-		menu._inventoryGB = B.Sprite("Inventory", buttons, "button_inventory").gameObject;
+		menu._menuGB = B.Button("Menu", buttons, "button_menu", menu, "PopInMenu").gameObject;
+		menu._achievmentGB = B.Button("Achievements", buttons, "button_achievements", menu, "ShowAchievementsrBoardOfGPG").gameObject;
+		// Buy records where the offer came from, then asks the store of the InformationContainer that
+		// lives through the loads.
+		UIButton buy = B.Button("Buy", buttons, "button_buy", menu, "UseBuyButton");
+		B.OnClick(buy, Container.Live().GetComponent<Purchaser>(), "BuyTheCompleteGame");
+		menu._unlockGB = menu._buttonBuy = buy.gameObject;
+		menu._inventoryGB = B.Button("Inventory", buttons, "button_inventory", menu, "GoToInventoryChars").gameObject;
+		B.Button("LeaderBoard", buttons, "button_leaderboard", menu, "GoToLeaderBoard");
 	}
 
 	/// <summary>"Level01".."Level45" on the map: ButtonIdentifier, a child of its own name with the
-	/// sprite and the button, and the number label.</summary>
-	static void LevelButton(GameObject map, int id)
+	/// sprite, the collider and the button that selects the level, and the number label.</summary>
+	static void LevelButton(GameObject map, int id, MenuPrincipalManager menu)
 	{
 		string name = "Level" + id.ToString("00");
 		GameObject button = B.Obj(name, map);
@@ -116,7 +133,7 @@ public static class MapScene
 		ident._buttonLevelID = id;
 		ident._levelName = "Level " + id;
 		ident._leaderboardID = "LEADERBOARD_ID_" + ident._levelID;
-		B.Add<UIButton>(B.Sprite(name, button, "button_map").gameObject);
+		B.Add<BoxCollider>(B.Button(name, button, "button_map", menu, "LevelSelected", button).gameObject).size = new Vector3(0.8f, 0.8f, 0.2f);
 		B.Label("Label", button, "" + id);
 	}
 
@@ -134,25 +151,17 @@ public static class MapScene
 		return go;
 	}
 
-	/// <summary>The dark area around a popup ("Close_ButtonLimits"), a TweenAlpha from 0 to 0.75 and back.</summary>
-	static void Limits(GameObject parent)
+	/// <summary>The dark area around a popup ("Close_ButtonLimits"), a TweenAlpha from 0 to 0.75 and back;
+	/// a press on it closes the popup.</summary>
+	static void Limits(GameObject parent, MenuPrincipalManager menu, string close)
 	{
-		UISprite sprite = B.Sprite("Close_ButtonLimits", parent, "black");
+		UISprite sprite = B.Button("Close_ButtonLimits", parent, "black", menu, close).GetComponent<UISprite>();
 		sprite.alpha = 0;
-		B.Add<UIButton>(sprite.gameObject);
 		TweenAlpha tween = B.Add<TweenAlpha>(sprite.gameObject);
 		tween.from = 0;
 		tween.to = 0.75f;
 		tween.duration = 0.25f;
 		tween.enabled = false;
 		tween.onFinished.Add(new EventDelegate(B.Add<TweenTransparenceRepeat>(sprite.gameObject), "SetTweenFalse"));
-	}
-
-	static T Hidden<T>(T component) where T : Component
-	{
-		component.transform.localScale = Vector3.zero;
-		UIWidget widget = component.GetComponent<UIWidget>();
-		if (widget != null) widget.alpha = 0;
-		return component;
 	}
 }

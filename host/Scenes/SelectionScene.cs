@@ -3,9 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The inventory ("Selection"): UIChangeMenu with its tab buttons and Home, and one panel per tab
 /// holding its carousel script. Each panel is a UIScrollView with the containers its carousel fills
-/// (models, names, padlocks, selection markers), laid out by UIGrid one slot (450) apart. The tab
-/// buttons' clicks go to UIChangeMenu (object "SelectionMenu"): ChooseChars, ChooseHats, ChooseSkates,
-/// ChooseTricks; Home's to its MenusFunction.GoToLevelSelection.
+/// (models, names, padlocks, selection markers), laid out by UIGrid one slot (450) apart; a drag that
+/// starts on a model or a padlock scrolls the panel. The tab buttons' clicks go to UIChangeMenu (object
+/// "SelectionMenu"): ChooseChars, ChooseHats, ChooseSkates, ChooseTricks; Home's to its
+/// MenusFunction.GoToLevelSelection.
 /// </summary>
 public static class SelectionScene
 {
@@ -16,28 +17,27 @@ public static class SelectionScene
 		GameObject root = B.Obj("UI Root");
 
 		// An orthographic camera one unit a pixel, looking at the UI from the front.
-		GameObject cam = B.Obj("Main Camera", root);
-		cam.tag = "MainCamera";
-		Camera camera = B.Add<Camera>(cam);
+		Camera camera = B.MainCamera(root, new Vector3(0f, 0f, -1000f));
 		camera.orthographic = true;
 		camera.orthographicSize = 360f;
-		cam.transform.localPosition = new Vector3(0f, 0f, -1000f);
 
 		// First, so its Awake (Lang.Init) runs before the carousels' Awake.
 		GameObject menu = B.Obj("SelectionMenu", root);
-		B.Add<UIChangeMenu>(menu);
+		UIChangeMenu changeMenu = B.Add<UIChangeMenu>(menu);
 		B.Add<CustomTracking>(menu);
 
 		// The collider names the carousels' taps ignore: the tab buttons and Home.
 		GameObject buttons = B.Obj("PannelButtons", root);
 		buttons.transform.localPosition = new Vector3(-400f, -300f, 0f);
-		Button("Character", buttons, "button_character");
-		Button("Hats", buttons, "button_hat");
-		Button("Skates", buttons, "button_skate");
-		Button("Tricks", buttons, "button_figure");
-		GameObject home = Button("Home", root, "button_home");
+		string[] tabs = { "Character", "button_character", "ChooseChars", "Hats", "button_hat", "ChooseHats",
+			"Skates", "button_skate", "ChooseSkates", "Tricks", "button_figure", "ChooseTricks" };
+		for (int i = 0; i < tabs.Length; i += 3)
+		{
+			UIButton tab = Button(tabs[i], buttons, tabs[i + 1], changeMenu, tabs[i + 2]);
+			tab.transform.localPosition = new Vector3(i / 3 * 120f, 0f, 0f);
+		}
+		UIButton home = Button("Home", root, "button_home", B.Add<MenusFunction>(root), "GoToLevelSelection");
 		home.transform.localPosition = new Vector3(500f, -300f, 0f);
-		B.Add<MenusFunction>(home);
 
 		Panel<InstantiateCarousselChars>("PanelChars", root, "CharactersContainer");
 		Panel<InstantiateCarousselHats>("PanelHats", root, "HatsContainer");
@@ -55,7 +55,7 @@ public static class SelectionScene
 	{
 		GameObject panel = B.Obj(name, root);
 		panel.transform.localPosition = new Vector3(-1000f, 200f, 0f);
-		B.Add<UIScrollView>(panel);
+		UIScrollView scroll = B.Add<UIScrollView>(panel);
 		B.Add<CustomTracking>(panel);
 		B.Sprite("ScrollContainer", panel, "scroll_background").width = 100;
 		Grid(container, panel);
@@ -66,8 +66,8 @@ public static class SelectionScene
 		Set(carousel, "_selectionUIContainer", Grid("SelectionContainer", panel));
 		Set(carousel, "_cadenasContainer", Grid("CadenasContainer", panel));
 		Set(carousel, "_decalageParticleSystem", new Vector3(0f, 0f, -50f));
-		Set(carousel, "_sonSelection", Clip("selection"));
-		Set(carousel, "_sonSelectionLock", Clip("selection_locked"));
+		Set(carousel, "_sonSelection", B.Clip("selection"));
+		Set(carousel, "_sonSelectionLock", B.Clip("selection_locked"));
 		Set(carousel, "_greyMaterial", new Material { name = "Grey", color = Color.gray });
 
 		// The name shown above a model.
@@ -80,7 +80,8 @@ public static class SelectionScene
 		B.Add<UISprite>(marker).alpha = 0f;
 		Set(carousel, "_UISpritePrefab", marker);
 
-		// The padlock over a locked model: hidden and not clickable until the carousel locks it.
+		// The padlock over a locked model: hidden and not clickable until the carousel locks it; a drag
+		// on it scrolls the panel, as on the model behind it.
 		GameObject padlock = B.Prefab("Cadenas");
 		padlock.AddComponent<UISprite>().spriteName = "cadenas";
 		padlock.GetComponent<UISprite>().alpha = 0f;
@@ -88,17 +89,13 @@ public static class SelectionScene
 		BoxCollider box = B.Add<BoxCollider>(padlock);
 		box.size = new Vector3(200f, 200f, 10f);
 		box.enabled = false;
+		B.Add<UIDragScrollView>(padlock).scrollView = scroll;
 		Set(carousel, "_cadenasPrefab", padlock);
 
 		// The sparks on a new pick.
 		GameObject sparks = B.Prefab("PlayerSelected");
 		Set(carousel, "_playerSelected", B.Add<ParticleSystem>(sparks));
 		return panel;
-	}
-
-	static AudioClip Clip(string name)
-	{
-		return AudioClip.Create(name, 4410, 1, 44100, false);
 	}
 
 	static GameObject Grid(string name, GameObject parent)
@@ -108,12 +105,12 @@ public static class SelectionScene
 		return go;
 	}
 
-	static GameObject Button(string name, GameObject parent, string sprite)
+	/// <summary>A button that a tap on the screen presses too (the carousels' taps skip these names).</summary>
+	static UIButton Button(string name, GameObject parent, string sprite, MonoBehaviour target, string method)
 	{
-		UISprite s = B.Sprite(name, parent, sprite);
-		B.Add<BoxCollider>(s.gameObject);
-		B.Add<UIButton>(s.gameObject);
-		return s.gameObject;
+		UIButton button = B.Button(name, parent, sprite, target, method);
+		B.Add<BoxCollider>(button.gameObject);
+		return button;
 	}
 
 	// The four carousels share their field names but no base class: fill them by name, as the inspector does.

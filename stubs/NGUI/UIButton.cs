@@ -1,11 +1,16 @@
-// Stand-in for NGUI: UIButton, the state of a button (enabled for input, the sprite it shows at rest and on
-// hover). Clicks are delivered by whoever drives the input (the host calls the handlers).
+// Stand-in for NGUI: UIButton, a button's state (enabled for input, the sprite it shows at rest and on hover)
+// and its onClick callbacks, which a click on its collider runs (NGUIEvents) or the host's "click" command.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
     bool mIsEnabled = true;
     string mNormalSprite, mHoverSprite;
+
+    static UIButton() { NGUIEvents.Hook(); }
 
     /// <summary>Whether the button takes input: false when the component is disabled or the button was switched off.</summary>
     public bool isEnabled

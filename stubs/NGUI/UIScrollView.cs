@@ -1,5 +1,6 @@
-// Stand-in for NGUI: UIScrollView, UIDragScrollView (which scroll view a dragged object moves) and UIGrid
-// (lays its children out in one row, cellWidth apart, keeping their z).
+// Stand-in for NGUI: UIScrollView (moved in x by a drag, see NGUIEvents), UIDragScrollView (which scroll view a
+// drag that starts on its object moves) and UIGrid (lays its children out in one row, cellWidth apart, keeping
+// their z).
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -9,6 +10,8 @@ public class UIScrollView : MonoBehaviour
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    static UIDragScrollView() { NGUIEvents.Hook(); }
 }
 
 public class UIGrid : MonoBehaviour

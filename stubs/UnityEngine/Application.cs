@@ -19,11 +19,9 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
-    /// <summary>A level load under way: done at the end of the frame, or held (not done) while
-    /// allowSceneActivation is false.</summary>
+    /// <summary>A level load under way: done at the end of the frame.</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public bool allowSceneActivation { get; set; } = true;
         public bool isDone { get; internal set; }
     }
 

@@ -36,8 +36,7 @@ namespace UnityEngine
             endsAt = Time.unscaledTime + delay / 44100f + clip.length;
             played.Add(clip);
         }
-        public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) played.Add(oneShot); }
+        public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) played.Add(oneShot); }
         public void Stop() { playing = false; }
 
         internal override void EngineAwake() { if (playOnAwake && enabled) Play(); }

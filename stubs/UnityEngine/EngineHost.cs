@@ -18,7 +18,7 @@ namespace UnityEngine
 
         class Scene { public string name, bundle; public Action build; }
         static readonly List<Scene> scenes = new List<Scene>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> pendingDestroy = new List<Object>();
         static Scene pendingLoad;
         static AsyncOperation pendingOperation;
         static Dictionary<(Collider, Collider), bool> overlaps = new Dictionary<(Collider, Collider), bool>(new PairComparer());
@@ -124,15 +124,10 @@ namespace UnityEngine
         static void EndOfFrame()
         {
             for (int i = 0; i < pendingDestroy.Count; i++)
-            {
-                if (pendingDestroy[i].Value > Time.time) continue;
-                Object o = pendingDestroy[i].Key;
-                pendingDestroy.RemoveAt(i--);
-                if (!o.destroyed) DestroyNow(o);
-            }
+                if (!pendingDestroy[i].destroyed) DestroyNow(pendingDestroy[i]);
+            pendingDestroy.Clear();
             if (pendingLoad == null) return;
             AsyncOperation op = pendingOperation;
-            if (op != null && !op.allowSceneActivation) return;
             string name = pendingLoad.name;
             pendingLoad = null;
             pendingOperation = null;
@@ -142,8 +137,15 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
 
+        /// <summary>The app closes: OnApplicationQuit to every live script, as Unity sends it.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+                if (b.awoken && !b.destroyed) b.Call("OnApplicationQuit");
+        }
+
         // ---- destruction ----
-        internal static void QueueDestroy(Object o, float time) { pendingDestroy.Add(new KeyValuePair<Object, float>(o, time)); }
+        internal static void QueueDestroy(Object o) { pendingDestroy.Add(o); }
 
         internal static void DestroyNow(Object o)
         {
@@ -241,22 +243,27 @@ namespace UnityEngine
         /// <summary>Live scene objects (assets excluded), inactive ones included, in creation order.</summary>
         public static List<GameObject> AllObjects { get { return objects.Where(g => !g.destroyed && !g.IsAsset).ToList(); } }
 
-        /// <summary>GameObject.Find's rule: a name, or a path "A/B/C" matched at the end of the hierarchy path
-        /// ('/' first: from the root).</summary>
+        /// <summary>GameObject.Find's rule: a name, or a path "A/B/C" matched at the end of the hierarchy path.</summary>
         public static GameObject FindPath(string path, bool includeInactive)
         {
-            if (string.IsNullOrEmpty(path)) return null;
-            bool fromRoot = path.StartsWith("/");
-            string[] parts = path.Trim('/').Split('/');
+            return FindPaths(path, includeInactive).FirstOrDefault();
+        }
+
+        /// <summary>Every object that FindPath's rule matches, in creation order.</summary>
+        public static List<GameObject> FindPaths(string path, bool includeInactive)
+        {
+            List<GameObject> found = new List<GameObject>();
+            if (string.IsNullOrEmpty(path)) return found;
+            string[] parts = path.Split('/');
             foreach (GameObject go in objects)
             {
                 if (go.destroyed || go.IsAsset || !includeInactive && !go.activeInHierarchy) continue;
                 Transform t = go.transform;
                 int i = parts.Length - 1;
                 for (; i >= 0 && t != null && t.name == parts[i]; i--) t = t.parent;
-                if (i < 0 && (!fromRoot || t == null)) return go;
+                if (i < 0) found.Add(go);
             }
-            return null;
+            return found;
         }
 
         // ---- input, screen ----

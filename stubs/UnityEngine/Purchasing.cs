@@ -31,12 +31,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; private set; }
     }
 
-    public class ProductCollection
-    {
-        internal readonly List<Product> all = new List<Product>();
-        public Product WithID(string id) { return all.FirstOrDefault(p => p.definition.id == id); }
-    }
-
     public class PurchaseEventArgs
     {
         internal PurchaseEventArgs() { }
@@ -81,8 +75,7 @@ namespace UnityEngine.Purchasing
     {
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var controller = new Store(listener);
-            foreach (ProductDefinition d in builder.definitions) controller.products.all.Add(new Product(d));
+            var controller = new Store(listener, builder.definitions.Select(d => new Product(d)).ToList());
             Debug.Log("Store: initialized with " + string.Join(", ", builder.definitions.Select(d => d.id + " (" + d.type + ")")));
             listener.OnInitialized(controller, new Extensions());
         }
@@ -92,24 +85,17 @@ namespace UnityEngine.Purchasing
         sealed class Store : IStoreController
         {
             readonly IStoreListener listener;
-            readonly ProductCollection collection = new ProductCollection();
+            readonly List<Product> products;
 
-            public Store(IStoreListener listener) { this.listener = listener; }
-
-            public ProductCollection products { get { return collection; } }
+            public Store(IStoreListener listener, List<Product> products) { this.listener = listener; this.products = products; }
 
             public void InitiatePurchase(string productId)
             {
-                Product p = collection.WithID(productId);
-                InitiatePurchase(p ?? new Product(new ProductDefinition(productId, ProductType.Consumable)));
-            }
-
-            public void InitiatePurchase(Product product)
-            {
-                if (product == null || !collection.all.Contains(product))
+                Product product = products.FirstOrDefault(p => p.definition.id == productId);
+                if (product == null)
                 {
-                    Debug.Log("Store: purchase of " + (product == null ? "null" : product.definition.id) + " failed: unknown product");
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
+                    Debug.Log("Store: purchase of " + productId + " failed: unknown product");
+                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
                 }
                 else if (StoreStandIn.pays)
                 {

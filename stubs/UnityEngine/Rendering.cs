@@ -27,15 +27,9 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing; } }
 
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { playing = true; if (withChildren) Each(p => p.Play(false)); }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { playing = false; if (withChildren) Each(p => p.Stop(false)); }
-
-        void Each(System.Action<ParticleSystem> action)
-        {
-            foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) action(p);
-        }
+        /// <summary>Plays (or stops) this system and the ones below it, as Unity's Play() and Stop() do.</summary>
+        public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = true; }
+        public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = false; }
 
         internal override void Added() { if (GetComponent<ParticleSystemRenderer>() == null) gameObject.AddComponent<ParticleSystemRenderer>(); }
         internal override void EngineAwake() { if (playOnAwake) playing = true; }

@@ -2,7 +2,7 @@
 // (<path>.<any extension>): a ".prefab" placeholder (lines "tag=<RootTag>", "child=<ChildName>",
 // optionally "scale=<root scale>") loads as a
 // blank model asset: a root with that tag and a child holding an Animator and a MeshRenderer; an audio file
-// an AudioClip; any other file a TextAsset. The same asset object is returned each time for a path.
+// an AudioClip; any other file nothing. The same asset object is returned each time for a path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,8 +10,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class TextAsset : Object { }
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -31,7 +29,7 @@ namespace UnityEngine
                 string ext = Path.GetExtension(file).ToLowerInvariant();
                 if (ext == ".prefab") asset = LoadPrefab(name, File.ReadAllLines(file));
                 else if (ext == ".wav" || ext == ".ogg" || ext == ".mp3") asset = LoadClip(name, File.ReadAllBytes(file));
-                else asset = new TextAsset { name = name };
+                else continue;
                 return cache[path] = asset;
             }
             return null;
