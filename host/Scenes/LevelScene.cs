@@ -140,8 +140,11 @@ public static class LevelScene
 		r._cupcakesTweenScale = B.Add<TweenScale>(menu._labelCupackeGB);
 		r._cupcakesTweenScale.enabled = false;
 		r._cupcakesparticles = B.Obj("CupcakesParticles", hud);
-		menu._pushButtonGB = B.Sprite("Push", hud, "button_push").gameObject;
-		menu._jumpButtonGB = B.Sprite("Jump", hud, "button_jump").gameObject;
+		// The touches on each half of the screen do the same (TouchScreenFunctions); a press on Jump is a
+		// short jump.
+		menu._pushButtonGB = B.Button("Push", hud, "button_push", menu, "PushPressDown").gameObject;
+		UIButton jump = B.Button("Jump", hud, "button_jump", menu, "JumpKeyPress");
+		menu._jumpButtonGB = B.OnClick(jump, menu, "JumpKeyRel").gameObject;
 		menu._pauseButtonGB = B.Sprite("Pause", hud, "button_pause").gameObject;
 		menu._flashParticles = B.Add<ParticleSystem>(B.Obj("FlashParticles", ui));
 		menu._particleComboGood = B.Add<ParticleSystem>(B.Obj("ParticleComboGood", ui));
