@@ -138,6 +138,11 @@ public class InventoryTests
 			Assert.Equal(after[i], Info._listOfTricksSelected.Select(t => t._trickName));
 		}
 		Assert.Equal(new[] { "Spin" }, SaveTests.Saved().listOfTricksSelected.Select(t => t._trickName));
+
+		// The next level's jump does the one trick chosen.
+		World.Run("click Home", "wait 0.1", "click Level01/Level01", "click Score/Play", "wait 1", "click Tuto/ButtonPlay", "wait 1.5",
+			"touch 100 360 began", "touch 100 360 ended", "touch 1000 360 began", "touch 1000 360 ended", "wait 0.1");
+		Assert.Equal(Lang.Get("Spin"), World.Text("UI Root/TricksLabel"));
 	}
 
 	[Fact]
