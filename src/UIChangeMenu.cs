@@ -38,8 +38,8 @@ public class UIChangeMenu : MonoBehaviour
 
 	/// <summary>
 	/// Opens the tab that the map or the lottery asked for; Start, so every carousel has found its
-	/// panel in Awake before three of them are hidden. No tracking event here: the map's button
-	/// has sent EcranDeSelection for that tab.
+	/// panel in Awake before three of them are hidden. No tracking event here: the map's inventory
+	/// button sends EcranDeSelection before it loads this scene.
 	/// </summary>
 	void Start()
 	{

@@ -41,12 +41,12 @@ public static class B
 		return Add<Camera>(cam);
 	}
 
-	/// <summary>An NGUI button: its sprite, its collider and its UIButton, whose onClick calls method on
-	/// target (with argument, for a handler that takes one).</summary>
+	/// <summary>An NGUI button: its sprite and its UIButton, whose onClick calls method on target (with
+	/// argument, for a handler that takes one). A button that a tap on the screen reaches gets its
+	/// collider where it is built.</summary>
 	public static UIButton Button(string name, GameObject parent, string sprite, MonoBehaviour target, string method, Object argument = null)
 	{
 		UISprite uiSprite = Sprite(name, parent, sprite);
-		Add<BoxCollider>(uiSprite.gameObject);
 		return OnClick(Add<UIButton>(uiSprite.gameObject), target, method, argument);
 	}
 
