@@ -82,10 +82,6 @@ public static class Commands
 				Need(a, 2);
 				Show(a[1]);
 				break;
-			case "load":
-				Need(a, 2);
-				EngineHost.LoadScene(a[1]);
-				break;
 			case "screen":
 				Need(a, 3);
 				EngineHost.SetScreen(I(a[1]), I(a[2]));
@@ -99,7 +95,7 @@ public static class Commands
 				EngineHost.Quit();
 				break;
 			default:
-				throw new CommandError("unknown command '" + a[0] + "' (wait, touch, mouse, tap, key, click, show, load, screen, seed, quit)");
+				throw new CommandError("unknown command '" + a[0] + "' (wait, touch, mouse, tap, key, click, show, screen, seed, quit)");
 		}
 	}
 
@@ -131,8 +127,24 @@ public static class Commands
 		if (button == null) throw new CommandError("click " + path + ": no button there");
 		// NGUI sends no click to a switched-off button.
 		if (!button.isEnabled) throw new CommandError("click " + path + ": the button is disabled");
+		// Nor to a widget that shows nothing, and a finger can't hit a collider shrunk to nothing.
+		Vector3 scale = go.transform.lossyScale;
+		if (FinalAlpha(go.transform) == 0f || scale.x == 0f || scale.y == 0f)
+			throw new CommandError("click " + path + ": the button shows nothing");
 		EventDelegate.Execute(button.onClick);
 		Frame();
+	}
+
+	/// <summary>A widget's alpha with its parents' widgets' alphas, as NGUI computes it.</summary>
+	static float FinalAlpha(Transform t)
+	{
+		float alpha = 1f;
+		for (; t != null; t = t.parent)
+		{
+			UIWidget widget = t.GetComponent<UIWidget>();
+			if (widget != null) alpha *= widget.alpha;
+		}
+		return alpha;
 	}
 
 	/// <summary>Prints a line for each object at PATH: "PATH: text '...' | sprite '...' pos=(x, y, z)" (label

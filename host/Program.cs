@@ -46,7 +46,7 @@ public static class Program
 
 		Scenes.RegisterAll();
 		Console.WriteLine("host: scene LogoOnApplicationStart; type commands");
-		Commands.Run("load LogoOnApplicationStart");
+		EngineHost.LoadScene("LogoOnApplicationStart");
 
 		string line;
 		while (!Commands.QuitRequested && (line = Console.ReadLine()) != null)

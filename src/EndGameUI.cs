@@ -225,9 +225,10 @@ public class EndGameUI : MonoBehaviour {
 			// Levels with ID below 16 reload from the build. From 16 up, the same scene name is
 			// loaded from the "scenesm2m3" asset bundle through LoadScenes.
 			if (_informationContainer.GetComponent<PersonalisationInformation>()._levelID < 16) {
-				// Time.timeScale is restored before loading, since PauseLevel may have left it at
-				// 0.
+				// Time.timeScale and the music's volume are restored before loading, since PauseLevel
+				// may have left them at 0.
 				Time.timeScale = 1f;
+				_informationContainer.GetComponent<MusicSound>()._source.volume = .25f;
 				
 				_loadingScreen.SetActive(true);
 				async = Application.LoadLevelAsync(Application.loadedLevel);
@@ -248,6 +249,7 @@ public class EndGameUI : MonoBehaviour {
 				GetComponent<LoadScenes>().StartCoroutine(GetComponent<LoadScenes>().StartScene());
 				
 				Time.timeScale = 1f;
+				_informationContainer.GetComponent<MusicSound>()._source.volume = .25f;
 				
 				_loadingScreen.SetActive(true);
 				
@@ -273,6 +275,7 @@ public class EndGameUI : MonoBehaviour {
 			}
 
 			Time.timeScale = 1f;
+			_informationContainer.GetComponent<MusicSound>()._source.volume = .25f;
 			_loadingScreen.SetActive(true);
 			_angeloUI.SetActive(false);
 			

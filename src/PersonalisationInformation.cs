@@ -41,20 +41,20 @@ public class PersonalisationInformation : MonoBehaviour {
 	[Space(10)][Header("In level ---------------")]
 	public GameObject _tearsGameObject;
 	/// <summary>
-	/// Cleared by ReplayLevel; nothing reads it, the levels are dressed by _levelDressed.
+	/// Set when a level has had its one-time setup (DressUp), read when a scene has loaded. Cleared
+	/// back on the map and by ReplayLevel, so the next level is set up again.
 	/// </summary>
 	public bool _doneOnceInGame;
 
-	/// <summary>
-	/// The level last dressed: a level is dressed once, when its R is new.
-	/// </summary>
-	R _levelDressed;
-
-	void Update()
+	void OnLevelWasLoaded(int level)
 	{
-		if (R.get != null && R.get != _levelDressed)
+		if (R.get == null)
 		{
-			_levelDressed = R.get;
+			_doneOnceInGame = false;
+		}
+		else if (!_doneOnceInGame)
+		{
+			_doneOnceInGame = true;
 			DressUp();
 		}
 	}

@@ -171,12 +171,9 @@ public class Player : MonoBehaviour {
 		return -100f;
 	}
 
-	/// <summary>
-	/// The three presses do nothing while the game is paused (Time.timeScale 0).
-	/// </summary>
 	public void PushPressDown()
 	{
-		if (R.get.main.onPlay && onGround && Time.timeScale > 0f)
+		if (R.get.main.onPlay && onGround && Time.timeScale != 0f)
 		{
 			speedHorizontal = Mathf.Min(speedHorizontal + pushSpeed, maxSpeed);
 			anim.PushAnim();

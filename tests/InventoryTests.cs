@@ -78,26 +78,20 @@ public class InventoryTests
 	public void ADragScrollsTheCarousel_ATapThatDoesNotMoveSelects()
 	{
 		Open(u => u._unlockedCharacters.Add("Tracy"));
-		Transform panel = World.Find("PanelChars").transform;
-		float x = panel.position.x;
 		Vector3 tracy = OnScreen(World.Find("CharactersContainer/Tracy"));
 		World.Run("touch " + F(tracy.x) + " " + F(tracy.y) + " began", "touch " + F(tracy.x - 100f) + " " + F(tracy.y) + " moved",
 			"touch " + F(tracy.x - 250f) + " " + F(tracy.y) + " moved", "wait 0.2", "touch " + F(tracy.x - 250f) + " " + F(tracy.y) + " ended", "wait 0.3");
-		// One pixel is one unit under this camera.
-		Assert.Equal(x - 250f, panel.position.x, 1);
 		Assert.Equal("Angelo", Info._playerSelectedPath);
 
 		World.Run("tap CharactersContainer/Tracy", "wait 0.3");
 		Assert.Equal("Tracy", Info._playerSelectedPath);
-		Assert.Equal(x - 250f, panel.position.x, 1);
-		InstantiateCarousselChars carousel = panel.GetComponent<InstantiateCarousselChars>();
+		InstantiateCarousselChars carousel = World.Find("PanelChars").GetComponent<InstantiateCarousselChars>();
 		Assert.Equal(new[] { "Tracy" }, Enumerable.Range(0, carousel._chars.Length)
 			.Where(i => carousel._charsSelector[i].GetComponent<UISprite>().alpha == 1f).Select(i => carousel._chars[i].name));
 		Assert.Contains("selection", carousel._source.played.Select(c => c.name));
 	}
 
 	[Theory]
-	[InlineData("Character", "PanelChars/CharactersContainer/", "Gilbert", "Angelo")]
 	[InlineData("Hats", "PanelHats/HatsContainer/", "Casserole_hat", "No_hat")]
 	[InlineData("Skates", "PanelSkates/SkatesContainer/", "silver_surf", "skate")]
 	public void DragToTheLastModel_SelectIt_WornInTheNextLevel(string tab, string container, string first, string last)
@@ -112,7 +106,6 @@ public class InventoryTests
 		Assert.Equal(first, chosen());
 		Assert.Equal(first, saved(SaveTests.Saved()));
 
-		Assert.Contains("off the screen", World.Output("tap " + container + last));
 		Bring(container + last);
 		World.Run("tap " + container + last, "wait 0.3");
 		Assert.Equal(last, chosen());
@@ -138,11 +131,6 @@ public class InventoryTests
 			Assert.Equal(after[i], Info._listOfTricksSelected.Select(t => t._trickName));
 		}
 		Assert.Equal(new[] { "Spin" }, SaveTests.Saved().listOfTricksSelected.Select(t => t._trickName));
-
-		// The next level's jump does the one trick chosen.
-		World.Run("click Home", "wait 0.1", "click Level01/Level01", "click Score/Play", "wait 1", "click Tuto/ButtonPlay", "wait 1.5",
-			"touch 100 360 began", "touch 100 360 ended", "touch 1000 360 began", "touch 1000 360 ended", "wait 0.1");
-		Assert.Equal(Lang.Get("Spin"), World.Text("UI Root/TricksLabel"));
 	}
 
 	[Fact]

@@ -14,12 +14,13 @@ public class LevelTests
 	const string Left = "touch 100 360 began", LeftUp = "touch 100 360 ended";
 	const string Right = "touch 1000 360 began", RightUp = "touch 1000 360 ended";
 
-	/// <summary>Loads the level and waits until a tap may start it (closing the tutorial first).</summary>
+	/// <summary>Loads the level and waits until a tap may start it (closing the tutorial once its Play
+	/// button has come in: 8 s into M1N1, 3.5 s into M1N2 and M1N3).</summary>
 	static void Load(string level, int seed = 1)
 	{
 		World.Start(level);
 		World.Run("seed " + seed);
-		if (level == "M1N1" || level == "M1N2" || level == "M1N3") World.Run("wait 1", "click Tuto/ButtonPlay");
+		if (level == "M1N2" || level == "M1N3") World.Run("wait 3.6", "click Tuto/ButtonPlay");
 		World.Run("wait 1.5");
 	}
 
@@ -70,7 +71,9 @@ public class LevelTests
 	{
 		World.Start("M1N4");
 		Lang.currentLang = "fr";
-		World.Run("seed 2", "load M1N4", "wait 1.5");
+		World.Run("seed 2");
+		World.Load("M1N4");
+		World.Run("wait 1.5");
 
 		Assert.Equal("Ramasse 3 cupcakes", World.Text("ObjHUD/Obj1/Label"));
 		Assert.Equal("Fais un score de 100", World.Text("ObjHUD/Obj2/Label"));
@@ -111,7 +114,7 @@ public class LevelTests
 	public void Tutorial_LongOnM1N1_ShortOnM1N2AndM1N3_ClosedBeforeStart(string level, string key1, string key2, bool full)
 	{
 		World.Start(level);
-		World.Run("wait 4");
+		World.Run(full ? "wait 8" : "wait 4");
 		Assert.Equal(Lang.Get(key1), World.Text("Tuto/Label1"));
 		Assert.Equal(Lang.Get(key2), World.Text("Tuto/Label2"));
 		Assert.Equal(full ? Lang.Get("Tuto3") : "", World.Text("Tuto/Label3"));
@@ -479,6 +482,11 @@ public class LevelTests
 		Assert.True(R.get.player.transform.position.x > x + 1f);
 		Assert.Equal(0f, R.get.player.transform.position.y);
 		Assert.True(R.get.main.timerLevel > timer + 0.4f);
+
+		// Paused again, then home: the map's music plays at the volume the resume sets.
+		World.Run("click HUD/Pause", "click PauseMenuHUD/Home", "wait 0.2");
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		Assert.Equal(0.25f, music.volume);
 	}
 
 	// ---- Job 12: after a level ----
@@ -504,7 +512,11 @@ public class LevelTests
 
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(levelID, World.Find("InformationContainer").GetComponent<PersonalisationInformation>()._levelID);
-		if (scene == "M1N4") Assert.True(R.get != old && !R.get.main.hasEnded);
+		if (scene != "M1N4") return;
+		Assert.True(R.get != old && !R.get.main.hasEnded);
+		// The new level is dressed once: the rider and the end screen's character.
+		Assert.Single(EngineHost.FindPaths("Player/Angelo(Clone)", true));
+		Assert.Single(EngineHost.FindPaths("WinnerAngelo/Angelo(Clone)", true));
 	}
 
 	[Fact]

@@ -16,13 +16,14 @@ public class LotteryTests
 	const string Go = "click ButtonLoterie";
 
 	/// <summary>The map with that many cupcakes, then the lottery: in the Lola tutorial (tuto 1) through
-	/// the ticket of the popup that opens by itself, else through the map's button.</summary>
-	static void Open(int cupcakes, int tuto = 0)
+	/// the ticket of the popup that opens by itself, else (the tutorial done) through the map's button.</summary>
+	static void Open(int cupcakes, int tuto = 2)
 	{
 		World.Start();
 		SaveManager.singleton._totalCupcakes = cupcakes;
 		SaveManager.singleton._tutoGetLola = tuto;
-		World.Run("load LevelSelection", "wait 1.5", tuto == 1 ? "click PopupLoterie/ButtonLoterie" : "click MenuButtons/Loto", "wait 0.1");
+		World.Load("LevelSelection");
+		World.Run("wait 2.5", tuto == 1 ? "click PopupLoterie/ButtonLoterie" : "click MenuButtons/Loto", "wait 0.1");
 		Assert.Equal("Loto", Application.loadedLevelName);
 	}
 
@@ -52,8 +53,8 @@ public class LotteryTests
 	}
 
 	[Theory]
-	[InlineData(99, 0, "100", false, 99)]
-	[InlineData(100, 0, "100", true, 0)]
+	[InlineData(99, 2, "100", false, 99)]
+	[InlineData(100, 2, "100", true, 0)]
 	[InlineData(50, 1, "Free", true, 50)]
 	public void GoNeedsAHundredCupcakesOrAFreeTicket(int cupcakes, int tuto, string price, bool enabled, int after)
 	{
@@ -127,7 +128,8 @@ public class LotteryTests
 		foreach (int seed in new[] { 14, 3, 5, 13 })
 		{
 			int before = SaveManager.singleton._totalCupcakes;
-			World.Run("load Loto", "wait 0.1", "seed " + seed, Go);
+			World.Load("Loto");
+			World.Run("wait 0.1", "seed " + seed, Go);
 			Assert.Equal("Consolation Prize", World.Text("PopupResult/ResultText"));
 			Assert.InRange(SaveManager.singleton._totalCupcakes - before + 100, 25, 100);
 		}
@@ -160,8 +162,9 @@ public class LotteryTests
 		Assert.Equal(Lang.Get("PopupFair"), World.Text("PopupVideo/TextVideo"));
 		Assert.Equal(1f, Alpha("PopupVideo/ButtonVideo"));
 
-		AdStandIn.ready = ready;
-		AdStandIn.result = result;
+		// The stand-in's ad is ready and finishes unless the row says otherwise.
+		if (!ready) AdStandIn.ready = false;
+		if (result != ShowResult.Finished) AdStandIn.result = result;
 		World.Run("click PopupVideo/ButtonVideo", "wait 1");
 		Assert.Equal(0f, Alpha("PopupVideo/ButtonVideo"));
 		Assert.Equal(free ? "Free" : "100", World.Text("PriceCont"));

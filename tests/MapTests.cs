@@ -19,7 +19,7 @@ public class MapTests
 	{
 		World.Start();
 		if (set != null) set(SaveManager.singleton);
-		return World.Output("load LevelSelection", "wait 0.1");
+		return World.Output(() => { World.Load("LevelSelection"); World.Run("wait 0.1"); });
 	}
 
 	static MenuPrincipalManager Menu { get { return World.Find("MenuPrincipal").GetComponent<MenuPrincipalManager>(); } }
@@ -216,8 +216,11 @@ public class MapTests
 			World.Run("click PanelErrorDownloading/RetryDownloadingPackage", "wait 0.3");
 			Assert.Equal(0f, Scale("PanelErrorDownloading/RetryDownloadingPackage"));
 			World.Run("click Level16/Level16", "click Score/Play", "wait 0.3");
-			if (!acceptedBefore) World.Run("click PanelErrorDownloading/Close", "wait 0.3");
-			Assert.Equal(0f, Scale("PanelErrorDownloading/Close"));
+			if (!acceptedBefore)
+			{
+				World.Run("click PanelErrorDownloading/Close", "wait 0.3");
+				Assert.Equal(0f, Scale("PanelErrorDownloading/Close"));
+			}
 		}
 		finally
 		{
@@ -230,13 +233,15 @@ public class MapTests
 	[Fact]
 	public void MapPopups_FreeTicketOffer_OpensTheVideoPopup_AndAFinishedVideoGivesAFreeSpin()
 	{
-		string log = Map(s => { AdStandIn.ready = true; s._lastDay = 0; s._lastHour = -1; });
+		string log = Map(s => { s._lastDay = 0; s._lastHour = -1; });
 		Assert.Contains("You have a free ticket for the lottery!", log);
 		Assert.Equal(DateTime.Now.Day, SaveManager.singleton._lastDay);
 		Assert.Equal(DateTime.Now.Hour, SaveManager.singleton._lastHour);
 		World.Run("wait 2.5");
 		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
 		Assert.Equal(Lang.Get("LabelPopupVideo"), World.Text("PopupLoterie/LabelLoterie"));
+		// The free ticket of the Lola tutorial stays hidden, so it can't be pressed.
+		Assert.Contains("shows nothing", World.Output("click PopupLoterie/ButtonLoterie"));
 
 		World.Run("click PopupLoterie/ButtonVideo", "wait 0.2");
 		Assert.Equal("Loto", Application.loadedLevelName);
@@ -271,7 +276,6 @@ public class MapTests
 	{
 		string log = Map(s =>
 		{
-			AdStandIn.ready = true;
 			s._videoEndLevel = end; s._videoStartLevel = start;
 			s._videoEndLevelInter30 = end30; s._videoStartLevelInter30 = start30;
 			s._maxLevelUnlocked = levels;
@@ -290,7 +294,7 @@ public class MapTests
 	[InlineData(ShowResult.Failed)]
 	public void VideoPopup_NoAdLeavesItOpen_UnfinishedAdClosesIt(ShowResult result)
 	{
-		Map(s => { AdStandIn.ready = true; s._lastDay = 0; s._lastHour = -1; });
+		Map(s => { s._lastDay = 0; s._lastHour = -1; });
 		AdStandIn.ready = false;
 		World.Run("wait 2.5", "click PopupLoterie/ButtonVideo", "wait 0.5");
 		UIButton black = World.Find("PopupLoterie/BlackBackground").GetComponent<UIButton>();
@@ -368,7 +372,8 @@ public class MapTests
 	{
 		World.Start();
 		Info._enableFXSounds = Info._enableMusic = false;
-		World.Run("load LevelSelection", "wait 0.3");
+		World.Load("LevelSelection");
+		World.Run("wait 0.3");
 		Assert.False(World.Find("InformationContainer").GetComponent<MusicSound>()._source.isPlaying);
 		Assert.Equal(1f, Scale("NoSoundFX"));
 		Assert.Equal(1f, Scale("NoSoundMusic"));

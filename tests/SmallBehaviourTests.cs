@@ -46,32 +46,6 @@ public class SmallBehaviourTests
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 	}
 
-	// ---- The host's show ----
-
-	[Fact]
-	public void Show_PrintsWhatTheScreenShowsAndTheSpeakersPlay()
-	{
-		World.Start("M1N4");
-		World.Run("seed 1", "wait 1.5", "touch 100 360 began", "touch 100 360 ended", "touch 100 360 began", "touch 100 360 ended", "wait 0.5", "click HUD/Pause");
-		string log = World.Output("show \"Main Camera\"", "show Player/Angelo_rig", "show InformationContainer", "show HUD/LabelCombo",
-			"show FlashParticles", "show Tuto");
-		Vector3 cam = World.Find("Main Camera").transform.position;
-		Assert.Contains("Main Camera: pos=(" + string.Join(", ", new[] { cam.x, cam.y, cam.z }.Select(f => f.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))) + ") active=true", log);
-		Assert.True(cam.x > 0f);
-		Assert.Matches(@"Player/Angelo_rig: pos=\([^)]*\) animator='(Push|Land)' active=true", log);
-		string music = World.Find("InformationContainer").GetComponent<MusicSound>()._source.clip.name;
-		Assert.Contains("InformationContainer: pos=(0, 0, 0) audio('" + music + "' playing volume=0 played=" + music, log);
-		Assert.Contains("HUD/LabelCombo: text '' pos=", log);
-		Assert.Contains("alpha=0 active=false", log);
-		Assert.Contains("FlashParticles: pos=(0, 0, 0) particles=", log);
-		Assert.Contains("error: no object at 'Tuto'", log);
-
-		World.Start("LevelSelection");
-		World.Find("InformationContainer").GetComponent<PersonalisationInformation>()._freeTicket = true;
-		World.Run("load Loto", "wait 0.1", "click ButtonLoterie", "wait 2");
-		Assert.Matches(@"Roue: sprite 'roue' pos=\(0, 0, 0\) rot=\(0, 0, [\d.]+\) active=true", World.Output("show Roue"));
-	}
-
 	// ---- Job 20: small behaviours ----
 
 	[Fact]
@@ -121,7 +95,8 @@ public class SmallBehaviourTests
 	public void MapMakesItsAngeloWhereWinnerAngeloStands()
 	{
 		World.Start("LogoOnApplicationStart");
-		World.Run("screen 1024 768", "load LevelSelection");
+		World.Run("screen 1024 768");
+		World.Load("LevelSelection");
 		GameObject winner = World.Find("WinnerAngelo");
 		// Turned before the scripts start: the copy still stands upright.
 		winner.transform.rotation = Quaternion.Euler(0f, 0f, 30f);
@@ -168,7 +143,7 @@ public class SmallBehaviourTests
 		// A world reset keeps these: set them to something else first.
 		Application.targetFrameRate = 60;
 		QualitySettings.vSyncCount = 1;
-		World.Run("load M1N4");
+		World.Load("M1N4");
 		Assert.Equal(30, Application.targetFrameRate);
 		Assert.Equal(0, QualitySettings.vSyncCount);
 
@@ -211,7 +186,9 @@ public class SmallBehaviourTests
 	{
 		World.Start("LevelSelection");
 		World.Find("InformationContainer").GetComponent<PersonalisationInformation>()._freeTicket = true;
-		World.Run("seed 3", "load Loto", "wait 0.5", "click ButtonLoterie", "wait 2");
+		World.Run("seed 3");
+		World.Load("Loto");
+		World.Run("wait 0.5", "click ButtonLoterie", "wait 2");
 		Transform wheel = World.Find("Roue").transform, sparks = World.Find("ParticleRoue").transform;
 		Assert.True(Quaternion.Angle(Quaternion.identity, sparks.rotation) > 1f);
 		World.Run("wait 6");

@@ -17,7 +17,8 @@ public class TextsTests
 	{
 		World.Start("Loto");
 		Lang.currentLang = lang;
-		World.Run("load Loto", "wait 0.1");
+		World.Load("Loto");
+		World.Run("wait 0.1");
 		Assert.Equal(header, World.Text("Header/Label"));
 	}
 

@@ -38,7 +38,21 @@ public static class World
 		Achievement._jumpCount = Achievement._lotteryCount = 0;
 		Commands.QuitRequested = false;
 		typeof(DemoSavingSystem).GetField("spawned", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-		Commands.Run("load " + scene);
+		Load(scene);
+	}
+
+	/// <summary>Loads the scene now. A level gets first what the map's LevelSelected sets: its ID, the
+	/// last level played and its leaderboard, on the InformationContainer of the logo when none lives yet.</summary>
+	public static void Load(string scene)
+	{
+		if (scene.Length > 3 && scene[0] == 'M' && scene[2] == 'N')
+		{
+			if (Find("InformationContainer") == null) EngineHost.LoadScene("LogoOnApplicationStart");
+			PersonalisationInformation info = Find("InformationContainer").GetComponent<PersonalisationInformation>();
+			info._levelID = info._lastLevelPlayedID = (scene[1] - '1') * 15 + int.Parse(scene.Substring(3));
+			info.GetComponent<GPGManager>()._levelLeaderBoardID = "LEADERBOARD_ID_" + scene;
+		}
+		EngineHost.LoadScene(scene);
 	}
 
 	/// <summary>Runs host commands, one a line.</summary>

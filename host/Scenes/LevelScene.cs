@@ -20,12 +20,7 @@ public static class LevelScene
 	public static void Build(string name)
 	{
 		Container.Build();
-		// The level's ID and leaderboard, as the map's LevelSelected sets them, also when the level is
-		// loaded directly.
 		int number = int.Parse(name.Substring(3));
-		PersonalisationInformation info = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
-		info._levelID = info._lastLevelPlayedID = (name[1] - '1') * 15 + number;
-		info.GetComponent<GPGManager>()._levelLeaderBoardID = "LEADERBOARD_ID_" + name;
 		R r = B.Add<R>(B.Obj("R"));
 		r.main = B.Add<Main>(B.Obj("Main"));
 

@@ -1,5 +1,6 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): no ad network here, so no ad is ready unless a test sets
-// AdStandIn.ready itself; a shown ad only logs and answers AdStandIn.result.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): no ad network here, so it lets the game's ad code run: an
+// ad is ready for every placement, and a shown ad is logged and finishes. Only a test's own call may set no ad
+// ready (AdStandIn.ready) or end it skipped or failed (AdStandIn.result).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,10 +15,10 @@ namespace UnityEngine.Advertisements
     /// <summary>Test control: whether an ad is ready and how showing it ends. Reset by EngineHost.ResetWorld.</summary>
     public static class AdStandIn
     {
-        public static bool ready;
+        public static bool ready = true;
         public static ShowResult result = ShowResult.Finished;
 
-        static AdStandIn() { EngineHost.Resetting += () => { ready = false; result = ShowResult.Finished; }; }
+        static AdStandIn() { EngineHost.Resetting += () => { ready = true; result = ShowResult.Finished; }; }
     }
 
     public static class Advertisement

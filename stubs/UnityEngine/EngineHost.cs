@@ -38,7 +38,8 @@ namespace UnityEngine
         }
 
         /// <summary>Loads now: destroys what was not kept with DontDestroyOnLoad, builds the scene, then
-        /// Awake/OnEnable on its active objects in creation order.</summary>
+        /// Awake/OnEnable on its active objects in creation order, then OnLevelWasLoaded(index) to every
+        /// active script, the kept ones included.</summary>
         public static void LoadScene(string name)
         {
             Scene scene = scenes.Find(s => s.name == name);
@@ -60,6 +61,8 @@ namespace UnityEngine
                     if (!c.destroyed) c.UpdateState(true);
                 }
             }
+            foreach (MonoBehaviour b in behaviours.ToArray())
+                if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) b.Call("OnLevelWasLoaded", Application.loadedLevel);
         }
 
         /// <summary>Application.LoadLevel(Async): checked now, done at the end of the frame.</summary>

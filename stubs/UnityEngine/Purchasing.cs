@@ -7,7 +7,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable }
     public enum PurchaseProcessingResult { Complete }
-    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum PurchaseFailureReason { PaymentDeclined }
     public enum InitializationFailureReason { }   // initializing never fails here
 
     /// <summary>Test control: whether purchases are paid. False by default; reset by EngineHost.ResetWorld.</summary>
@@ -91,13 +91,8 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(string productId)
             {
-                Product product = products.FirstOrDefault(p => p.definition.id == productId);
-                if (product == null)
-                {
-                    Debug.Log("Store: purchase of " + productId + " failed: unknown product");
-                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
-                }
-                else if (StoreStandIn.pays)
+                Product product = products.First(p => p.definition.id == productId);
+                if (StoreStandIn.pays)
                 {
                     Debug.Log("Store: purchase of " + product.definition.id + " paid");
                     listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
