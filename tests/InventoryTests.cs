@@ -21,12 +21,12 @@ public class InventoryTests
 		get { return SaveManager.singleton.GetComponent<PersonalisationInformation>(); }
 	}
 
-	/// <summary>The map, with these unlocks added, then the inventory through the map's button; returns the log.</summary>
-	static string Open(Action<AllUnlockableElements> unlock = null)
+	/// <summary>The map, with these unlocks added, then the inventory through that map button; returns the log.</summary>
+	static string Open(Action<AllUnlockableElements> unlock = null, string button = "Inventory")
 	{
 		World.Start("LevelSelection");
 		if (unlock != null) unlock(World.Unlocks);
-		string log = World.Output("click MenuButtons/Inventory", "wait 0.1");
+		string log = World.Output("click MenuButtons/" + button, "wait 0.1");
 		Assert.Equal("Selection", Application.loadedLevelName);
 		return log;
 	}
@@ -62,13 +62,14 @@ public class InventoryTests
 	}
 
 	[Theory]
-	[InlineData(null, "PanelChars")]
-	[InlineData("Hats", "PanelHats")]
-	[InlineData("Skates", "PanelSkates")]
-	[InlineData("Tricks", "PanelTricks")]
-	public void InventoryOpensOnCharacters_TabButtonsSwitch(string tab, string panel)
+	[InlineData("Inventory", null, "PanelChars")]
+	[InlineData("InventoryHats", null, "PanelHats")]
+	[InlineData("Inventory", "Hats", "PanelHats")]
+	[InlineData("Inventory", "Skates", "PanelSkates")]
+	[InlineData("Inventory", "Tricks", "PanelTricks")]
+	public void InventoryOpensAtItsMapButtonsTab_TabButtonsSwitch(string button, string tab, string panel)
 	{
-		string log = Open();
+		string log = Open(null, button);
 		Assert.Single(Regex.Matches(log, "EcranDeSelection"));
 		if (tab != null) World.Run("click PannelButtons/" + tab);
 		foreach (string p in Panels) Assert.Equal(p == panel, World.Find(p).activeSelf);

@@ -349,8 +349,13 @@ public class LevelTests
 	{
 		Load("M1N4");
 		Achievement._cupcakesCount = 97;
+		// The end screen is hidden until the level ends.
+		Assert.Equal(0f, World.Find("EndLevelUI/Background").GetComponent<UIWidget>().alpha);
+		Assert.Equal(Vector3.zero, World.Find("EndLevelUI/ObjectivesPanel").transform.localScale);
 		WinRide();
 
+		Assert.Equal(1f, World.Find("EndLevelUI/Background").GetComponent<UIWidget>().alpha);
+		Assert.Equal(Vector3.one, World.Find("EndLevelUI/ObjectivesPanel").transform.localScale);
 		Assert.Equal("You Win!", World.Text("EndLevelUI/TypeOfMenuName"));
 		Assert.Equal("125", World.Text("ScorePanel/Label"));
 		Assert.Equal("125", World.Text("ScorePanel/HighScoreLabel"));
@@ -360,6 +365,7 @@ public class LevelTests
 		for (int i = 1; i <= 3; i++) Assert.True(World.Active(Star(i)), "star " + i);
 		Assert.True(World.Active("ObjectivesPanel/NextLevel"));
 		Assert.Equal(new long[] { 125 }, World.Scores("LEADERBOARD_ID_M1N4"));
+		Assert.Contains("showing leaderboard LEADERBOARD_ID_M1N4", World.Output("click ScorePanel/LeaderBoard"));
 		Assert.True(Social.reportedAchievements.ContainsKey(Achievement._ach100Cupcakes));
 
 		World.Start("M1N4", keepSave: true);
@@ -400,8 +406,13 @@ public class LevelTests
 		World.Run("wait 0.1");
 		R.get.main.EndLevel();
 		Assert.Equal(new bool[] { false, false, true }, new bool[] { World.Active(Star(1)), World.Active(Star(2)), World.Active(Star(3)) });
+		Assert.Equal(1f, World.Find(Star(3)).GetComponent<UIWidget>().alpha);
+		Assert.Equal(Vector3.one, World.Find(Star(3)).transform.localScale);
 		World.Run("wait 0.9");
 		Assert.True(World.Active(Star(1)));
+		// The new star fades and scales in.
+		Assert.InRange(World.Find(Star(1)).GetComponent<UIWidget>().alpha, 0.1f, 0.9f);
+		Assert.InRange(World.Find(Star(1)).transform.localScale.x, 0.1f, 0.9f);
 		Assert.False(World.Active(Star(2)));
 		World.Run("wait 0.5");
 		Assert.True(World.Active(Star(2)));

@@ -9,7 +9,8 @@ using Xunit;
 
 /// <summary>
 /// Jobs 3, 4, 5, 14, 16 and 18: the level map "LevelSelection" (host/Scenes/MapScene.cs) and what it
-/// opens. The map (a 40-unit collider inside 60-unit bounds, so x stays within -10..10) is seen by an
+/// opens. The map (a 40-unit collider inside 60-unit bounds, so x stays within -10..10; it opens at 10,
+/// Level01 on the screen) is seen by an
 /// orthographic camera of size 5: 72 screen pixels make one unit.
 /// </summary>
 public class MapTests
@@ -50,10 +51,10 @@ public class MapTests
 	{
 		Map();
 		World.Run("touch 640 360 began", "touch 560 380 moved", "touch 480 400 moved", "touch 400 420 moved");
-		Assert.Equal(-3.333f, MapPos.x, 2);
+		Assert.Equal(6.667f, MapPos.x, 2);
 		World.Run("touch 400 420 ended", "wait 1");
 		float x = MapPos.x;
-		Assert.InRange(x, -9.9f, -4f);
+		Assert.InRange(x, 0.1f, 6f);
 		World.Run("wait 1");
 		Assert.Equal(x, MapPos.x);
 		Assert.Equal(0f, MapPos.y);

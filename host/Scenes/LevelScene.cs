@@ -207,8 +207,9 @@ public static class LevelScene
 		B.Button("ButtonPlay", tuto, "button_play", menu, "CloseTuto");
 	}
 
-	/// <summary>"EndLevelUI": EndGameUI and its neighbours, the tweeners Main enables, the stars
-	/// (their TweenScale calls DoParticle.EndTween when done), the tears and the buttons.</summary>
+	/// <summary>"EndLevelUI": EndGameUI and its neighbours, the tweeners Main enables (their parts start
+	/// at nothing), the stars (their TweenScale calls DoParticle.EndTween when done), the tears and the
+	/// buttons.</summary>
 	static EndGameUI EndScreen(R r)
 	{
 		GameObject end = B.Obj("EndLevelUI");
@@ -221,9 +222,10 @@ public static class LevelScene
 		endUI._assetToCollect = r.menu._assetToCollect;
 		endUI._particlesWin = B.Prefab("ParticlesWin");
 
-		r._backgroundEndGame = Tween<TweenAlpha>(B.Sprite("Background", end, "background").gameObject);
-		r._typeOfMenuNameEndGame = Tween<TweenScale>(B.Label("TypeOfMenuName", end, "").gameObject);
-		GameObject winner = B.Obj("WinnerAngelo", end);
+		// Hidden during the ride: the tweeners Main enables bring each part in from nothing.
+		r._backgroundEndGame = Tween<TweenAlpha>(B.Hidden(B.Sprite("Background", end, "background")).gameObject);
+		r._typeOfMenuNameEndGame = Tween<TweenScale>(Shrunk(B.Label("TypeOfMenuName", end, "").gameObject));
+		GameObject winner = Shrunk(B.Obj("WinnerAngelo", end));
 		r._winnerAngeloEndGame = Tween<TweenScale>(winner);
 		r._winnerAngeloPosEndGame = Tween<TweenPosition>(winner);
 		GameObject tears = B.Obj("Tears", winner);
@@ -232,21 +234,23 @@ public static class LevelScene
 		B.Add<MeshRenderer>(tears);
 		B.Obj("TargetFXWin", end);
 
-		GameObject score = B.Obj("ScorePanel", end);
+		GameObject score = Shrunk(B.Obj("ScorePanel", end));
 		r._scorePanelEndGame = Tween<TweenScale>(score);
 		B.Label("Label", score, "0");
 		B.Label("HighScoreLabel", score, "0");
-		GameObject cupcakesAndTime = B.Obj("CupcakesAndTimePanel", end);
+		B.Button("LeaderBoard", score, "button_leaderboard", r._levelSaveLeaderBoard, "ShowScore");
+		GameObject cupcakesAndTime = Shrunk(B.Obj("CupcakesAndTimePanel", end));
 		r._cupcakesAndTimePanelEndGame = Tween<TweenScale>(cupcakesAndTime);
 		B.Label("Label", B.Obj("Cupcakes", cupcakesAndTime), "0");
 		B.Label("Label", B.Obj("Timer", cupcakesAndTime), "0");
 
-		GameObject objectives = B.Obj("ObjectivesPanel", end);
+		GameObject objectives = Shrunk(B.Obj("ObjectivesPanel", end));
 		r._objectivesPanelEndGame = Tween<TweenScale>(objectives);
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject objective = B.Obj("Objectif" + i, objectives);
 			B.Label("Label", objective, "");
+			// A saved star shows at once; a new one fades and scales in.
 			GameObject star = B.Sprite("Star", B.Obj(i == 3 ? "StarDisabeld" : "StarDisabled", objective), "star").gameObject;
 			Tween<TweenAlpha>(star);
 			Tween<TweenScale>(star).onFinished.Add(new EventDelegate(B.Add<DoParticle>(star), "EndTween"));
@@ -260,13 +264,22 @@ public static class LevelScene
 		return endUI;
 	}
 
-	/// <summary>A tweener that waits, off, for the script that enables it.</summary>
+	/// <summary>A tweener that waits, off, for the script that enables it; a scale or an alpha goes
+	/// from nothing to full.</summary>
 	static T Tween<T>(GameObject go) where T : UITweener
 	{
 		T tween = B.Add<T>(go);
 		tween.duration = 0.3f;
 		tween.enabled = false;
+		if (tween is TweenScale) (tween as TweenScale).from = Vector3.zero;
+		if (tween is TweenAlpha) (tween as TweenAlpha).from = 0f;
 		return tween;
+	}
+
+	static GameObject Shrunk(GameObject go)
+	{
+		go.transform.localScale = Vector3.zero;
+		return go;
 	}
 
 	/// <summary>A box collider spanning x0..x1, y0..y1 on the track.</summary>

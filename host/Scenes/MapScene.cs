@@ -23,8 +23,10 @@ public static class MapScene
 		B.Add<LoadScenes>(manager)._contentServerURL = HostSettings.ContentUrl;
 		MenuPrincipalManager menu = B.Add<MenuPrincipalManager>(manager);
 
-		// The map the finger drags in x, clamped inside MapBounds: x stays within -10..10.
+		// The map the finger drags in x, clamped inside MapBounds: x stays within -10..10. It opens at 10,
+		// with Level01 on the screen.
 		GameObject map = B.Obj("levelMap");
+		map.transform.localPosition = new Vector3(10, 0, 0);
 		B.Add<BoxCollider>(map).size = new Vector3(40, 10, 1);
 		MoveObjectByTouch move = B.Add<MoveObjectByTouch>(map);
 		move._SmoothTime = 0.5f;
@@ -117,6 +119,9 @@ public static class MapScene
 		B.OnClick(buy, Container.Live().GetComponent<Purchaser>(), "BuyTheCompleteGame");
 		menu._unlockGB = menu._buttonBuy = buy.gameObject;
 		menu._inventoryGB = B.Button("Inventory", buttons, "button_inventory", menu, "GoToInventoryChars").gameObject;
+		B.Button("InventoryHats", buttons, "button_hat", menu, "GoToInventoryHats");
+		B.Button("InventorySkates", buttons, "button_skate", menu, "GoToInventorySkates");
+		B.Button("InventoryTricks", buttons, "button_figure", menu, "GoToInventoryTricks");
 		B.Button("LeaderBoard", buttons, "button_leaderboard", menu, "GoToLeaderBoard");
 	}
 

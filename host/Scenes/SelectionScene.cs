@@ -39,22 +39,24 @@ public static class SelectionScene
 		UIButton home = Button("Home", root, "button_home", B.Add<MenusFunction>(root), "GoToLevelSelection");
 		home.transform.localPosition = new Vector3(500f, -300f, 0f);
 
-		Panel<InstantiateCarousselChars>("PanelChars", root, "CharactersContainer");
-		Panel<InstantiateCarousselHats>("PanelHats", root, "HatsContainer");
-		Panel<InstantiateCarousselSkates>("PanelSkates", root, "SkatesContainer");
-		GameObject tricks = Panel<InstantiateCarousselTricks>("PanelTricks", root, "TricksContainer");
+		// The characters' and tricks' carousels place their containers at x 715, the hats' and boards' at
+		// 119 and 120: each panel stands so that its first slot opens at about x -285.
+		Panel<InstantiateCarousselChars>("PanelChars", root, "CharactersContainer", -1000f);
+		Panel<InstantiateCarousselHats>("PanelHats", root, "HatsContainer", -404f);
+		Panel<InstantiateCarousselSkates>("PanelSkates", root, "SkatesContainer", -405f);
+		GameObject tricks = Panel<InstantiateCarousselTricks>("PanelTricks", root, "TricksContainer", -1000f);
 		Grid("TricksContainerSkates", tricks);
 	}
 
 	/// <summary>
 	/// A tab's panel: its carousel script (with the sound source and tracking it uses), the scroll
 	/// area it widens, the containers and the prefabs it instantiates. The panel is moved so the first
-	/// slots are on screen once the carousel places its containers.
+	/// slots are on screen once the carousel places its containers (at x).
 	/// </summary>
-	static GameObject Panel<T>(string name, GameObject root, string container) where T : MonoBehaviour
+	static GameObject Panel<T>(string name, GameObject root, string container, float x) where T : MonoBehaviour
 	{
 		GameObject panel = B.Obj(name, root);
-		panel.transform.localPosition = new Vector3(-1000f, 200f, 0f);
+		panel.transform.localPosition = new Vector3(x, 200f, 0f);
 		UIScrollView scroll = B.Add<UIScrollView>(panel);
 		B.Add<CustomTracking>(panel);
 		B.Sprite("ScrollContainer", panel, "scroll_background").width = 100;
