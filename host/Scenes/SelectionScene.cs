@@ -50,8 +50,8 @@ public static class SelectionScene
 
 	/// <summary>
 	/// A tab's panel: its carousel script (with the sound source and tracking it uses), the scroll
-	/// area it widens, the containers and the prefabs it instantiates. The panel is moved so the first
-	/// slots are on screen once the carousel places its containers (at x).
+	/// area it widens, the containers and the prefabs it instantiates. The panel stands at x, so that its
+	/// first slots are on screen once the carousel places its containers.
 	/// </summary>
 	static GameObject Panel<T>(string name, GameObject root, string container, float x) where T : MonoBehaviour
 	{
