@@ -212,9 +212,10 @@ public class MenuPrincipalManager : MonoBehaviour
 			if (_saveScript._tutoGetLola == 1) DOVirtual.DelayedCall(1.2f, ShowPopupLoterie);
 		}
 		
-		// The free-ticket offer needs a stored day together with the hour checked here, and is
-		// further limited by ad readiness and the full-game flag.
-		if (_saveScript._lastDay != -1 && _saveScript._lastHour == -1)
+		// The free-ticket offer waits until the day and hour are set: 0 and 0 mean never set, M1N8
+		// sets both to -1, and an offer stores its day and hour. It is further limited by ad
+		// readiness and the full-game flag.
+		if (_saveScript._lastDay != 0 || _saveScript._lastHour != 0)
 		{
 			if (_saveScript._lastDay != System.DateTime.Now.Day || System.DateTime.Now.Hour - _saveScript._lastHour >= 4)
 			{

@@ -97,10 +97,9 @@ public class InventoryTests
 	[InlineData("Skates", "PanelSkates/SkatesContainer/", "silver_surf", "skate")]
 	public void DragToTheLastModel_SelectIt_WornInTheNextLevel(string tab, string container, string first, string last)
 	{
-		Open(u => { u._unlockedCharacters.Add(first); u._unlockedHats.Add(first); u._unlockedSkates.Add(first); });
-		Func<string> chosen = tab == "Character" ? () => Info._playerSelectedPath : tab == "Hats" ? () => Info._hatSelectedPath : () => Info._skateSelectedPath;
-		Func<SaveData, string> saved = tab == "Character" ? d => d.scriptActualInfoPlayerSelPath
-			: tab == "Hats" ? d => d.scriptActualInfoHatSelPath : d => d.scriptActualInfoSkateSelPath;
+		Open(u => { u._unlockedHats.Add(first); u._unlockedSkates.Add(first); });
+		Func<string> chosen = tab == "Hats" ? () => Info._hatSelectedPath : () => Info._skateSelectedPath;
+		Func<SaveData, string> saved = tab == "Hats" ? d => d.scriptActualInfoHatSelPath : d => d.scriptActualInfoSkateSelPath;
 		World.Run("click PannelButtons/" + tab, "wait 0.1");
 		Bring(container + first);
 		World.Run("tap " + container + first, "wait 0.3");

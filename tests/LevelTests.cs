@@ -14,8 +14,8 @@ public class LevelTests
 	const string Left = "touch 100 360 began", LeftUp = "touch 100 360 ended";
 	const string Right = "touch 1000 360 began", RightUp = "touch 1000 360 ended";
 
-	/// <summary>Loads the level and waits until a tap may start it (closing the tutorial once its Play
-	/// button has come in: 8 s into M1N1, 3.5 s into M1N2 and M1N3).</summary>
+	/// <summary>Loads the level and waits until a tap may start it (on M1N2 and M1N3, closing the short
+	/// tutorial once its Play button has come in, 3.5 s into the level).</summary>
 	static void Load(string level, int seed = 1)
 	{
 		World.Start(level);
@@ -405,10 +405,12 @@ public class LevelTests
 		R.get.main.hiddenScore = 100;
 		World.Run("wait 0.1");
 		R.get.main.EndLevel();
+		// Read while a tweener started by EndLevel (0.3 s) would still be mid-way.
+		World.Run("wait 0.1");
 		Assert.Equal(new bool[] { false, false, true }, new bool[] { World.Active(Star(1)), World.Active(Star(2)), World.Active(Star(3)) });
 		Assert.Equal(1f, World.Find(Star(3)).GetComponent<UIWidget>().alpha);
 		Assert.Equal(Vector3.one, World.Find(Star(3)).transform.localScale);
-		World.Run("wait 0.9");
+		World.Run("wait 0.8");
 		Assert.True(World.Active(Star(1)));
 		// The new star fades and scales in.
 		Assert.InRange(World.Find(Star(1)).GetComponent<UIWidget>().alpha, 0.1f, 0.9f);
@@ -494,10 +496,17 @@ public class LevelTests
 		Assert.Equal(0f, R.get.player.transform.position.y);
 		Assert.True(R.get.main.timerLevel > timer + 0.4f);
 
-		// Paused again, then home: the map's music plays at the volume the resume sets.
+		// Paused again, then Replay, then paused in the new level and home: the music plays at the
+		// volume the resume sets; the level chosen next on the map is dressed.
+		World.Run("click HUD/Pause", "click PauseMenuHUD/Replay", "wait 0.5");
+		Assert.Equal(0.25f, music.volume);
+		World.Run("wait 1.5");
+		Taps(1);
 		World.Run("click HUD/Pause", "click PauseMenuHUD/Home", "wait 0.2");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Equal(0.25f, music.volume);
+		World.Run("click Level01/Level01", "click Score/Play", "wait 0.2");
+		Assert.Single(EngineHost.FindPaths("Player/Angelo(Clone)", true));
 	}
 
 	// ---- Job 12: after a level ----

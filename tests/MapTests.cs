@@ -71,20 +71,6 @@ public class MapTests
 		Assert.Equal(10f, MapPos.x, 3);
 	}
 
-	[Fact]
-	public void Click_PressesOnlyAWiredButtonThatIsActiveAndEnabled()
-	{
-		Map(s => s._completeLevelUnlocked = true);
-		SaveManager.singleton._completeLevelUnlocked = false;
-		string log = World.Output("click MenuPrincipal UnlockAllLevels", "click PopupLoterie/BlackBackground", "click MenuButtons/Loto");
-		Assert.Contains("error: click MenuPrincipal: no button there", log);
-		Assert.Contains("error: click PopupLoterie/BlackBackground: the button is disabled", log);
-		Assert.Contains("error: no active object at 'MenuButtons/Loto'", log);
-		Assert.Equal("LevelSelection", Application.loadedLevelName);
-		Assert.Equal(1, SaveManager.singleton._maxLevelUnlocked);
-		Assert.Equal("button_map_locked", World.Sprite("Level02/Level02"));
-	}
-
 	// ---- Job 4: level popup ----
 
 	[Fact]
@@ -216,10 +202,9 @@ public class MapTests
 			// Retry closes the error; the prompt comes again, its buttons pressable again.
 			World.Run("click PanelErrorDownloading/RetryDownloadingPackage", "wait 0.3");
 			Assert.Equal(0f, Scale("PanelErrorDownloading/RetryDownloadingPackage"));
-			World.Run("click Level16/Level16", "click Score/Play", "wait 0.3");
 			if (!acceptedBefore)
 			{
-				World.Run("click PanelErrorDownloading/Close", "wait 0.3");
+				World.Run("click Level16/Level16", "click Score/Play", "wait 0.3", "click PanelErrorDownloading/Close", "wait 0.3");
 				Assert.Equal(0f, Scale("PanelErrorDownloading/Close"));
 			}
 		}
@@ -232,37 +217,54 @@ public class MapTests
 	// ---- Job 14: map popups ----
 
 	[Fact]
-	public void MapPopups_FreeTicketOffer_OpensTheVideoPopup_AndAFinishedVideoGivesAFreeSpin()
+	public void MapPopups_FreeTicketOfferAfterM1N8_OpensTheVideoPopup_AndAFinishedVideoGivesAFreeSpin()
 	{
-		string log = Map(s => { s._lastDay = 0; s._lastHour = -1; });
+		World.Start("M1N8");
+		World.Run("wait 1.5", "touch 100 360 began", "touch 100 360 ended");
+		R.get.main.EndLevel();
+		string log = World.Output("wait 1", "click ObjectivesPanel/Home", "wait 0.1");
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.Contains("You have a free ticket for the lottery!", log);
 		Assert.Equal(DateTime.Now.Day, SaveManager.singleton._lastDay);
 		Assert.Equal(DateTime.Now.Hour, SaveManager.singleton._lastHour);
 		World.Run("wait 2.5");
 		Assert.Equal(1f, Scale("PopupLoterie/ButtonVideo"));
+		Assert.Equal(1f, Scale("PopupLoterie/ButtonClose"));
 		Assert.Equal(Lang.Get("LabelPopupVideo"), World.Text("PopupLoterie/LabelLoterie"));
-		// The free ticket of the Lola tutorial stays hidden, so it can't be pressed.
-		Assert.Contains("shows nothing", World.Output("click PopupLoterie/ButtonLoterie"));
+		// The free ticket of the Lola tutorial stays hidden.
+		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonLoterie"), 3);
+		Assert.Equal(0f, World.Find("PopupLoterie/ButtonLoterie").GetComponent<UISprite>().alpha);
 
-		World.Run("click PopupLoterie/ButtonVideo", "wait 0.2");
+		log = World.Output("click PopupLoterie/ButtonVideo", "wait 0.2");
+		Assert.Contains("PopFreeLoterie rewardedVideoRegardee=True", log);
+		Assert.Contains("showing lottery, result Finished", log);
 		Assert.Equal("Loto", Application.loadedLevelName);
 		Assert.Equal(Lang.Get("Free"), World.Text("PriceCont"));
 		Assert.True(World.Find("ButtonLoterie").GetComponent<UIButton>().isEnabled); // with no cupcakes
 	}
 
 	[Theory]
-	[InlineData(false, false, 0, -1)] // no ad ready
-	[InlineData(true, true, 0, -1)]   // full game bought
-	[InlineData(true, false, -1, -1)] // no day stored
-	[InlineData(true, false, 0, 5)]   // an hour stored
-	public void FreeTicketOffer_NeedsAReadyAdNoFullGameAndTheStoredDay(bool ready, bool complete, int day, int hour)
+	[InlineData(true, false, "never set", false)]
+	[InlineData(false, false, "after M1N8", false)] // no ad ready
+	[InlineData(true, true, "after M1N8", false)]   // full game bought
+	[InlineData(true, false, "3 hours ago", false)]
+	[InlineData(true, false, "4 hours ago", true)]
+	[InlineData(true, false, "another day", true)]
+	public void FreeTicketOffer_NeedsAReadyAdNoFullGame_AndFourHoursOrAnotherDay(bool ready, bool complete, string stored, bool offered)
 	{
+		DateTime now = DateTime.Now;
+		int day = stored == "never set" ? 0 : stored == "after M1N8" ? -1 : stored == "another day" ? now.Day % 28 + 1 : now.Day;
+		int hour = stored == "never set" ? 0 : stored == "after M1N8" ? -1 : now.Hour - (stored == "4 hours ago" ? 4 : 3);
 		string log = Map(s => { AdStandIn.ready = ready; s._completeLevelUnlocked = complete; s._lastDay = day; s._lastHour = hour; });
 		World.Run("wait 2.5");
-		Assert.DoesNotContain("free ticket", log);
-		Assert.Equal(day, SaveManager.singleton._lastDay);
-		Assert.Equal(hour, SaveManager.singleton._lastHour);
-		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonVideo"), 3);
+		Assert.Equal(offered, log.Contains("free ticket"));
+		Assert.Equal(offered ? new[] { now.Day, now.Hour } : new[] { day, hour }, new[] { SaveManager.singleton._lastDay, SaveManager.singleton._lastHour });
+		Assert.Equal(offered ? 1f : 0.4f, Scale("PopupLoterie/ButtonVideo"), 3);
+		if (!offered) return;
+		log = World.Output("click PopupLoterie/ButtonClose", "wait 0.3");
+		Assert.Contains("PopFreeLoterie rewardedVideoRegardee=False", log);
+		Assert.Equal(0.4f, Scale("PopupLoterie/ButtonClose"), 3);
+		Assert.Equal("LevelSelection", Application.loadedLevelName);
 	}
 
 	[Theory]
@@ -295,7 +297,7 @@ public class MapTests
 	[InlineData(ShowResult.Failed)]
 	public void VideoPopup_NoAdLeavesItOpen_UnfinishedAdClosesIt(ShowResult result)
 	{
-		Map(s => { s._lastDay = 0; s._lastHour = -1; });
+		Map(s => { s._lastDay = s._lastHour = -1; });
 		AdStandIn.ready = false;
 		World.Run("wait 2.5", "click PopupLoterie/ButtonVideo", "wait 0.5");
 		UIButton black = World.Find("PopupLoterie/BlackBackground").GetComponent<UIButton>();

@@ -276,6 +276,7 @@ public static class LevelScene
 		return tween;
 	}
 
+	/// <summary>At scale 0 until its tweener brings it in.</summary>
 	static GameObject Shrunk(GameObject go)
 	{
 		go.transform.localScale = Vector3.zero;
