@@ -111,13 +111,14 @@ public class AnimationControllerPlayer : MonoBehaviour
 
         if (_personalisationInformation == null)
         {
+            // The last combo's erase and its delayed fade must not reach this one's label.
+            StopAllCoroutines();
+            _tricksLabel.transform.DOKill();
             _tricksList.Clear();
             _tricksLabel.transform.localScale = Vector3.zero;
             _personalisationInformation = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
             _tricksList.Add(trick);
-            // The first entry is shown untranslated, unlike later rebuilds, which pass every name
-            // through Lang.Get.
-            _tricksLabel.text = _tricksList[0];
+            _tricksLabel.text = Lang.Get(_tricksList[0]);
             _tricksLabel.transform.localScale = Vector3.zero;
             _tricksLabel.alpha=0f;
              DOTween.ToAlpha(
@@ -184,7 +185,7 @@ public class AnimationControllerPlayer : MonoBehaviour
                     () => _tricksLabel.color,
                     x => _tricksLabel.color = x,
                     0,
-                    0.15f).SetEase(Ease.OutSine).SetDelay(0.75f);
+                    0.15f).SetEase(Ease.OutSine).SetDelay(0.75f).SetTarget(_tricksLabel.transform);
 
         StartCoroutine(EraseText());
     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ChangeLang : MonoBehaviour {
 
     /// <summary>
-    /// Index into _langues; starts at 0 ("en") whatever the current language is.
+    /// Index into _langues; starts at the current language.
     /// </summary>
     private int _compteur;
     public UILabel _lang;
@@ -18,6 +18,7 @@ public class ChangeLang : MonoBehaviour {
         _langues.Add("de");
 
         _actualLang = Lang.currentLang;
+        _compteur = _langues.IndexOf(Lang.currentLang);
 
         if (Lang.currentLang == "en")
         {

@@ -380,23 +380,24 @@ public class EndGameUI : MonoBehaviour {
 			
 			case "Win":
 			// *************************************************************************************************************************************************
-			// Achievement 1, 100, 1K, 5K and 10K Cupcakes made.
+			// Achievement 1, 100, 1K, 5K and 10K Cupcakes made: every tier reached, since one win can
+			// pass several.
 			Achievement._cupcakesCount = Achievement._cupcakesCount + R.get.main.totalCupcake;
-			if (Achievement._cupcakesCount == 1) {
+			if (Achievement._cupcakesCount >= 1 && Achievement._cupcakesCount < 100) {
 				SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
-			} else if (Achievement._cupcakesCount == 100) {
+			} else if (Achievement._cupcakesCount >= 100 && Achievement._cupcakesCount < 1000) {
 				SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
-			} else if (Achievement._cupcakesCount == 1000) {
+			} else if (Achievement._cupcakesCount >= 1000 && Achievement._cupcakesCount < 5000) {
 				SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);
-			} else if (Achievement._cupcakesCount == 5000) {
+			} else if (Achievement._cupcakesCount >= 5000 && Achievement._cupcakesCount < 10000) {
 				SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach5000Cupcakes);
-			} else if (Achievement._cupcakesCount == 10000) {
+			} else if (Achievement._cupcakesCount >= 10000) {
 				SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
 				SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);

@@ -162,7 +162,7 @@ public class InstantiateCarousselChars : MonoBehaviour {
 
 		// The scroll sprite is shifted right by half its width less 100. For example, with width
 		// 1900 it moves to x 900, so the content starts near the left edge.
-		_scrollSize.transform.localPosition = new Vector3( ((_scrollSize.GetComponent<UISprite>().width - 100) / 2) , _scrollSize.transform.position.y ,_scrollSize.transform.position.z);
+		_scrollSize.transform.localPosition = new Vector3( ((_scrollSize.GetComponent<UISprite>().width - 100) / 2) , _scrollSize.transform.localPosition.y ,_scrollSize.transform.localPosition.z);
 		_scrollSize.GetComponent<UISprite>().height = 500;
 
 	}

@@ -126,7 +126,7 @@ public class InstantiateCarousselHats : MonoBehaviour {
 		int _index = System.Array.IndexOf(_hats,GameObject.Find(_infoSelected._hatSelectedPath));
 		_hatsSelector[_index].GetComponent<UISprite>().alpha = 1f;
 
-		_scrollSize.transform.localPosition = new Vector3( ((_scrollSize.GetComponent<UISprite>().width - 100) / 2) , _scrollSize.transform.position.y ,_scrollSize.transform.position.z);
+		_scrollSize.transform.localPosition = new Vector3( ((_scrollSize.GetComponent<UISprite>().width - 100) / 2) , _scrollSize.transform.localPosition.y ,_scrollSize.transform.localPosition.z);
 		_scrollSize.GetComponent<UISprite>().height = 500;
 	}
 

@@ -173,8 +173,8 @@ public class InstantiateCarousselTricks : MonoBehaviour
 		//Adaptation du scoll du carousel.
 		
 		_scrollSize.transform.localPosition = new Vector3((_scrollSize.GetComponent<UISprite>().width - 100) / 2,
-                                                          _scrollSize.transform.position.y,
-                                                          _scrollSize.transform.position.z);
+                                                          _scrollSize.transform.localPosition.y,
+                                                          _scrollSize.transform.localPosition.z);
 		_scrollSize.GetComponent<UISprite>().height = 500;
 	}
 	

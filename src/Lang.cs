@@ -230,8 +230,8 @@ public static class Lang {
         fr.Add("ClassyLady", "Plume plume plume");
         fr.Add("BrownFedora", "Fedora marron");
         fr.Add("RedFedora", "Fedora rouge");
-        fr.Add("GreenFez", "Fedora vert");
-        fr.Add("PurpleFez", "Fedora violet");
+        fr.Add("GreenFez", "Fez vert");
+        fr.Add("PurpleFez", "Fez violet");
         fr.Add("RedFez", "Fez rouge");
         fr.Add("OnTheBeach", "A la plage");
         fr.Add("Milady", "Milady");
@@ -259,7 +259,7 @@ public static class Lang {
 
         // The German hat entries must use the same key spelling as the English and French ones.
         // Dictionary keys are case-sensitive, so a differently cased key is a separate entry.
-        de.Add("PanItup", "Pan It Up");
+        de.Add("PanItUp", "Pan It Up");
         de.Add("WorkWorkWork", "Work Work Work");
         de.Add("BeCool", "Be Cool");
         de.Add("DavyCrockett", "Davy Crockett");
@@ -518,18 +518,18 @@ public static class Lang {
         fr.Add("WonTrick", "Tu as gagne une nouvelle figure !");
         de.Add("WonTrick", "You won a new trick!");
 
-        // The English and French prize messages differ per prize type: hat, board and character.
+        // The prize messages differ per prize type: hat, board and character.
         en.Add("WonHat", "You won a new hat!");
         fr.Add("WonHat", "Tu as gagne un nouveau chapeau !");
-        de.Add("WonHat", "You won a new trick!");
+        de.Add("WonHat", "You won a new hat!");
 
         en.Add("WonBoard", "You won a new board!");
         fr.Add("WonBoard", "Tu as gagne un nouveau skateboard !");
-        de.Add("WonBoard", "You won a new trick!");
+        de.Add("WonBoard", "You won a new board!");
 
         en.Add("WonChar", "You won a new character!");
         fr.Add("WonChar", "Tu as gagne un nouveau personnage !");
-        de.Add("WonChar", "You won a new trick!");
+        de.Add("WonChar", "You won a new character!");
 
         en.Add("ConsolationPrize", "Consolation Prize");
         fr.Add("ConsolationPrize", "Prix de consolation");

@@ -19,7 +19,7 @@ public class LevelSaveLeaderBoard : MonoBehaviour
     {
         // Looked up lazily in Update because InformationContainer may not exist yet when Start
         // runs.
-        if(_gpgManagerScript==null)
+        if(_gpgManagerScript==null && GameObject.Find("InformationContainer") != null)
         {
             _gpgManagerScript = GameObject.Find("InformationContainer").GetComponent<GPGManager>();
             _levelLeaderBoardID = _gpgManagerScript._levelLeaderBoardID;

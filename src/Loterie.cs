@@ -1033,11 +1033,12 @@ public class Loterie : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only modelGain is destroyed here. modelGain2, used for tricks, is only deactivated.
+    /// Destroys the prize models that DestroyModel and DestroyModel2 deactivated.
     /// </summary>
     void EndClosePopup()
     {
         Destroy(modelGain);
+        Destroy(modelGain2);
 
         // Spinning and leaving are allowed again only once the popup has fully closed.
         okSpin = true;

@@ -168,6 +168,7 @@ public class MenuManager : MonoBehaviour {
 			labelAction1 = transform.Find("Tuto/LabelAction1").GetComponent<UILabel>();
 						
 			labelActionButton1 = transform.Find("Tuto/LabelActionButton1").GetComponent<UILabel>();
+			labelActionButton2 = transform.Find("Tuto/LabelActionButton2").GetComponent<UILabel>();
 
 			fakeButton1 = transform.Find("Tuto/FakeButtonPush").gameObject;
 			
@@ -1117,24 +1118,27 @@ public class MenuManager : MonoBehaviour {
 		}
 		
 		// The flashes fire in objective order only: _flashedOnce must reach 1 before objective 1
-		// can flash. An objective already saved as done skips its flash and leaves the counter
-		// where it is, so later objectives stay blocked as well.
-		if (R.get.objManager.objectives [0].completed && _flashedOnce == 0 && SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0] == false) {
+		// can flash. An objective already saved as done skips its flash but moves the counter on,
+		// so the later objectives can still flash.
+		if ((R.get.objManager.objectives [0].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0]) && _flashedOnce == 0) {
 			_flashedOnce ++;
-
-			GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0] == false) {
+				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			}
 		}
 
-		if (R.get.objManager.objectives [1].completed && _flashedOnce == 1 && SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1] == false) {
+		if ((R.get.objManager.objectives [1].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1]) && _flashedOnce == 1) {
 			_flashedOnce ++;
-			
-			GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1] == false) {
+				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			}
 		}
 
-		if (R.get.objManager.objectives [2].completed && _flashedOnce == 2 && SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2] == false) {
+		if ((R.get.objManager.objectives [2].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2]) && _flashedOnce == 2) {
 			_flashedOnce ++;
-			
-			GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2] == false) {
+				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
+			}
 		}
 	}
 

@@ -334,7 +334,7 @@ public class SoundManagerIngame : MonoBehaviour
         _personalInformationScript = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
         if (_personalInformationScript._enableFXSounds)
         {
-            // The count is capped at 7; chains of 5 or more all play _cupcakeSound5.
+            // The count is capped at 7; chains of 7 or more all play _cupcakeSound7.
             if (_cupcakesCount <= 6) { _cupcakesCount++; }
             else { _cupcakesCount = 7; }
 
@@ -365,11 +365,11 @@ public class SoundManagerIngame : MonoBehaviour
                     break;
 
                 case 6:
-                    _source.PlayOneShot(_cupcakeSound5);
+                    _source.PlayOneShot(_cupcakeSound6);
                     break;
 
                 case 7:
-                    _source.PlayOneShot(_cupcakeSound5);
+                    _source.PlayOneShot(_cupcakeSound7);
                     break;
 
             }

@@ -127,6 +127,7 @@ public class LevelTests
 		Assert.Equal(!full, World.Active("Tuto/FakeButtonJump"));
 		World.Run("wait 1.5", Left, LeftUp);
 		Assert.True(R.get.main.onPlay);
+		Assert.Equal(0f, World.Find("Tuto/LabelActionButton2").GetComponent<UIWidget>().alpha);
 	}
 
 	// ---- Job 7: ride ----
@@ -177,6 +178,21 @@ public class LevelTests
 		}
 		Assert.True(peaks[0] > 1f && peaks[1] > peaks[0] + 0.3f && peaks[2] > peaks[1] + 0.3f, string.Join(" ", peaks));
 		Assert.Equal(peaks[2], peaks[3], 1);
+	}
+
+	[Fact]
+	public void Combo_ATrickSoonAfterALanding_KeepsItsLabel()
+	{
+		Load("M1N4");
+		Taps(3);
+		World.Run(Right, "wait 0.2", RightUp, "wait 1");
+		Assert.Equal(0, R.get.player.combo);
+		// The first combo's fade would run now, and its erase a little later.
+		World.Run(Right, "wait 0.2", RightUp, "wait 0.34");
+		Assert.Equal(1f, World.Find("UI Root/TricksLabel").GetComponent<UIWidget>().alpha);
+		World.Run("wait 0.4");
+		Assert.Equal(1, R.get.player.combo);
+		Assert.Equal("Kickflip", World.Text("UI Root/TricksLabel"));
 	}
 
 	[Fact]
@@ -348,7 +364,7 @@ public class LevelTests
 	public void Win_ShowsResults_SavesProgress_PostsTheScore()
 	{
 		Load("M1N4");
-		Achievement._cupcakesCount = 97;
+		Achievement._cupcakesCount = 98; // the 3 cupcakes pass 100
 		// The end screen is hidden until the level ends.
 		Assert.Equal(0f, World.Find("EndLevelUI/Background").GetComponent<UIWidget>().alpha);
 		Assert.Equal(Vector3.zero, World.Find("EndLevelUI/ObjectivesPanel").transform.localScale);

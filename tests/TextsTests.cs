@@ -22,6 +22,16 @@ public class TextsTests
 		Assert.Equal(header, World.Text("Header/Label"));
 	}
 
+	[Fact]
+	public void HatNamesInGerman()
+	{
+		World.Start("LevelSelection");
+		World.Unlocks._unlockedHats.Add("Casserole_hat");
+		Lang.currentLang = "de";
+		World.Run("click MenuButtons/InventoryHats", "wait 0.1");
+		Assert.Equal("Pan It Up", World.Find("PanelHats/NamesContainer").transform.GetChild(0).GetComponent<UILabel>().text);
+	}
+
 	[Theory]
 	[InlineData(75.456f, "1:15:45")]
 	[InlineData(5.2f, "05:20")]

@@ -1,5 +1,6 @@
 // Stand-in for DOTween: the Transform shortcuts DOScale, DOLocalMoveY, DOLocalRotate and DORotate
-// (RotateMode.Fast takes the shortest way to the end angles; LocalAxisAdd turns by the given angles).
+// (RotateMode.Fast takes the shortest way to the end angles; LocalAxisAdd turns by the given angles), and
+// DOKill, which kills a component's tweens.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -50,6 +51,12 @@ namespace DG.Tweening
                 Quaternion q = mode == RotateMode.LocalAxisAdd ? startRot * Quaternion.Euler(change * e) : Quaternion.Euler(start + change * e);
                 if (local) target.localRotation = q; else target.rotation = q;
             });
+        }
+
+        /// <summary>Kills every tween whose target is this component; returns how many.</summary>
+        public static int DOKill(this Component target)
+        {
+            return TweenManager.Kill(target);
         }
 
         static float Shortest(float delta)

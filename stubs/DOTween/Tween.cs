@@ -1,4 +1,4 @@
-// Stand-in for DOTween: Tween/Tweener, their settings (SetEase, SetDelay, OnComplete) and the manager that
+// Stand-in for DOTween: Tween/Tweener, their settings (SetEase, SetDelay, SetTarget, OnComplete) and the manager that
 // advances every tween once a frame from EngineHost.AfterUpdate, in scaled time unless the tween ignores
 // the time scale. The start value is read when the delay is over; a zero-length tween lands at once (its
 // OnComplete runs on the next frame). A tween whose target was destroyed, or whose getter/setter throws,
@@ -77,6 +77,7 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+        public static T SetTarget<T>(this T t, UnityEngine.Object target) where T : Tween { t.target = target; return t; }
     }
 
     static class TweenManager
@@ -103,6 +104,15 @@ namespace DG.Tweening
             t.onStep = callback;
             t.ignoreTimeScale = ignoreTimeScale;
             return t;
+        }
+
+        /// <summary>Kills the tweens of that target without completing them; returns how many.</summary>
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int killed = 0;
+            foreach (Tween t in tweens)
+                if (!t.done && ReferenceEquals(t.target, target)) { t.done = true; killed++; }
+            return killed;
         }
 
         static void Update()
