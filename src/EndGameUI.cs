@@ -616,10 +616,10 @@ public class EndGameUI : MonoBehaviour {
 		if (_paused == true)
 		{
 			_informationContainer.GetComponent<MusicSound>()._source.volume = 0;
-			R.get.player.GetComponent<SoundManagerIngame>()._source.volume = 0;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceGrind.volume = 0;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceGroundRolling.volume = 0;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceUpdateScore.volume = 0;
+			R.get.player.GetComponent<SoundManagerInGame>()._source.volume = 0;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceGrind.volume = 0;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceGroundRolling.volume = 0;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceUpdateScore.volume = 0;
 
 			Time.timeScale = 0f;
 			_pauseMenu.SetActive(true);
@@ -634,10 +634,10 @@ public class EndGameUI : MonoBehaviour {
 		{
 			Time.timeScale = 1f;
 			_informationContainer.GetComponent<MusicSound>()._source.volume = .25f;
-			R.get.player.GetComponent<SoundManagerIngame>()._source.volume = 0.75f;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceGrind.volume = 0.75f;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceGroundRolling.volume = 0.75f;
-			R.get.player.GetComponent<SoundManagerIngame>()._sourceUpdateScore.volume = 0.75f;
+			R.get.player.GetComponent<SoundManagerInGame>()._source.volume = 0.75f;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceGrind.volume = 0.75f;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceGroundRolling.volume = 0.75f;
+			R.get.player.GetComponent<SoundManagerInGame>()._sourceUpdateScore.volume = 0.75f;
 			
 			_pauseMenu.SetActive(false);
 			_hudInGamePanel.SetActive(true);
@@ -748,7 +748,7 @@ public class EndGameUI : MonoBehaviour {
 	{
 		_doneSoundDeathOnce = true;
 		
-		R.get.player.GetComponent<SoundManagerIngame>()._source.Stop();
+		R.get.player.GetComponent<SoundManagerInGame>()._source.Stop();
 		R.get._soundManager.PlaySound(R.get._soundManager._crash);
 		
 		yield return new WaitForSeconds(0.75f);

@@ -78,9 +78,9 @@ public class Main : MonoBehaviour {
     public void PlayerCrash()
     {
         //Sons
-        R.get.player.GetComponent<SoundManagerIngame>()._sourceGrind.Stop();
-        R.get.player.GetComponent<SoundManagerIngame>()._sourceUpdateScore.Stop();
-        R.get.player.GetComponent<SoundManagerIngame>()._sourceGroundRolling.Stop();
+        R.get.player.GetComponent<SoundManagerInGame>()._sourceGrind.Stop();
+        R.get.player.GetComponent<SoundManagerInGame>()._sourceUpdateScore.Stop();
+        R.get.player.GetComponent<SoundManagerInGame>()._sourceGroundRolling.Stop();
 
         // Clearing onPlay stops both the timer and the per-frame goal checks.
         onPlay = false;

@@ -47,7 +47,7 @@ public class Player : MonoBehaviour {
 
 	ColliderGrind colliderGrind;
 	AnimationControllerPlayer anim;
-	SoundManagerIngame sound;
+	SoundManagerInGame sound;
 	MenuManager menu;
 
 	void Start()

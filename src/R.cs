@@ -13,7 +13,7 @@ public class R : MonoBehaviour {
 	public ObjectiveManager objManager;
 	public Player player;
 
-	public SoundManagerIngame _soundManager;
+	public SoundManagerInGame _soundManager;
 	public EndGameUI _endGameUI;
 	public LevelSaveLeaderBoard _levelSaveLeaderBoard;
 

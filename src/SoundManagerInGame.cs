@@ -4,10 +4,10 @@ using UnityEngine;
 /// Effect sounds for one level; every playback checks the FX flag on InformationContainer at call
 /// time.
 /// </summary>
-public class SoundManagerIngame : MonoBehaviour
+public class SoundManagerInGame : MonoBehaviour
 {
 
-    public static SoundManagerIngame singleton;
+    public static SoundManagerInGame singleton;
 
     // COMBO
     [Space(10)]

@@ -136,7 +136,7 @@ public class LevelTests
 	public void Ride_LeftPushes_RightJumpsWithATrick_LandingScores()
 	{
 		Load("M1N4");
-		SoundManagerIngame sound = R.get._soundManager;
+		SoundManagerInGame sound = R.get._soundManager;
 		Taps(2);
 		Assert.Equal(3f, R.get.player.speedHorizontal, 1);
 		Assert.Single(Played(sound._source).FindAll(n => n.StartsWith("_push")));
@@ -238,7 +238,7 @@ public class LevelTests
 	{
 		Load("M1N2"); // objective 2: one grind
 		RailRide(press);
-		SoundManagerIngame sound = R.get._soundManager;
+		SoundManagerInGame sound = R.get._soundManager;
 		Assert.Equal(press, sound._sourceGrind.isPlaying);
 		Assert.Equal(combo, World.Text("HUD/LabelCombo"));
 		if (press) Assert.Equal("Kickflip + Grind", World.Text("UI Root/TricksLabel"));
@@ -487,7 +487,7 @@ public class LevelTests
 		Load("M1N4");
 		Taps(2);
 		World.Run("wait 0.5", "click HUD/Pause");
-		SoundManagerIngame sound = R.get._soundManager;
+		SoundManagerInGame sound = R.get._soundManager;
 		AudioSource music = World.Find("InformationContainer").GetComponent<MusicSound>()._source;
 		AudioSource[] sources = { sound._source, sound._sourceGrind, sound._sourceGroundRolling, sound._sourceUpdateScore };
 		Assert.Equal(0f, Time.timeScale);

@@ -120,7 +120,7 @@ public class SmallBehaviourTests
 		World.Run("wait 0.6");
 		Assert.True(player.position.x > 5f);
 		Near(player.position + offset, cam.position);
-		SoundManagerIngame sound = R.get._soundManager;
+		SoundManagerInGame sound = R.get._soundManager;
 		Assert.Equal(0, sound._source.played.Count(c => c.name == "_starExplosion"));
 
 		World.Run("wait 0.6", "touch 1000 360 began", "wait 0.5", "touch 1000 360 ended", "wait 0.9",

@@ -39,12 +39,12 @@ public static class LevelScene
 		body.center = new Vector3(0, 0.4f, 0);
 		body.size = new Vector3(0.6f, 0.8f, 0.6f);
 		B.Add<Rigidbody>(player);
-		SoundManagerIngame sound = r._soundManager = B.Add<SoundManagerIngame>(player);
+		SoundManagerInGame sound = r._soundManager = B.Add<SoundManagerInGame>(player);
 		sound._source = B.Add<AudioSource>(player);
 		sound._sourceGrind = B.Add<AudioSource>(player);
 		sound._sourceUpdateScore = B.Add<AudioSource>(player);
 		sound._sourceGroundRolling = B.Add<AudioSource>(player);
-		foreach (FieldInfo f in typeof(SoundManagerIngame).GetFields())
+		foreach (FieldInfo f in typeof(SoundManagerInGame).GetFields())
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(sound, AudioClip.Create(f.Name, 44100, 1, 44100, false));
 		B.Add<AnimationControllerPlayer>(player);
 		B.Add<ColliderGrind>(player);
