@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 //attribut pour voir la box de debug en mode edition
 [ExecuteInEditMode]
-public class ShowBoxColliderBOunds : MonoBehaviour {
+public class ShowBoxColliderBounds : MonoBehaviour {
 
     [Header("Gizmo type ---------------------")]
     [Tooltip("True for wired debug and false for whole cube mesh debug")]

@@ -156,7 +156,7 @@ public class SmallBehaviourTests
 		Bounds rail = World.Find("Rail").GetComponent<BoxCollider>().bounds;
 		Assert.Equal(4, Gizmos.drawn.Count(d => d.shape == "Cube"));
 		Assert.Contains(Gizmos.drawn, d => d.shape == "Cube" && d.center == rail.center && d.size == rail.size);
-		World.Find("Main Camera").GetComponent<ShowBoxColliderBOunds>().T_wired_F_whole_Cube = true;
+		World.Find("Main Camera").GetComponent<ShowBoxColliderBounds>().T_wired_F_whole_Cube = true;
 		World.Run("wait 0.1");
 		Assert.Equal(4, Gizmos.drawn.Count(d => d.shape == "WireCube"));
 		Assert.Contains(Gizmos.drawn, d => d.shape == "WireCube" && d.center == rail.center && d.size == rail.size);

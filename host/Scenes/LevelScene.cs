@@ -72,7 +72,7 @@ public static class LevelScene
 		B.Add<CrashTrigger>(obstacle);
 		GameObject end = Box("EndLevel", 32, 33, 0, 5, true);
 		B.Add<EndLevel>(end);
-		B.Add<ShowBoxColliderBOunds>(cam)._boxesToDebug.AddRange(new Transform[] { rail.transform, gap.transform, obstacle.transform, end.transform });
+		B.Add<ShowBoxColliderBounds>(cam)._boxesToDebug.AddRange(new Transform[] { rail.transform, gap.transform, obstacle.transform, end.transform });
 
 		// Objectives: cupcakes, then by level a landing, grind, combo or score goal, then the time;
 		// a goal with its own text takes its slot.
