@@ -7,7 +7,7 @@ using DG.Tweening;
 /// </summary>
 public class DisableEnableSound : MonoBehaviour
 {
-    private PersonalisationInformation _InformationContainer;
+    private PersonalisationInformation _personalisationInformation;
     public UISprite _noSound1;
     public UISprite _noSound2;
     public UILabel _bundleVersion;
@@ -15,11 +15,11 @@ public class DisableEnableSound : MonoBehaviour
     {
         // Needs an object named exactly "InformationContainer" in the scene; without it this line
         // throws.
-        _InformationContainer = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
+        _personalisationInformation = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
 
         // An icon fades and shrinks to 0 when its sound is on, and shows at full size when it is
         // off; each tween lasts 0.15 s.
-        if (_InformationContainer._enableFXSounds)
+        if (_personalisationInformation._enableFXSounds)
         {
             DOTween.ToAlpha(() => _noSound1.color, x => _noSound1.color = x, 0, 0.15f).SetEase(Ease.OutQuart);
             _noSound1.transform.DOScale(0, 0.15f).SetEase(Ease.OutQuart);
@@ -30,13 +30,13 @@ public class DisableEnableSound : MonoBehaviour
             _noSound1.transform.DOScale(1, 0.15f).SetEase(Ease.OutQuart);
         }
 
-        if (_InformationContainer._enableMusic)
+        if (_personalisationInformation._enableMusic)
         {
             DOTween.ToAlpha(() => _noSound2.color, x => _noSound2.color = x, 0, 0.15f).SetEase(Ease.OutQuart);
             _noSound2.transform.DOScale(0, 0.15f).SetEase(Ease.OutQuart);
 
 			// MusicSound must sit on the same object as PersonalisationInformation.
-			_InformationContainer.transform.GetComponent<MusicSound>().playMenuMusic();
+			_personalisationInformation.transform.GetComponent<MusicSound>().playMenuMusic();
         }
         else
         {
@@ -44,7 +44,7 @@ public class DisableEnableSound : MonoBehaviour
             _noSound2.transform.DOScale(1, 0.15f).SetEase(Ease.OutQuart);
 
             
-			_InformationContainer.transform.GetComponent<MusicSound>()._source.Stop();
+			_personalisationInformation.transform.GetComponent<MusicSound>()._source.Stop();
         }
     }
 
@@ -53,10 +53,10 @@ public class DisableEnableSound : MonoBehaviour
     /// </summary>
     public void EnableFXSounds()
     {
-        _InformationContainer = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
-        _InformationContainer._enableFXSounds = !_InformationContainer._enableFXSounds;
+        _personalisationInformation = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
+        _personalisationInformation._enableFXSounds = !_personalisationInformation._enableFXSounds;
 
-        if (_InformationContainer._enableFXSounds)
+        if (_personalisationInformation._enableFXSounds)
         {
             DOTween.ToAlpha(() => _noSound1.color, x => _noSound1.color = x, 0, 0.15f).SetEase(Ease.OutQuart);
             _noSound1.transform.DOScale(0, 0.15f).SetEase(Ease.OutQuart);
@@ -73,15 +73,15 @@ public class DisableEnableSound : MonoBehaviour
     /// </summary>
     public void EnableMusic()
     {
-        _InformationContainer = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
-        _InformationContainer._enableMusic = !_InformationContainer._enableMusic;
+        _personalisationInformation = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
+        _personalisationInformation._enableMusic = !_personalisationInformation._enableMusic;
 
-        if (_InformationContainer._enableMusic)
+        if (_personalisationInformation._enableMusic)
         {
             DOTween.ToAlpha(() => _noSound2.color, x => _noSound2.color = x, 0, 0.15f).SetEase(Ease.OutQuart);
             _noSound2.transform.DOScale(0, 0.15f).SetEase(Ease.OutQuart);
 
-			_InformationContainer.transform.GetComponent<MusicSound>().playMenuMusic();
+			_personalisationInformation.transform.GetComponent<MusicSound>().playMenuMusic();
         }
         else
         {
@@ -89,7 +89,7 @@ public class DisableEnableSound : MonoBehaviour
             _noSound2.transform.DOScale(1, 0.15f).SetEase(Ease.OutQuart);
 
             
-			_InformationContainer.transform.GetComponent<MusicSound>()._source.Stop();
+			_personalisationInformation.transform.GetComponent<MusicSound>()._source.Stop();
         }
     }
 }

@@ -74,7 +74,7 @@ public class EndGameUI : MonoBehaviour {
 	public GameObject _objCount;
 	bool _doneSoundDeathOnce;
 
-	List<bool> _justUnlockedTheLevel = new List<bool>();
+	List<bool> _justCompletedObjectives = new List<bool>();
 
 	public void Init()
 	{
@@ -153,7 +153,7 @@ public class EndGameUI : MonoBehaviour {
 		//REGROUP THE OBJECTIFS THAT HAVE JUST BEEN COMPLETED
 		for(int i = 0; i < 3; i++)
 		{
-			_justUnlockedTheLevel.Add(false);
+			_justCompletedObjectives.Add(false);
 		}
 		_informationContainer = GameObject.Find("InformationContainer");
 		_cameraUI = GameObject.Find("UI Root/Camera");
@@ -507,7 +507,7 @@ public class EndGameUI : MonoBehaviour {
 					// Star 1 is hidden here even though it was just set active above.
 					// PlayAnimationWin turns it back on with its tween, so the new star fades and
 					// scales in instead of popping up.
-					_justUnlockedTheLevel[0] = true;
+					_justCompletedObjectives[0] = true;
 					_goldStar1.SetActive(false);
 				}
 			}
@@ -522,7 +522,7 @@ public class EndGameUI : MonoBehaviour {
 					
 					GetComponent<CustomTracking>().ObjectiveUnlock();
 
-					_justUnlockedTheLevel[1] = true;
+					_justCompletedObjectives[1] = true;
 					_goldStar2.SetActive(false);
 				}
 			}
@@ -537,7 +537,7 @@ public class EndGameUI : MonoBehaviour {
 					
 					GetComponent<CustomTracking>().ObjectiveUnlock();
 
-					_justUnlockedTheLevel[2] = true;
+					_justCompletedObjectives[2] = true;
 
 					_goldStar3.SetActive(false);
 				}
@@ -657,7 +657,7 @@ public class EndGameUI : MonoBehaviour {
 
 	/// <summary>
 	/// Shows newly earned stars one per beat, 0.5 s apart, after a 0.75 s delay. Flags in
-	/// _justUnlockedTheLevel pick which stars animate. Star 1 is only checked in the first beat,
+	/// _justCompletedObjectives pick which stars animate. Star 1 is only checked in the first beat,
 	/// and stars 2 and 3 clear their flag when shown early, so the later checks skip them. Each
 	/// reveal also shakes the UI camera.
 	/// </summary>
@@ -667,11 +667,11 @@ public class EndGameUI : MonoBehaviour {
 		
 		_angeloAnimatorUI.Play("angelo_win");
 		
-		GameObject _prefab;
-		_prefab = Instantiate(_particlesWin, _targetAngeloFXWin.transform.position, _targetAngeloFXWin.transform.rotation) as GameObject;
+		GameObject particlesWinClone;
+		particlesWinClone = Instantiate(_particlesWin, _targetAngeloFXWin.transform.position, _targetAngeloFXWin.transform.rotation) as GameObject;
 		R.get._soundManager.PlaySound(R.get._soundManager._win);
 
-		if (_justUnlockedTheLevel[0])
+		if (_justCompletedObjectives[0])
 		{
 			_goldStar1.SetActive(true);
 			_goldStar1.GetComponent<TweenAlpha>().enabled = true;
@@ -679,20 +679,20 @@ public class EndGameUI : MonoBehaviour {
 
 			DOTween.Shake(()=> _cameraUI.transform.position, x=> _cameraUI.transform.position = x, 0.50f, 0.025f, 25,90,true).SetDelay(0.55f);
 		}
-		else if (_justUnlockedTheLevel[1])
+		else if (_justCompletedObjectives[1])
 		{
 			_goldStar2.SetActive(true);
 			_goldStar2.GetComponent<TweenAlpha>().enabled = true;
 			_goldStar2.GetComponent<TweenScale>().enabled = true;
-			_justUnlockedTheLevel[1] = false;
+			_justCompletedObjectives[1] = false;
 			DOTween.Shake(()=> _cameraUI.transform.position, x=> _cameraUI.transform.position = x, 0.50f, 0.025f, 25,90,true).SetDelay(0.55f);
 		}
-		else if (_justUnlockedTheLevel[2])
+		else if (_justCompletedObjectives[2])
 		{
 			_goldStar3.SetActive(true);
 			_goldStar3.GetComponent<TweenAlpha>().enabled = true;
 			_goldStar3.GetComponent<TweenScale>().enabled = true;
-			_justUnlockedTheLevel[2] = false;
+			_justCompletedObjectives[2] = false;
 
 			DOTween.Shake(()=> _cameraUI.transform.position, x=> _cameraUI.transform.position = x, 0.50f, 0.025f, 25,90,true).SetDelay(0.55f);
 		}
@@ -701,7 +701,7 @@ public class EndGameUI : MonoBehaviour {
 		
 		// Second beat. If star 2 was shown in the first beat its flag was cleared, so this branch
 		// falls through to star 3.
-		if (_justUnlockedTheLevel[1])
+		if (_justCompletedObjectives[1])
 		{
 			_goldStar2.SetActive(true);
 			_goldStar2.GetComponent<TweenAlpha>().enabled = true;
@@ -709,12 +709,12 @@ public class EndGameUI : MonoBehaviour {
 
 			DOTween.Shake(()=> _cameraUI.transform.position, x=> _cameraUI.transform.position = x, 0.50f, 0.025f, 25,90,true).SetDelay(0.55f);
 		}
-		else if (_justUnlockedTheLevel[2])
+		else if (_justCompletedObjectives[2])
 		{
 			_goldStar3.SetActive(true);
 			_goldStar3.GetComponent<TweenAlpha>().enabled = true;
 			_goldStar3.GetComponent<TweenScale>().enabled = true;
-			_justUnlockedTheLevel[2] = false;
+			_justCompletedObjectives[2] = false;
 
 			DOTween.Shake(()=> _cameraUI.transform.position, x=> _cameraUI.transform.position = x, 0.50f, 0.025f, 25,90,true).SetDelay(0.55f);
 		}
@@ -723,7 +723,7 @@ public class EndGameUI : MonoBehaviour {
 		
 		// Third beat. It only fires when star 3's flag is still set, which happens when both
 		// earlier beats were used by stars 1 and 2.
-		if (_justUnlockedTheLevel[2])
+		if (_justCompletedObjectives[2])
 		{
 			_goldStar3.SetActive(true);
 			_goldStar3.GetComponent<TweenAlpha>().enabled = true;

@@ -911,13 +911,13 @@ public class Loterie : MonoBehaviour {
             DOTween.ToAlpha(() => buttonLink.color, x => buttonLink.color = x, 0, 0.2f).SetEase(Ease.InSine).SetDelay(0.05f);
             buttonLink.transform.DOScale(0f, 0.2f).SetEase(Ease.InBack).SetDelay(0.05f);
 
-            // DestroyModel only deactivates the model. The object itself is destroyed in
+            // HideModel only deactivates the model. The object itself is destroyed in
             // EndClosePopup.
-            modelGain.transform.DOScale(modelGain.transform.localScale.x * 0.7f, 0.25f).SetEase(Ease.InBack).OnComplete(DestroyModel);
+            modelGain.transform.DOScale(modelGain.transform.localScale.x * 0.7f, 0.25f).SetEase(Ease.InBack).OnComplete(HideModel);
 
             if (result == 4)
             {
-                modelGain2.transform.DOScale(modelGain2.transform.localScale.x * 0.7f, 0.25f).SetEase(Ease.InBack).OnComplete(DestroyModel2);
+                modelGain2.transform.DOScale(modelGain2.transform.localScale.x * 0.7f, 0.25f).SetEase(Ease.InBack).OnComplete(HideModel2);
             }
         }
         else
@@ -1023,17 +1023,17 @@ public class Loterie : MonoBehaviour {
         UpdateButtonLoterie();
     }
 
-    void DestroyModel()
+    void HideModel()
     {
         modelGain.SetActive(false);
     }
-    void DestroyModel2()
+    void HideModel2()
     {
         modelGain2.SetActive(false);
     }
 
     /// <summary>
-    /// Destroys the prize models that DestroyModel and DestroyModel2 deactivated.
+    /// Destroys the prize models that HideModel and HideModel2 deactivated.
     /// </summary>
     void EndClosePopup()
     {

@@ -37,7 +37,7 @@ public class MenuManager : MonoBehaviour {
 
 	public ParticleSystem _flashParticles;
 
-	private int _flashedOnce = 0;
+	private int _objectivesFlashed = 0;
 
 	public ParticleSystem _particleComboGood;
 	public ParticleSystem _particleComboPerfect;
@@ -677,13 +677,13 @@ public class MenuManager : MonoBehaviour {
 			}	
 			else if(_typeObject == "Clefs")
 			{
-				GameObject hat = (GameObject)Instantiate(Resources.Load("ObjectivesAssets/key")as GameObject);
-				hat.transform.parent = _assetToCollect.transform;
-				hat.transform.localPosition = new Vector3( 25.2f, -5f, -0f);
+				GameObject key = (GameObject)Instantiate(Resources.Load("ObjectivesAssets/key")as GameObject);
+				key.transform.parent = _assetToCollect.transform;
+				key.transform.localPosition = new Vector3( 25.2f, -5f, -0f);
 				// World rotation, unlike the other branches, so the key's angle depends on the
 				// parent's rotation.
-				hat.transform.eulerAngles = new Vector3(0f, 0f, -80f);
-				hat.transform.localScale = new Vector3(50f,50f,50f);
+				key.transform.eulerAngles = new Vector3(0f, 0f, -80f);
+				key.transform.localScale = new Vector3(50f,50f,50f);
 			}
 			else
 			{
@@ -1117,25 +1117,25 @@ public class MenuManager : MonoBehaviour {
 			UpdateTimerLevel();
 		}
 		
-		// The flashes fire in objective order only: _flashedOnce must reach 1 before objective 1
+		// The flashes fire in objective order only: _objectivesFlashed must reach 1 before objective 1
 		// can flash. An objective already saved as done skips its flash but moves the counter on,
 		// so the later objectives can still flash.
-		if ((R.get.objManager.objectives [0].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0]) && _flashedOnce == 0) {
-			_flashedOnce ++;
+		if ((R.get.objManager.objectives [0].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0]) && _objectivesFlashed == 0) {
+			_objectivesFlashed ++;
 			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [0] == false) {
 				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 			}
 		}
 
-		if ((R.get.objManager.objectives [1].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1]) && _flashedOnce == 1) {
-			_flashedOnce ++;
+		if ((R.get.objManager.objectives [1].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1]) && _objectivesFlashed == 1) {
+			_objectivesFlashed ++;
 			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [1] == false) {
 				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 			}
 		}
 
-		if ((R.get.objManager.objectives [2].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2]) && _flashedOnce == 2) {
-			_flashedOnce ++;
+		if ((R.get.objManager.objectives [2].completed || SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2]) && _objectivesFlashed == 2) {
+			_objectivesFlashed ++;
 			if (SaveManager.singleton._levelObjectifs [Application.loadedLevelName] [2] == false) {
 				GameObject flashClone = Instantiate (_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 			}

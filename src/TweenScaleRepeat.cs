@@ -62,11 +62,11 @@ public class TweenScaleRepeat : MonoBehaviour {
 /// </summary>
  public class TweenTransparenceRepeat : MonoBehaviour {
 
-    private float _scaleFactor;
+    private float _alphaFactor;
     // Use this for initialization
     void Start()
     {
-        _scaleFactor = GetComponent<TweenAlpha>().to;
+        _alphaFactor = GetComponent<TweenAlpha>().to;
     }
 
     // Update is called once per frame
@@ -85,7 +85,7 @@ public class TweenScaleRepeat : MonoBehaviour {
         GetComponent<TweenAlpha>().enabled = false;
 
 
-        if (GetComponent<TweenAlpha>().from == _scaleFactor)
+        if (GetComponent<TweenAlpha>().from == _alphaFactor)
         {
             try
             {
