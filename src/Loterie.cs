@@ -130,7 +130,7 @@ public class Loterie : MonoBehaviour {
         Debug.Log(Camera.main.aspect);
 
         // An aspect ratio of 1.55 or less covers narrower screens such as 4:3 (1.33), which get
-        // this alternate layout. Wider screens such as 16:9 (1.78) keep the scene layout. Line 264
+        // this alternate layout. Wider screens such as 16:9 (1.78) keep the scene layout. ClickButtonGo
         // uses the same threshold to pick the effect prefab.
         if (Camera.main.aspect <= 1.55f)
         {
