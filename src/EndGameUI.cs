@@ -294,8 +294,7 @@ public class EndGameUI : MonoBehaviour {
 		// objectives.
 		SaveManager.singleton._doneOneGameAfterStart = true;
 
-		MusicSound _musicSound = GameObject.Find("InformationContainer").GetComponent<MusicSound>();
-		_musicSound.GetComponent<MusicSound>()._source.Stop();
+		GameObject.Find("InformationContainer").GetComponent<MusicSound>()._source.Stop();
 
 		// The collectible counters shrink out on both endings. PauseLevel toggles the same objects
 		// with SetActive rather than scale.
@@ -343,7 +342,7 @@ public class EndGameUI : MonoBehaviour {
 			// The high score is only resolved while the label still reads "0". Once it holds
 			// another value, a second call leaves the saved high score untouched. The saved score
 			// is replaced only by a strictly greater hiddenScore.
-			if (_highScoreLabel.text == "" + 0)
+			if (_highScoreLabel.text == "0")
 			{
 				if (SaveManager.singleton._personalHighScoreOftheLevel[_informationContainer.GetComponent<PersonalisationInformation>()._lastLevelPlayedID] < R.get.main.hiddenScore)
 				{
@@ -548,7 +547,7 @@ public class EndGameUI : MonoBehaviour {
 
 			// *******************************
 			
-			if (_highScoreLabel.text == "" + 0)
+			if (_highScoreLabel.text == "0")
 			{
 				if (SaveManager.singleton._personalHighScoreOftheLevel[_informationContainer.GetComponent<PersonalisationInformation>()._lastLevelPlayedID] < R.get.main.hiddenScore)
 				{

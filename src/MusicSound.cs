@@ -50,8 +50,7 @@ public class MusicSound : MonoBehaviour
 
 			case 1 :
 
-					AudioClip _sound1 = Resources.Load("Musique/music_01") as AudioClip;
-					_source.clip = _sound1;
+					_source.clip = Resources.Load("Musique/music_01") as AudioClip;
 					_source.Play();
 
 					// Calls Play again with a delay of 44100 samples, which restarts the clip
@@ -70,8 +69,7 @@ public class MusicSound : MonoBehaviour
 
 				case 2 :
 
-					AudioClip _sound2 = Resources.Load("Musique/music_02") as AudioClip;
-					_source.clip = _sound2;
+					_source.clip = Resources.Load("Musique/music_02") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -86,8 +84,7 @@ public class MusicSound : MonoBehaviour
 
 				case 3 :
 
-					AudioClip _sound3 = Resources.Load("Musique/music_03") as AudioClip;
-					_source.clip = _sound3;
+					_source.clip = Resources.Load("Musique/music_03") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -102,8 +99,7 @@ public class MusicSound : MonoBehaviour
 
 				case 4 :
 
-					AudioClip _sound4 = Resources.Load("Musique/music_04") as AudioClip;
-					_source.clip = _sound4;
+					_source.clip = Resources.Load("Musique/music_04") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -118,8 +114,7 @@ public class MusicSound : MonoBehaviour
 
 				case 5 :
 
-					AudioClip _sound5 = Resources.Load("Musique/music_05") as AudioClip;
-					_source.clip = _sound5;
+					_source.clip = Resources.Load("Musique/music_05") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -134,8 +129,7 @@ public class MusicSound : MonoBehaviour
 
 				case 6 :
 
-					AudioClip _sound6 = Resources.Load("Musique/music_06") as AudioClip;
-					_source.clip = _sound6;
+					_source.clip = Resources.Load("Musique/music_06") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -150,8 +144,7 @@ public class MusicSound : MonoBehaviour
 
 				case 7 :
 
-					AudioClip _sound7 = Resources.Load("Musique/music_07") as AudioClip;
-					_source.clip = _sound7;
+					_source.clip = Resources.Load("Musique/music_07") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -166,8 +159,7 @@ public class MusicSound : MonoBehaviour
 
 				case 8 :
 
-					AudioClip _sound8 = Resources.Load("Musique/music_08") as AudioClip;
-					_source.clip = _sound8;
+					_source.clip = Resources.Load("Musique/music_08") as AudioClip;
 					_source.Play();
 
 					_source.Play(44100);
@@ -196,8 +188,7 @@ public class MusicSound : MonoBehaviour
 		if (_soundEnabled._enableMusic)
 		{
 			// Loads from a Resources folder, so the asset must stay at the path Musique/Menu.
-			AudioClip _sound = Resources.Load("Musique/Menu") as AudioClip;
-			_source.clip = _sound;
+			_source.clip = Resources.Load("Musique/Menu") as AudioClip;
 			_source.Play();
 		}
     }

@@ -93,8 +93,7 @@ public class SaveData
             memStream.Write(data, 0, data.Length);
             // Rewind after writing, or Deserialize would start reading at the end of the stream.
             memStream.Seek(0, SeekOrigin.Begin);
-            var obj = (SaveData)binForm.Deserialize(memStream);
-            return obj;
+            return (SaveData)binForm.Deserialize(memStream);
         }
     }
 

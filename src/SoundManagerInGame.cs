@@ -293,9 +293,8 @@ public class SoundManagerInGame : MonoBehaviour
             // rolling stops.
             if (R.get.player.speedHorizontal > 1)
             {
-                AudioClip _sound = _rollOnAir;
-                _sourceGroundRolling.clip = _sound;
-                if (_sound)
+                _sourceGroundRolling.clip = _rollOnAir;
+                if (_rollOnAir)
                 {
                     _sourceGroundRolling.Stop();
 
