@@ -186,9 +186,9 @@ public class InstantiateCarousselHats : MonoBehaviour {
         {
             // The selection sound plays before the unlock check, so a locked hat still plays it.
             _source.PlayOneShot(_sonSelection);
-            int _charIndex = System.Array.IndexOf(_hats, GameObject.Find(_colName));
+            int _hatIndex = System.Array.IndexOf(_hats, GameObject.Find(_colName));
 
-            if (_allElements._listOfHats[_charIndex]._itemUnlocked)
+            if (_allElements._listOfHats[_hatIndex]._itemUnlocked)
             {
                 //playerprefs
                 _infoSelected._hatSelectedPath = _colName;
@@ -202,8 +202,8 @@ public class InstantiateCarousselHats : MonoBehaviour {
                     _hatsSelector[j].GetComponent<UISprite>().alpha = 0f;
                 }
                 //activer
-                _hatsSelector[_charIndex].GetComponent<UISprite>().alpha = 1f;
-                ParticleSystem _instantiatedPS = Instantiate(_playerSelected, _hats[_charIndex].transform.position + _decalageParticleSystem, _hats[_charIndex].transform.rotation) as ParticleSystem;
+                _hatsSelector[_hatIndex].GetComponent<UISprite>().alpha = 1f;
+                ParticleSystem _instantiatedPS = Instantiate(_playerSelected, _hats[_hatIndex].transform.position + _decalageParticleSystem, _hats[_hatIndex].transform.rotation) as ParticleSystem;
                 SaveManager.singleton.SaveGame();
             }
 

@@ -69,9 +69,9 @@ public class InstantiateCarousselSkates : MonoBehaviour
 			_skates[i].transform.GetChild(0).gameObject.AddComponent(typeof(InfiniteRotation2));
 			
 			//Activationd es skates visibles à toutes les cameras IZI
-			Transform skat = _skates[i].GetComponentInChildren<Renderer>().transform;
+			Transform skateMesh = _skates[i].GetComponentInChildren<Renderer>().transform;
 			// Layer 5 is Unity's built-in UI layer.
-			skat.gameObject.layer = 5;
+			skateMesh.gameObject.layer = 5;
 			
 			//Ajout des élements nécessaires au drag des items dans le carroussel.
 			_skates[i].AddComponent(typeof(BoxCollider));

@@ -75,8 +75,8 @@ public class InstantiateCarousselTricks : MonoBehaviour
 			_tricksSkates[i].name = _allElements._listOfTricks[i]._trickName;
 			
 			//Activationd es characters visibles à toutes les cameras IZI
-			Transform char1 			= _tricksChar[i].GetComponentInChildren<Renderer>().transform;
-			char1.gameObject.layer 		= 5;
+			Transform charMesh 			= _tricksChar[i].GetComponentInChildren<Renderer>().transform;
+			charMesh.gameObject.layer 		= 5;
 			
 			
 			//Ajout des élements nécessaires au drag des items dans le carroussel.

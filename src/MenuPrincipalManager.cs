@@ -30,7 +30,7 @@ public class MenuPrincipalManager : MonoBehaviour
 	float _timeItTookToLoad;
 	GameObject _winnerAngelo;
 
-	PersonalisationInformation _informationContainerGameObject;
+	PersonalisationInformation _personalisationInformation;
 	AllUnlockableElements _allUnlockScripts;
 	GPGManager _gpgManagerScript;
 	
@@ -139,7 +139,7 @@ public class MenuPrincipalManager : MonoBehaviour
 		_winnerAngelo.SetActive(true);
 		
 		//Personnalisation information Singleton
-		_informationContainerGameObject = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
+		_personalisationInformation = GameObject.Find("InformationContainer").GetComponent<PersonalisationInformation>();
 		_allUnlockScripts = GameObject.Find("InformationContainer").GetComponent<AllUnlockableElements>();
 
 		_labelCupcakes = GameObject.Find("Cupackes/Label").GetComponent<UILabel>();
@@ -389,7 +389,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			
 			_lastButtonID = _ButtonClicked.GetComponent<ButtonIdentifier>()._levelID;
 
-			_informationContainerGameObject._levelID = _ButtonClicked.GetComponent<ButtonIdentifier>()._buttonLevelID;
+			_personalisationInformation._levelID = _ButtonClicked.GetComponent<ButtonIdentifier>()._buttonLevelID;
 		
 			//star active
 			if (_saveScript._levelObjectifs[_lastButtonID][0])
@@ -409,7 +409,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_nameOfLevel.text = _ButtonClicked.GetComponent<ButtonIdentifier>()._levelName;
 			
 			_LevelMapScriptMove.enabled = false;
-			_informationContainerGameObject.GetComponent<PersonalisationInformation>()._lastLevelPlayedID = _ButtonClicked.GetComponent<ButtonIdentifier>()._buttonLevelID;
+			_personalisationInformation._lastLevelPlayedID = _ButtonClicked.GetComponent<ButtonIdentifier>()._buttonLevelID;
 			
 			// _gpgManagerScript is only found in Update, so this needs at least one frame to have
 			// run since the scene loaded.
@@ -417,13 +417,13 @@ public class MenuPrincipalManager : MonoBehaviour
 			//check best score of level:
 			if (_bestLevelScore.text == "0")
 			{
-				_bestLevelScore.text = ""+ SaveManager.singleton._personalHighScoreOftheLevel[_informationContainerGameObject.GetComponent<PersonalisationInformation>()._lastLevelPlayedID];
+				_bestLevelScore.text = ""+ SaveManager.singleton._personalHighScoreOftheLevel[_personalisationInformation._lastLevelPlayedID];
 			}
 			
 			// Both lookups use _lastLevelPlayedID, which is set a few lines above from the same
 			// button, so that assignment must come first. The time sits at ID - 1, where EndGameUI
 			// writes it.
-			_bestLevelTime.text = "" + SaveManager.singleton._personalTimeOftheLevel[_informationContainerGameObject.GetComponent<PersonalisationInformation>()._lastLevelPlayedID - 1];
+			_bestLevelTime.text = "" + SaveManager.singleton._personalTimeOftheLevel[_personalisationInformation._lastLevelPlayedID - 1];
 		}
 		else
 		{
@@ -531,14 +531,14 @@ public class MenuPrincipalManager : MonoBehaviour
 		// Level IDs below 16 are scenes built into the player and are loaded by name. IDs of 16
 		// and above come from the "scenesm2m3" bundle. _askedForLoadingOnce blocks repeated taps
 		// from starting a second load.
-		if (_askedForLoadingOnce == false && _informationContainerGameObject._levelID < 16)
+		if (_askedForLoadingOnce == false && _personalisationInformation._levelID < 16)
 			{
 				_askedForLoadingOnce = true;
 				_LoadingScreen.SetActive (true);
 				async = Application.LoadLevelAsync (_lastButtonID);
 			}
 			//Check the download
-			else if (_informationContainerGameObject._levelID >= 16 && _askedForLoadingOnce == false)
+			else if (_personalisationInformation._levelID >= 16 && _askedForLoadingOnce == false)
 			{
 				// Once the player has accepted the download, the bundle path is used directly.
 				// Otherwise the download prompt is shown first.
@@ -725,7 +725,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_askedForLoadingOnce = true;
 			_LoadingScreen.SetActive (true);
 			Application.LoadLevel("Selection");
-			_informationContainerGameObject._typeOfInventory = "Characters";
+			_personalisationInformation._typeOfInventory = "Characters";
 			_allUnlockScripts.DoUnlockCheck();
 		}
 	}
@@ -741,7 +741,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_askedForLoadingOnce = true;
 			_LoadingScreen.SetActive (true);
 			Application.LoadLevel("Selection");
-			_informationContainerGameObject._typeOfInventory = "Hats";
+			_personalisationInformation._typeOfInventory = "Hats";
 			_allUnlockScripts.DoUnlockCheck();
 		}
 	}
@@ -756,7 +756,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_askedForLoadingOnce = true;
 			_LoadingScreen.SetActive (true);
 			Application.LoadLevel("Selection");
-			_informationContainerGameObject._typeOfInventory = "Skates";
+			_personalisationInformation._typeOfInventory = "Skates";
 			_allUnlockScripts.DoUnlockCheck();
 		}
 	}
@@ -771,7 +771,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_askedForLoadingOnce = true;
 			_LoadingScreen.SetActive (true);
 			Application.LoadLevel("Selection");
-			_informationContainerGameObject._typeOfInventory = "Tricks";
+			_personalisationInformation._typeOfInventory = "Tricks";
 			_allUnlockScripts.DoUnlockCheck();
 		}
 	}
@@ -794,7 +794,7 @@ public class MenuPrincipalManager : MonoBehaviour
 			_LoadingScreen.SetActive (true);
 			// _freeTicket is set before the scene change, so the Loto scene can tell a rewarded
 			// entry from a paid one.
-			_informationContainerGameObject._freeTicket = true;
+			_personalisationInformation._freeTicket = true;
 			Application.LoadLevel("Loto");
 		}
 	}
