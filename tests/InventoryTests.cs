@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// Job 15, the inventory ("Selection") opened from the map's Inventory button, and job 19, buying the
+/// The inventory ("Selection") opened from the map's Inventory button, and buying the
 /// complete game. Each carousel shows three models at a time: a drag that starts on a model or a
 /// padlock scrolls it. A carousel takes a tap only when the release follows the press quickly, and a
 /// new press restarts its window: taps are kept 0.3 s apart.

@@ -5,7 +5,7 @@ using UnityEngine.SocialPlatforms;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 12: a level scene of the host, played with touches on the left (push) and right (jump)
+/// A level scene of the host, played with touches on the left (push) and right (jump)
 /// half of the 1280x720 screen. The track (host/Scenes/LevelScene.cs): cupcakes at x 3..5, a rail
 /// at x 8..12, items from x 15, the obstacle at x 22..23 with the gap above it, the end at x 32.
 /// </summary>
@@ -64,7 +64,7 @@ public class LevelTests
 		return "ObjectivesPanel/Objectif" + i + (i == 3 ? "/StarDisabeld/Star" : "/StarDisabled/Star");
 	}
 
-	// ---- Job 6: level start ----
+	// ---- Level start ----
 
 	[Fact]
 	public void Start_ObjectivesInCurrentLanguage_LeftTapStartsTimer_MusicNamed()
@@ -130,7 +130,7 @@ public class LevelTests
 		Assert.Equal(0f, World.Find("Tuto/LabelActionButton2").GetComponent<UIWidget>().alpha);
 	}
 
-	// ---- Job 7: ride ----
+	// ---- Ride ----
 
 	[Fact]
 	public void Ride_LeftPushes_RightJumpsWithATrick_LandingScores()
@@ -264,7 +264,7 @@ public class LevelTests
 		Assert.False(Social.reportedAchievements.ContainsKey(Achievement._ach500Jumps));
 	}
 
-	// ---- Job 8: pick-ups and goals ----
+	// ---- Pick-ups and goals ----
 
 	[Fact]
 	public void PickUps_CupcakesWithSoundChain_ItemsCounted_ObjectiveBanner()
@@ -358,7 +358,7 @@ public class LevelTests
 		Assert.DoesNotContain("_objectiveDone", Played(R.get._soundManager._source));
 	}
 
-	// ---- Job 9: win ----
+	// ---- Win ----
 
 	[Fact]
 	public void Win_ShowsResults_SavesProgress_PostsTheScore()
@@ -449,7 +449,7 @@ public class LevelTests
 		Assert.Equal("900", World.Text("ScorePanel/HighScoreLabel"));
 	}
 
-	// ---- Job 10: crash ----
+	// ---- Crash ----
 
 	[Fact]
 	public void Crash_GameOverScreen_TearsAndSounds_NoScorePosted()
@@ -479,7 +479,7 @@ public class LevelTests
 		Assert.Equal(0, SaveManager.singleton._totalCupcakes);
 	}
 
-	// ---- Job 11: pause ----
+	// ---- Pause ----
 
 	[Fact]
 	public void Pause_StopsTimeAndMutes_IgnoresTheRider_ResumesAtFixedVolumes()
@@ -525,7 +525,7 @@ public class LevelTests
 		Assert.Single(EngineHost.FindPaths("Player/Angelo(Clone)", true));
 	}
 
-	// ---- Job 12: after a level ----
+	// ---- After a level ----
 
 	[Theory]
 	[InlineData("NextLevel", "ReplayWin", "LevelSelection", 5)]

@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Job 13: the lottery ("Loto") opened from the map's button, or with a free ticket from the map's
+/// The lottery ("Loto") opened from the map's button, or with a free ticket from the map's
 /// lottery popup (the Lola tutorial opens it by itself). A spin turns the wheel for 7 s before the
 /// prize popup opens. With every kind still
 /// locked the draw picks among {character, hat, board, trick, cupcakes, cupcakes}: seed 2 gives

@@ -8,7 +8,7 @@ using UnityEngine.SocialPlatforms;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4, 5, 14, 16 and 18: the level map "LevelSelection" (host/Scenes/MapScene.cs) and what it
+/// The level map "LevelSelection" (host/Scenes/MapScene.cs) and what it
 /// opens. The map (a 40-unit collider inside 60-unit bounds, so x stays within -10..10; it opens at 10,
 /// Level01 on the screen) is seen by an
 /// orthographic camera of size 5: 72 screen pixels make one unit.
@@ -31,7 +31,7 @@ public class MapTests
 	static float Scale(string path) { return World.Find(path).transform.localScale.x; }
 	static bool[] Stars() { return new[] { 1, 2, 3 }.Select(i => World.Find("ObjetivesOfLevel/Star" + i).activeSelf).ToArray(); }
 
-	// ---- Job 3: level map ----
+	// ---- Level map ----
 
 	[Fact]
 	public void Map_LocksTheButtonsPastTheSavedLevel()
@@ -71,7 +71,7 @@ public class MapTests
 		Assert.Equal(10f, MapPos.x, 3);
 	}
 
-	// ---- Job 4: level popup ----
+	// ---- Level popup ----
 
 	[Fact]
 	public void LevelPopup_ShowsSavedResults_AndCloseClearsThemAfterHalfASecond()
@@ -132,7 +132,7 @@ public class MapTests
 		Assert.Equal("button_map_locked", World.Sprite("Level02/Level02"));
 	}
 
-	// ---- Job 5: play a level ----
+	// ---- Play a level ----
 
 	[Fact]
 	public void PlayLevel_LoadsTheLevelScene()
@@ -214,7 +214,7 @@ public class MapTests
 		}
 	}
 
-	// ---- Job 14: map popups ----
+	// ---- Map popups ----
 
 	[Fact]
 	public void MapPopups_FreeTicketOfferAfterM1N8_OpensTheVideoPopup_AndAFinishedVideoGivesAFreeSpin()
@@ -342,7 +342,7 @@ public class MapTests
 		Assert.Equal(enough, World.Find("lottoPulse").GetComponent<ParticleSystem>().isPlaying);
 	}
 
-	// ---- Job 16: options ----
+	// ---- Options ----
 
 	[Fact]
 	public void Options_SoundButtonsFlipFlagsIconsAndMenuMusic()
@@ -410,7 +410,7 @@ public class MapTests
 		Assert.False(Info._enableMusic);
 	}
 
-	// ---- Job 18: Google Play Games ----
+	// ---- Google Play Games ----
 
 	[Fact]
 	public void GooglePlay_LoginReportsFirstTimeAndEveryTierReached()

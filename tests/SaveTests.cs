@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 2: the save file read at launch by the InformationContainer and written by
+/// The save file read at launch by the InformationContainer and written by
 /// SaveManager.SaveGame, and the binder that refuses foreign types.
 /// </summary>
 public class SaveTests

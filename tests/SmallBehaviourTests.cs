@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 (credits) and 20 (small behaviours): each script tried in the scene of the host where the
+/// The credits and the small behaviours: each script tried in the scene of the host where the
 /// game holds it.
 /// </summary>
 public class SmallBehaviourTests
@@ -23,7 +23,7 @@ public class SmallBehaviourTests
 		return EngineHost.AllObjects.Select(go => go.GetComponent<DemoSavingSystem>()).Where(d => d != null).ToArray();
 	}
 
-	// ---- Job 17: credits ----
+	// ---- Credits ----
 
 	[Fact]
 	public void CreditsRiseThenPopTheLogos_StoreLinkOpens_BackLeadsToMap()
@@ -46,7 +46,7 @@ public class SmallBehaviourTests
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 	}
 
-	// ---- Job 20: small behaviours ----
+	// ---- Small behaviours ----
 
 	[Fact]
 	public void CreditsCameraPansAgainstTheDrag_ScaledByZoom()

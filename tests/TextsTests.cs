@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 21: the texts in the current language (read from the lottery's header, whose label holds
+/// The texts in the current language (read from the lottery's header, whose label holds
 /// the key "Loterie" until the screen starts) and U's formatting helpers.
 /// </summary>
 public class TextsTests
